@@ -1,0 +1,15 @@
+using UnityEngine;
+using DarkTonic.MasterAudio;
+
+namespace antilunchbox{
+	/// <summary>
+	/// None is the zero value, so a new field does nothing until it is set.
+	/// </summary>
+	public enum AudioSourceAction {
+		None, 
+		Play, 
+		PlayLoop, 
+		PlayCapped, 
+		Stop
+	}
+}
