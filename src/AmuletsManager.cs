@@ -154,11 +154,11 @@ public class AmuletsManager
 		return SaveManager.playerData.currentAmulet[(int)id];
 	}
 	
-	public void AddAmuletCount(AmuletID id, int amount) {
+	public void AddAmuletCount(AmuletID id, int amount = 1) {
 		SaveManager.playerData.currentAmulet[(int)id] += amount;
 	}
 
-    public void DecreaseAmuletCount(AmuletID id, int amount)
+    public void DecreaseAmuletCount(AmuletID id, int amount = 1)
     {
         // The amount is capped at the stored count. For example, with 2 stored and 5 requested,
         // only 2 are taken and the count ends at 0.

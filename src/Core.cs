@@ -431,7 +431,7 @@ public class Core : Singleton<Core> {
 		//get server time
 		timeManager.TryGetServerTime();
 		
-		dialogueManager.DialogueEvent("scene_loaded");
+		dialogueManager.DialogueEvent.Invoke("scene_loaded");
 		if (usingLoadScreen) {
 			loadingController.playAnimOut();
 		}
@@ -764,7 +764,7 @@ public struct MoneyWorth
 {
     public static float COMPLETION_BONUS { get { return 50; } }
     public static float LOOSE_COIN = 3;
-    public static float ORIGAMING_LOGO = 10;
+    public static float ELVEVAN_LOGO = 10;
     public static float BOMB_BONUS = 2;
 }
 

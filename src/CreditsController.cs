@@ -1,7 +1,5 @@
 using UnityEngine;
-using TapticPlugin;
 using Elvevan.UI;
-using LifeFarmShared;
 using DG.Tweening;
 
 public class CreditsController : MonoBehaviour {

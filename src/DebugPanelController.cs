@@ -117,19 +117,19 @@ public class DebugPanelController : MonoBehaviour
 			case "Money":
 				// Parse throws on empty or non-numeric input, and nothing here catches it.
 				double money = double.Parse(addItemInput.text);
-				Core.Instance.coinsManager.Add(money, animate:true);
+				Core.Instance.coinsManager.Add(money, useAnimation:true);
 				break;
 
 			case "Gem":
 				// Gem and experience amounts must be whole numbers, but they are passed on as
 				// double.
 				money = int.Parse (addItemInput.text);
-				Core.Instance.gemsManager.Add(money, animate:true);
+				Core.Instance.gemsManager.Add(money, useAnimation:true);
 				break;
 
 			case "Experience":
 				money = int.Parse (addItemInput.text);
-				Core.Instance.expManager.Add(money, animate:true);
+				Core.Instance.expManager.Add(money, useAnimation:true);
 				break;
 
 			case "Show Daily Login":

@@ -129,7 +129,7 @@ public class DecorSceneController : MonoBehaviour
 		// On the first entry from the title screen with Facebook logged in, a PlayFab login
 		// failure logs Facebook out as well.
 		if (showMainMenu && Singleton<Core>.Instance.facebookManager.IsLoggedIn) {
-			Singleton<Core>.Instance.playfabManager.LoginWithCloudChecking (complete: null, cloudNotNewestVersion: null, error: (PlayFabError error) => {
+			Singleton<Core>.Instance.playfabManager.LoginWithCloudChecking (null, null, null, null, failAction: (PlayFabError error) => {
 				Singleton<Core>.Instance.facebookManager.Logout ();
 			} );
 		}
@@ -249,7 +249,7 @@ public class DecorSceneController : MonoBehaviour
 		}
 
         // HACK: kalo ga set position gk tweenout
-        selectDecorPanel.Close (forced:false);
+        selectDecorPanel.Close (withAnim:false);
         backPanel.TweenOut();
         craftPanel.TweenOut ();
 
@@ -257,11 +257,11 @@ public class DecorSceneController : MonoBehaviour
 		// first three scene loads of the app run, because the count is static.
 		if (expBarSlideInCount > 0)
 		{
-			experiencePanel.gameObject.GetComponent<ExperiencePanelController>().tweenBar(slideIn: true, onComplete: null, skipHide: false);
+			experiencePanel.gameObject.GetComponent<ExperiencePanelController>().tweenBar(show: true);
 
 			DOVirtual.DelayedCall(1f, delegate ()
 			{
-				experiencePanel.gameObject.GetComponent<ExperiencePanelController>().tweenBar(slideIn: false, onComplete: null, skipHide: true);
+				experiencePanel.gameObject.GetComponent<ExperiencePanelController>().tweenBar(show: false);
 			});
 
 			--expBarSlideInCount;
@@ -933,7 +933,7 @@ public class DecorSceneController : MonoBehaviour
 		{
 		case "play":
 			Singleton<Core>.Instance.dialogueManager.DialogueEvent.Invoke("click_play");
-			if (WBonusPackage.CheckState() == WBonusPackage.State.NONE)
+			if (WBonusPackage.CheckState() == BonusPackageState.LOCKED)
 			{
 				#region LOAD_SCENE_CHECK_SERVER_TIME
 				// The pop-up queue is stopped before the level loads, so that no window opens
@@ -1085,7 +1085,7 @@ public class DecorSceneController : MonoBehaviour
 		// back on close.
 		isShopping = true;
 		decorShopManager.UpdateDecorateButtonSprites ();
-		selectDecorPanel.Open(forced:true);
+		selectDecorPanel.Open(withAnim:true);
 		playPanel.TweenOut ();
 		extraPanel.TweenOut ();
 		shopPanel.TweenOut ();
@@ -1112,7 +1112,7 @@ public class DecorSceneController : MonoBehaviour
 	private void CloseShop()
 	{
 		isShopping = false;
-		selectDecorPanel.Close(forced:true);
+		selectDecorPanel.Close(withAnim:true);
 		decorShopManager.CloseOptionsPanel();
 		decorShopManager.ResetLockedInfo();
 		playPanel.TweenIn ();
@@ -1411,7 +1411,7 @@ public class DecorSceneController : MonoBehaviour
 			// CLICK_YES.
 			if(WAdsFreeCampaign.agreeToVisit) {
 				WAdsFreeCampaign.agreeToVisit = false;
-				WAdsFreeCampaign.UpdateStatus((int)ADS_FREE_STATUS.CLICK_YES);
+				WAdsFreeCampaign.UpdateStatus((int)ADS_FREE_STATUS.CLICK_YES, null);
 			}
 		}
 	}

@@ -284,7 +284,7 @@ public class FacebookManager : MonoBehaviour
                                     // callbacks that pass on success, the id is written only after
                                     // the caller's callbacks run.
                                     Singleton<Core>.Instance.playfabManager.LoginWithCloudChecking(
-                                        loginResult: delegate (LoginResult playfabLoginResult)
+                                        equalsAction: delegate (LoginResult playfabLoginResult)
                                         {
                                             fbLoggedInAction();
 
@@ -301,7 +301,7 @@ public class FacebookManager : MonoBehaviour
                                             // the login completes.
                                             Debug.LogError("FacebookManager.Login() calls Playfab.LoginWithCloudChecking() while playerdata isn't associated with any facebookId, and the result shows that local data is equals to cloud data. THIS SHOULDNT HAVE HAPPENED, PLEASE CHECK");
                                         },
-                                        loginNewUserCloudDataFound_loginResult: delegate (LoginResult playfabLoginResult)
+                                        choosesCloudAction: delegate (LoginResult playfabLoginResult)
                                         {
                                             //fbLogged in
                                             fbLoggedInAction();
@@ -314,12 +314,12 @@ public class FacebookManager : MonoBehaviour
 
                                             SaveManager.playerData.facebookID = fbID;
                                         },
-                                        loginNewUserCloudDataNotFound_loginResult : delegate (LoginResult playfabLoginResult)
+                                        noDataAction: delegate (LoginResult playfabLoginResult)
                                         {
                                             //fbLogged in
                                             fbLoggedInAction();
                                         },
-                                        loginUsersCloudData_result: delegate (LoginResult playfabLoginResult)
+                                        choosesLocalAction: delegate (LoginResult playfabLoginResult)
                                         {
                                             fbLoggedInAction();
 
@@ -363,7 +363,7 @@ public class FacebookManager : MonoBehaviour
                                 else
                                 {
                                     Singleton<Core>.Instance.playfabManager.LoginWithCloudChecking(
-                                        loginResult: delegate (LoginResult playfabLoginResult)
+                                        equalsAction: delegate (LoginResult playfabLoginResult)
                                         {
                                             fbLoggedInAction();
 
@@ -373,7 +373,7 @@ public class FacebookManager : MonoBehaviour
                                             if (playfabSuccessAction != null)
                                                 playfabSuccessAction(playfabLoginResult);
                                         },
-                                        loginNewUserCloudDataFound_loginResult: delegate (LoginResult playfabLoginResult)
+                                        choosesCloudAction: delegate (LoginResult playfabLoginResult)
                                         {
                                             fbLoggedInAction();
 
@@ -385,15 +385,14 @@ public class FacebookManager : MonoBehaviour
 
                                             // Cloud data was chosen and this save already belongs
                                             // to fbID, so the merged state is pushed back to the
-                                            // cloud right away. callbackEventOnCloud is false, so
-                                            // the save raises no cloud event.
-                                            SaveManager.SaveGame(cloudSave: true, callbackEventOnCloud: false, logSession: false);
+                                            // cloud right away.
+                                            SaveManager.SaveGame(forceSaveToCloud: true);
                                         },
-                                        loginNewUserCloudDataNotFound_loginResult: delegate (LoginResult playfabLoginResult)
+                                        noDataAction: delegate (LoginResult playfabLoginResult)
                                         {
                                             fbLoggedInAction();
                                         },
-                                        loginUsersCloudData_result:delegate (LoginResult playfabLoginResult)
+                                        choosesLocalAction: delegate (LoginResult playfabLoginResult)
                                         {
                                             fbLoggedInAction();
 
@@ -403,7 +402,7 @@ public class FacebookManager : MonoBehaviour
                                             if (playfabSuccessAction != null)
                                                 playfabSuccessAction(playfabLoginResult);
 
-                                            SaveManager.SaveGame(cloudSave: true, callbackEventOnCloud: false, logSession: false);
+                                            SaveManager.SaveGame(forceSaveToCloud: true);
                                         },
                                         failAction: delegate (PlayFabError error)
                                         {
@@ -515,7 +514,7 @@ public class FacebookManager : MonoBehaviour
                                                         // facebookID has to be set before SaveGame so the
                                                         // uploaded save records its owner.
                                                         SaveManager.playerData.facebookID = fbID;
-                                                        SaveManager.SaveGame(cloudSave: true, callbackEventOnCloud : false, logSession: false);
+                                                        SaveManager.SaveGame(forceSaveToCloud: true);
                                                     });
                                                 },
                                                 //login fail and couldnt continue

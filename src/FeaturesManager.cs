@@ -40,4 +40,25 @@ public class FeaturesManager
     public string GetLockedDescription (FeaturesID id) {
         return Lean.Localization.LeanLocalization.GetTranslationText("feature_desc_" + ((int)id + 1));
     }
+    /// <summary>
+    /// The shop and daily quests open with the quest and shop tutorial, chests with the crafting
+    /// tutorial (the dialogues PanelController shows their buttons after); the rest are open.
+    /// </summary>
+    public bool IsUnlocked (FeaturesID id) {
+        if (Settings.unlockAllFeatures) {
+            return true;
+        }
+        switch (id) {
+        case FeaturesID.Shop:
+        case FeaturesID.DailyQuest:
+            return IsDialogueShownOrShowing(DialogueID.Quest_and_Shop_Tutorial);
+        case FeaturesID.Chest:
+            return IsDialogueShownOrShowing(DialogueID.Box_and_Crafting_Tutorial);
+        default:
+            return true;
+        }
+    }
+    bool IsDialogueShownOrShowing (DialogueID id) {
+        return SaveManager.playerData.dialogueShowed[(int)id] || Singleton<Core>.Instance.dialogueManager.currentDialogueId == (int)id;
+    }
 }

@@ -1717,13 +1717,13 @@ public class HOSystem : MonoBehaviour
                 // Fixed reward for the tutorial
                 if (Core.Instance.dialogueManager.currentDialogueId == 7)
                 {
-                    Regular reg = Utilities.ParseRegular("1 binoculars", ParseRegularFormat.NormalWithAmount);
+                    var reg = Utilities.ParseRegular("1 binoculars", ParseRegularFormat.NormalWithAmount);
                     Utilities.AddRegular(reg, true);
                     hoSceneController.OnHintCountChanged();
                 }
                 else if (Core.Instance.dialogueManager.currentDialogueId == 8)
                 {
-                    Regular reg = Utilities.ParseRegular("1 magnet", ParseRegularFormat.NormalWithAmount);
+                    var reg = Utilities.ParseRegular("1 magnet", ParseRegularFormat.NormalWithAmount);
                     Utilities.AddRegular(reg, true);
                     hoSceneController.OnHintCountChanged();
                 }

@@ -9,7 +9,6 @@ using System;
 using TMPro;
 using DG.Tweening;
 using Windows.HO;
-using Windows.AllScene;
 using AlveZo.Assets.Scripts.Model;
 
 /// <summary>

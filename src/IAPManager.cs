@@ -9,7 +9,6 @@ using AlveZo.Assets.Scripts.Model;
 using AlveZo.Assets.Scripts.Interfaces;
 using System.Linq;
 using Google2u;
-using PlayfabManager;
 using UnityEngine.Purchasing.Security;
 
 public class IAPManager : MonoBehaviour, IStoreListener
@@ -185,7 +184,7 @@ public class IAPManager : MonoBehaviour, IStoreListener
         return m_StoreController != null && m_StoreExtensionProvider != null;
     }
 
-    public void BuyIAP(string productID, IBlockClick blockClick)
+    public void BuyIAP(string productID, IBlockClick blockClick = null)
     {
         currentController = blockClick;
         BuyProductID(productID);
@@ -358,7 +357,7 @@ public class IAPManager : MonoBehaviour, IStoreListener
                         break;
                 }
 
-                SaveManager.SaveGame(doCloud: true);
+                SaveManager.SaveGame(forceSaveToCloud: true);
                 
             }
         }
@@ -501,7 +500,7 @@ public class IAPManager : MonoBehaviour, IStoreListener
             }
         }
 
-        SaveManager.SaveGame(doCloud: true);
+        SaveManager.SaveGame(forceSaveToCloud: true);
 
         Dictionary<string, string> eventValue = new Dictionary<string, string>();
         eventValue.Add("af_currency", args.purchasedProduct.metadata.isoCurrencyCode);

@@ -12,7 +12,6 @@ using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using Utils;
 
 /// <summary>
 /// Boot scene: initialises core services, logs in, downloads content bundles, loads localization,

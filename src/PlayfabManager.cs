@@ -19,11 +19,9 @@ using UnityEngine.Purchasing;
 
 using UnityEngine.Networking;
 
-using AlveZo.Assets.Scripts.Model.Decor;
 
 using DG.Tweening;
 
-using UnityEngine.Rendering;
 
 public class PlayfabManager : MonoBehaviour
 {

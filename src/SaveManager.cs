@@ -254,7 +254,7 @@ public static class SaveManager {
             playerData.itemCollection = new List<int>(ItemCollection.Instance.Rows.Count);
 
         if (playerData.currentRoom < 0)
-            playerData.currentRoom = (int)RoomID.ModernHouse;
+            playerData.currentRoom = (int)RoomID.LivingRoom;
 
         if (playerData.decorItemLevel == null)
             playerData.decorItemLevel = new List<List<int>>();
@@ -419,7 +419,7 @@ public static class SaveManager {
         }
 
         if (!playerData.dialogueShowed[(int)DialogueEvent.MINIGAME_CONTINUE])
-            playerData.blueprintOwned[(int)BluePrintId.MINIGAME_CONTINUE] = 65;
+            playerData.blueprintOwned[(int)BluePrintId.Lovely_Lights_Blueprint] = 65;
 
         // Resets the M3 counters whenever minigame level progress is 0, including right after the
         // reset above.

@@ -214,7 +214,7 @@ public class SquarePuzzleSystem : MonoBehaviour
         else if (LevelingManager.levelMode == LevelingManager.LevelMode.Story)
         {
             LevelingManager.IncreaseLevelPlayed();
-            WBonusPackage.IncreaseRequirementCounter(Category.Minigames);
+            WBonusPackage.IncreaseRequirementCounter();
         }
         Singleton<Core>.Instance.dailyQuestManager.TriggerQuest(QuestTaskLabel.PLAY_SQUAREPUZZLE);
         Singleton<Core>.Instance.dailyQuestManager.TriggerQuest(QuestTaskLabel.PLAY_MINIGAME);

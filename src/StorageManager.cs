@@ -320,7 +320,7 @@ public class StorageManager : GlobalPanelBase
         bool isMaxed = (SaveManager.playerData.storageCapacity >= MAX_CAPACITY_CAP);
 
         if (isMaxed && showWindowIfMaxed)
-            Singleton<Core>.Instance.windowManager.ShowWindow("AllScene/WInfo", LeanLocalization.GetTranslationText("storage_maxed") + "|" + LeanLocalization.GetTranslationText("storage_maxed_desc"), closable: true);
+            Singleton<Core>.Instance.windowManager.ShowWindow("AllScene/WInfo", LeanLocalization.GetTranslationText("storage_maxed") + "|" + LeanLocalization.GetTranslationText("storage_maxed_desc"));
 
         return isMaxed;
     }
@@ -439,7 +439,7 @@ public class StorageManager : GlobalPanelBase
         {
             SaveManager.playerData.storageCapacity = MAX_CAPACITY_CAP;
 
-            Singleton<Core>.Instance.windowManager.ShowWindow("AllScene/WInfo", LeanLocalization.GetTranslationText("storage_maxed") + "|" + LeanLocalization.GetTranslationText("storage_maxed_desc"), closable: true);
+            Singleton<Core>.Instance.windowManager.ShowWindow("AllScene/WInfo", LeanLocalization.GetTranslationText("storage_maxed") + "|" + LeanLocalization.GetTranslationText("storage_maxed_desc"));
         }
 
         SaveManager.SaveGame(true);

@@ -2,7 +2,6 @@ using UnityEngine;
 using Facebook.Unity;
 using UnityEngine.UI;
 using DG.Tweening;
-using Fabric.Crashlytics;
 
 public class TitleSceneController : MonoBehaviour
 {

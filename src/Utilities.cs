@@ -16,11 +16,19 @@ using UnityEngine.UI;
 public static class Utilities
 {
     public static TextInfo textInfo = new CultureInfo("en-US", false).TextInfo;
+    // Tag of the decor scene's controller object (DecorSceneController).
+    public const string gameControllerTag = "GameController";
  
     public static double LocalTime()
     {
         // Milliseconds since 1900-01-01 UTC.
         return DateTime.UtcNow.Subtract(new DateTime(1900, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds;
+    }
+
+    // Seconds since 1970-01-01, for comparing dates.
+    public static double TotalSeconds(this DateTime dateTime)
+    {
+        return dateTime.Subtract(new DateTime(1970, 1, 1)).TotalSeconds;
     }
 
     #region DateTime as3 conversion
@@ -78,7 +86,7 @@ public static class Utilities
         return str.Replace(" ", string.Empty).Replace("_", string.Empty).Replace("'", string.Empty);
     }
 
-    public static string TitleCaseToSnakeCase(string str)
+    public static string TitleCaseToSnakeCase(this string str)
     {
         return str.ToLower().Replace(' ', '_');
     }
@@ -129,7 +137,7 @@ public static class Utilities
         return word[0].ToString().ToUpper() + word.Substring(1, word.Length - 1);
     }
 
-    public static String AddSpacesToSentence(String text)
+    public static String AddSpacesToSentence(this String text)
     {
         if (string.IsNullOrEmpty(text))
             return string.Empty;
@@ -152,7 +160,7 @@ public static class Utilities
         return number.ToString("N");
     }
 
-    public static String AddCommas(double number)
+    public static String AddCommas(this double number)
     {
         return number.ToString("N");
     }
@@ -172,7 +180,7 @@ public static class Utilities
         return System.Enum.GetNames(typeof(T)).Length;
     }
 
-    public static T ParseEnum<T>(string value)
+    public static T ParseEnum<T>(this string value)
     {
         return (T)Enum.Parse(typeof(T), value, true);
     }
@@ -200,7 +208,7 @@ public static class Utilities
         return false;
     }
 
-    public static string GetIcon(string iconName)
+    public static string GetIcon(this string iconName)
     {
         return "<sprite name=\"" + iconName + "\">";
     }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using AlveZo.Assets.Scripts.Managers;
 using Google2u;
 using System.Linq;
 using UnityEngine.UI;

@@ -2,7 +2,6 @@ using System;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
-using PelriRa.Assets.Scripts.Controller;
 
 public class WChangeName : MonoBehaviour
 {

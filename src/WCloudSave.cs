@@ -8,7 +8,6 @@ using TMPro;
 using System;
 using PlayFab;
 using PlayFab.ClientModels;
-using PlayFab.DataModels;
 
 /// <summary>
 /// Dialog for choosing between the local save and a cloud save; with backups enabled it also lists
@@ -65,16 +64,16 @@ public class WCloudSave : MonoBehaviour
             playerData: playerData, 
             onChooseAction: () =>
             {
-                GetComponent<WindowController>().CloseWindow(closeParent: true, closeAfter: () =>
+                GetComponent<WindowController>().CloseWindow(closedAction: () =>
                 {
                     // Choosing local pushes the current local data to the cloud, replacing what is
                     // there; a failure is only logged, and the close continues either way.
                     Core.Instance.playfabManager.SavePlayerDataToCloud(playerData: SaveManager.playerData, /* replace */
-                        successAction: (ExecuteCloudScriptResult executeCloudScriptResult) =>
+                        action: (ExecuteCloudScriptResult executeCloudScriptResult) =>
                         {
                             if (Debug.isDebugBuild) 
                                 Debug.Log("Saved to Cloud. By WCloudSave for player chooses local save data. PlayerData has been automatically saved to Cloud, replacing data in our cloud");
-                        }, errorAction: (PlayFabError error) =>
+                        }, failAction: (PlayFabError error) =>
                         {
                             if (Debug.isDebugBuild) 
                                 Debug.Log("Fail saving to Cloud. WCloudSave was trying to replace data in our cloud using current local player data. Should wait for the next auto cloud save event");
@@ -298,7 +297,7 @@ public class WCloudSave : MonoBehaviour
             cloudView.RenderData(timeString: timeAgoString, playerData: cloudDataResult,
                 onChooseAction: () =>
                     {
-                        GetComponent<WindowController>().CloseWindow(closeParent:true,closeAfter:()=>
+                        GetComponent<WindowController>().CloseWindow(closedAction:()=>
                         {
                             if (beforeReinitAction != null) beforeReinitAction();
                             // Replaces the running game with the chosen cloud data.
@@ -312,16 +311,16 @@ public class WCloudSave : MonoBehaviour
                                 // so it gets treated as the latest save.
                                 if (!string.IsNullOrEmpty(latestDateString))
                                 {
-                                    PlayfabManager.StoreServerCloudSaveTimeLocally(past_time: latestDateString);
+                                    PlayfabManager.StoreServerCloudSaveTimeLocally(timeInString: latestDateString);
                                 }
                                 else
                                 {
                                     Core.Instance.playfabManager.SavePlayerDataToCloud(playerData: SaveManager.playerData, /* replace */
-                                        successAction: (ExecuteCloudScriptResult executeCloudScriptResult) =>
+                                        action: (ExecuteCloudScriptResult executeCloudScriptResult) =>
                                             {
                                                 if (Debug.isDebugBuild) Debug.Log("Saved to Cloud. Player has loaded data from old version of HM4 from the cloud, and it has been successfully saved to cloud to be treated as latest data");
 
-                                            }, errorAction: (PlayFabError error) =>
+                                            }, failAction: (PlayFabError error) =>
                                             {
                                                 if (Debug.isDebugBuild) Debug.LogWarning("Fail saving to Cloud. Player has loaded data from old version of HM4 from the cloud, and was trying to save this data to cloud immediately so that it could be treated as latest data. Since this is a failure, we should wait for the next auto cloud save event");
                                             });
@@ -471,13 +470,13 @@ public class WCloudSave : MonoBehaviour
             cloudView.RenderData(timeString: dateStringPre, playerData: playerData,
                 onChooseAction: () =>
                     {
-                        GetComponent<WindowController>().CloseWindow(closeParent:true,closeAfter:()=>
+                        GetComponent<WindowController>().CloseWindow(closedAction:()=>
                         {
                             if (beforeReinitAction != null) beforeReinitAction();
                             // The backup is saved to the cloud first and the game is reset only if
                             // that save succeeds; on failure nothing happens after the window
                             // closes.
-                            Core.Instance.playfabManager.SavePlayerDataToCloud(playerData,successAction:
+                            Core.Instance.playfabManager.SavePlayerDataToCloud(playerData,action:
                                     (ExecuteCloudScriptResult cloudScriptResult) =>
                                     {
                                         Core.ResetGame(playerData);

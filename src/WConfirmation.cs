@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using ElvevanPlayerData;
 using System;
 using TMPro;
 using DG.Tweening;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using ElvevanPlayerData;
 using DG.Tweening;
 
 public class WConnectInfo : MonoBehaviour

@@ -129,7 +129,7 @@ public class WDailyLogin : MonoBehaviour {
 				}else{
 					// Disabled before the ad shows so a second tap cannot request another ad.
 					claimButton.interactable = false;
-					WrapperClass.LogEvent("Watch BonusDailyLogin Ads", showFb: true);
+					WrapperClass.LogEvent("Watch BonusDailyLogin Ads");
 					WrapperClass.ShowAd(AdsID.Neutral, AdsTarget.DailyLoginBonusNeutral);
 				}
 				
@@ -162,7 +162,7 @@ public class WDailyLogin : MonoBehaviour {
 
 	private void ClaimPrize(){
 		List<RegularData> regDatas = Utilities.ParseRegular(currentPrize);
-	    Utilities.AddRegular(regDatas, moveItem: true, startPoint: new Vector2(claimButton.transform.position.x, claimButton.transform.position.y));
+	    Utilities.AddRegular(regDatas, useAnim: true, pos: new Vector2(claimButton.transform.position.x, claimButton.transform.position.y));
 	}
 
 	void OnWindowClosed()

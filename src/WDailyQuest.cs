@@ -236,11 +236,11 @@ public class WDailyQuest : MonoBehaviour {
                     SaveManager.playerData.dailyQuestPrizeClaimed = true;
                     SaveManager.SaveGame();
                     UpdateView();
-		                        WrapperClass.LogEvent("Complete DailyQuest", showFb: true);
+		                        WrapperClass.LogEvent("Complete DailyQuest");
                     GameObject.FindGameObjectWithTag("GameController").GetComponent<DecorSceneController>().UpdateUIView();
                 }
                 else if (SaveManager.playerData.dailyQuestPrizeClaimed && !SaveManager.playerData.dailyQuestBonusClaimed && WrapperClass.IsAdReady(AdsID.Neutral, AdsTarget.DailyQuestBonusGem)) {
-		    WrapperClass.LogEvent("Watch DailyQuest FreeGem", showFb: true);
+		    WrapperClass.LogEvent("Watch DailyQuest FreeGem");
                     // Handlers are cleared before subscribing so only this reward runs when the ad
                     // pays out.
                     WrapperClass.OnRewardGranted = null;
@@ -274,7 +274,7 @@ public class WDailyQuest : MonoBehaviour {
 	                        GameObject.FindGameObjectWithTag("GameController").GetComponent<DecorSceneController>().UpdateUIView();
 	                    }
 	                    else if (Singleton<Core>.Instance.dailyQuestManager.GetQuestNumberStatus(idx) == 2) {
-		                        WrapperClass.LogEvent("Watch DailyQuest BonusReward", showFb: true);
+		                        WrapperClass.LogEvent("Watch DailyQuest BonusReward");
 	                        WrapperClass.OnRewardGranted = null;
 	                        // The lambda captures idx so the bonus goes to the quest that was
 	                        // tapped.

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using Google2u;
 using TMPro;
 using UnityEngine;
-using UnityEngine.Serialization;
 using UnityEngine.UI;
 
 /// <summary>

@@ -1562,7 +1562,7 @@ public class WEvent : MonoBehaviour
 		return gameEvent.gamePlay[SaveManager.playerData.eventData.playCount % gameEvent.gamePlay.Count];
 	}
 
-	public static void ReduceEnergy(int amount)
+	public static void ReduceEnergy(int amount = 1)
 	{
 		if (!IsEventHasEnergy())
 		{

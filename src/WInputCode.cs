@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Facebook.Unity;
-using AlveZo.Assets.Scripts.Windows.AllScene;
 using Lean.Localization;
 using PlayFab;
 using PlayFab.ClientModels;

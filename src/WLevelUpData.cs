@@ -1,6 +1,4 @@
 using UnityEngine;
-using Elvevan.HOScene;
-using ElvevanPlayerData;
 using System;
 using System.Collections.Generic;
 using UnityEngine.SceneManagement;

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using AlveZo.Assets.Scripts.Models;
+using AlveZo.Assets.Scripts.Model;
 using Lean.Localization;
 using TouchScript.Gestures;
 using UnityEngine;

@@ -1,4 +1,4 @@
-using AlveZo.Assets.Scripts.Models;
+using AlveZo.Assets.Scripts.Model;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;

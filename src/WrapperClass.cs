@@ -315,7 +315,7 @@ public static class WrapperClass
     /// Nothing is sent in cheat or debug builds. AppsFlyer takes only string values, so each value
     /// is converted with ToString. A null value in eventData would throw here.
     /// </summary>
-    public static void LogEvent(string eventName, Dictionary<string, object> eventData, bool passToAppsFlyer = true)
+    public static void LogEvent(string eventName, Dictionary<string, object> eventData = null, bool passToAppsFlyer = true)
     {
         if (Settings.cheatActivate || Debug.isDebugBuild)
             return;

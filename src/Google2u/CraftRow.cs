@@ -18,6 +18,9 @@ namespace Google2u {
   public int _OptionIdx;
   public int _RoomIdx;
 
+  // For JSON copies (Utilities.DeepCopy, used by WCraft).
+  public CraftRow () {
+  }
 
   //Constructor to auto generate all
   public CraftRow ( string __STRING_ID , 

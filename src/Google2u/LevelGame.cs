@@ -330,7 +330,7 @@ namespace Google2u {
     private LevelGame() {
       // The first row is the only one whose fifth argument is filled in. Every other row leaves it
       // empty and uses a scene name such as "HO 1", or an empty one for minigames.
-      Rows.Add(new LevelGameRow("row1", "HOG", "H", "1", "cobwebs", "Decor", "N", string.Empty,
+      Rows.Add(new LevelGameRow("row1", "HOG", "H", "1", "cobwebs", "Decor", "N",
         string.Empty));
       Rows.Add(new LevelGameRow("row2", "Minigame", "Square Puzzle", "1", string.Empty, string.Empty, string.Empty,
         "M3 Basic"));

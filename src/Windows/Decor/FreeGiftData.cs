@@ -1,7 +1,5 @@
 using UnityEngine;
-using DarkTonic.MasterAudio;
 using Google2u;
-using AlveZo.Assets.Scripts.Handler;
 
 namespace Windows.Decor {
 	/// <summary>

@@ -1,12 +1,8 @@
 using UnityEngine;
-using DarkTonic.MasterAudio;
 using System.Collections.Generic;
 using Google2u;
-using AlveZo.Assets.Scripts.Common;
-using AlveZo.Assets.Scripts.Handler;
 using AlveZo.Assets.Scripts.Model;
 using UnityEngine.UI;
-using AlveZo.Assets.Scripts.Controller;
 
 namespace Windows.Decor {
 	/// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Google2u;
-using AlveZo.Assets.Scripts.Controller;
 using AlveZo.Assets.Scripts.Model;
 
 namespace Windows.Decor {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DarkTonic.MasterAudio;
 using System;
 using Google2u;
 using AlveZo.Assets.Scripts.Model;

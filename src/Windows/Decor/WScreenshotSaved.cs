@@ -1,7 +1,6 @@
 using System;
-using AlveZo.Assets.Scripts.Models;
+using AlveZo.Assets.Scripts.Model;
 using Lean.Localization;
-using WSA.Windows;
 using UnityEngine;
 using Windows.Decor;
 using UnityEngine.Events;

@@ -1,7 +1,6 @@
 using Google2u;
 using AlveZo.Assets.Scripts.Model;
 using Lean.Localization;
-using WSA.Windows;
 using DG.Tweening;
 using System.Collections.Generic;
 using System.Linq;

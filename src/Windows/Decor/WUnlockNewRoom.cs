@@ -1,7 +1,6 @@
 using Google2u;
-using AlveZo.Assets.Scripts.Models;
+using AlveZo.Assets.Scripts.Model;
 using Lean.Localization;
-using WSA.Windows;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

@@ -1,4 +1,4 @@
-using AlveZo.Assets.Scripts.Models;
+using AlveZo.Assets.Scripts.Model;
 using Lean.Localization;
 using SA.Common.Pattern;
 using UnityEngine;

@@ -2,9 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using BRE;
 using Lean.Localization;
-using MoreMountains.NiceVibrations;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -115,7 +113,7 @@ namespace Windows.Pairs
 
 			fromToValue = new Dictionary<int, Vector2>();
 			// Line 5 counts the time bonus up from 0.
-			fromToValue.Add(5, new Vector2(0, data.timeBonus));
+			fromToValue.Add(5, new Vector2(0, (float)data.timeBonus));
 			fromToValue.Add(7, new Vector2((float)totalReward, 0));
 			// totalCoins already includes this reward, so line 11 counts up from the old balance.
 			// For example, 850 to 1000 for a 150 reward.

@@ -1,6 +1,4 @@
-using DarkTonic.MasterAudio;
 using Lean.Localization;
-using MoreMountains.NiceVibrations;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -8,7 +6,6 @@ using System.Linq;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
-using BRE;
 
 namespace Windows.SquarePuzzle
 {
@@ -170,7 +167,7 @@ namespace Windows.SquarePuzzle
 			dataString = dataString.Concat(list).ToList();
 
 			fromToValue = new Dictionary<int, Vector2>();
-			fromToValue.Add(5, new Vector2(0, data.timeBonus));
+			fromToValue.Add(5, new Vector2(0, (float)data.timeBonus));
 			fromToValue.Add(7, new Vector2((float)totalReward, 0));
 			// totalCoins already includes this reward, so line 11 counts up from the old balance.
 			// For example, 850 to 1000 for a 150 reward.

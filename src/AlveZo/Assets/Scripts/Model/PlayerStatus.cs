@@ -1,10 +1,8 @@
 using AlveZo.Assets.Scripts.Interfaces;
-using I2.Loc;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityStandardAssets.ImageEffects;
 
 namespace AlveZo.Assets.Scripts.Model
 {

@@ -1,0 +1,49 @@
+// Stand-in for the Enhance ads SDK (FGLEnhance, Enhance): no ad is ever ready; showing a rewarded ad
+// answers "unavailable" at once.
+using System;
+
+public static class FGLEnhance
+{
+	/// <summary>
+	/// No member: no reward is ever granted here.
+	/// </summary>
+	public enum RewardType
+	{
+	}
+
+	public static bool IsRewardedAdReady(string placement)
+	{
+		return false;
+	}
+
+	public static bool IsInterstitialReady(string placement)
+	{
+		return false;
+	}
+
+	public static void ShowRewardedAd(string placement, Action<RewardType, int> onRewardGranted, Action onRewardDeclined, Action onRewardUnavailable)
+	{
+		if (onRewardUnavailable != null)
+			onRewardUnavailable();
+	}
+
+	public static void ShowInterstitialAd(string placement)
+	{
+	}
+}
+
+public static class Enhance
+{
+	/// <summary>
+	/// No ad network collects data here, so no consent is needed.
+	/// </summary>
+	public static void RequiresDataConsentOptIn(Action onRequired, Action onNotRequired)
+	{
+		if (onNotRequired != null)
+			onNotRequired();
+	}
+
+	public static void ServiceTermsOptIn()
+	{
+	}
+}

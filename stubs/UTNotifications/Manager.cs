@@ -1,0 +1,39 @@
+// Stand-in for UTNotifications (UTNotifications): nothing is shown; scheduled local notifications
+// are kept in a list that can be read.
+using System.Collections.Generic;
+
+namespace UTNotifications
+{
+	public class Manager
+	{
+		public class ScheduledNotification
+		{
+			public int id;
+			public int triggerInSeconds;
+			public string title;
+			public string text;
+		}
+
+		public static Manager Instance { get; } = new Manager();
+
+		public List<ScheduledNotification> ScheduledNotifications { get; } = new List<ScheduledNotification>();
+
+		public void Initialize(bool willHandleReceivedNotifications)
+		{
+		}
+
+		/// <summary>
+		/// A notification with the id of one already scheduled replaces it.
+		/// </summary>
+		public void ScheduleNotification(int triggerInSeconds, string title, string text, int id)
+		{
+			ScheduledNotifications.RemoveAll(n => n.id == id);
+			ScheduledNotifications.Add(new ScheduledNotification { id = id, triggerInSeconds = triggerInSeconds, title = title, text = text });
+		}
+
+		public void CancelAllNotifications()
+		{
+			ScheduledNotifications.Clear();
+		}
+	}
+}

@@ -1,0 +1,140 @@
+// Stand-in for Unity's engine (UnityEngine): the calls of the MonoBehaviour messages (Awake, OnEnable ...).
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	internal static class Lifecycle
+	{
+		static readonly Dictionary<(Type, string), MethodInfo> cache = new Dictionary<(Type, string), MethodInfo>();
+
+		// While a hierarchy is being cloned its components wait for their Awake.
+		internal static int suspended;
+
+		static MethodInfo Find(Type type, string name)
+		{
+			if (cache.TryGetValue((type, name), out var found)) return found;
+			for (var t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour); t = t.BaseType)
+			{
+				found = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+				if (found != null) break;
+			}
+			cache[(type, name)] = found;
+			return found;
+		}
+
+		// Calls a message if the behaviour has it; an exception is logged, as Unity does.
+		internal static object Call(Behaviour b, string name)
+		{
+			var m = Find(b.GetType(), name);
+			if (m == null) return null;
+			try { return m.Invoke(b, null); }
+			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
+			return null;
+		}
+
+		internal static void Awake(Behaviour b)
+		{
+			if (b.awoken) return;
+			b.awoken = true;
+			Call(b, "Awake");
+		}
+
+		internal static void Enable(Behaviour b)
+		{
+			if (b.enableCalled || b.destroyed) return;
+			b.enableCalled = true;
+			Call(b, "OnEnable");
+		}
+
+		internal static void Disable(Behaviour b)
+		{
+			if (!b.enableCalled) return;
+			b.enableCalled = false;
+			Call(b, "OnDisable");
+		}
+
+		internal static void Start(Behaviour b)
+		{
+			if (b.started) return;
+			b.started = true;
+			var r = Call(b, "Start");
+			if (r is System.Collections.IEnumerator e && b is MonoBehaviour mb) mb.StartCoroutine(e);
+		}
+
+		internal static void Added(Component c)
+		{
+			var b = c as Behaviour;
+			if (b == null) return;
+			if (!c.go.isAsset) PlayerLoop.RegisterBehaviour(b);
+			if (suspended > 0 || !c.go.activeInHierarchy) return;
+			Awake(b);
+			if (b.enabled && !b.destroyed && c.go.activeInHierarchy) Enable(b);
+		}
+
+		internal static void EnabledChanged(Behaviour b, bool value)
+		{
+			if (value) Enable(b);
+			else Disable(b);
+		}
+
+		// The objects under go (itself included) that follow go's activity.
+		internal static List<GameObject> Branch(GameObject go)
+		{
+			var list = new List<GameObject>();
+			var stack = new Stack<GameObject>();
+			stack.Push(go);
+			while (stack.Count > 0)
+			{
+				var g = stack.Pop();
+				list.Add(g);
+				for (int i = g.tr.children.Count - 1; i >= 0; i--)
+				{
+					var ch = g.tr.children[i].gameObject;
+					if (ch.active && !ch.destroyed) stack.Push(ch);
+				}
+			}
+			return list;
+		}
+
+		internal static void ActivationChanged(GameObject go, bool nowActive)
+		{
+			if (go.isAsset || suspended > 0) return;
+			foreach (var g in Branch(go))
+				foreach (var c in g.components.ToArray())
+				{
+					var b = c as Behaviour;
+					if (b == null || b.destroyed) continue;
+					if (nowActive)
+					{
+						if (!g.activeInHierarchy) break;
+						Awake(b);
+						if (b.enabled && g.activeInHierarchy) Enable(b);
+					}
+					else
+					{
+						Disable(b);
+						if (b is MonoBehaviour mb) mb.StopAllCoroutines();
+					}
+				}
+		}
+
+		// SendMessage: every MonoBehaviour of the object that has the method gets the call.
+		internal static bool Send(GameObject go, string name, object value)
+		{
+			bool any = false;
+			foreach (var c in go.components.ToArray())
+			{
+				if (!(c is MonoBehaviour) || c.destroyed) continue;
+				var m = MonoBehaviour.FindMethod(c.GetType(), name);
+				if (m == null) continue;
+				any = true;
+				var ps = m.GetParameters();
+				try { m.Invoke(c, ps.Length == 0 ? null : new[] { value }); }
+				catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
+			}
+			return any;
+		}
+	}
+}

@@ -1,0 +1,86 @@
+// Stand-in for Unity's engine (UnityEngine): a rotation with real maths (Euler order Z, then X, then Y, in degrees).
+using System;
+
+namespace UnityEngine
+{
+	public struct Quaternion : IEquatable<Quaternion>
+	{
+		public float x;
+		public float y;
+		public float z;
+		public float w;
+
+		public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
+
+		public static Quaternion identity => new Quaternion(0f, 0f, 0f, 1f);
+
+		static Quaternion Axis(float ax, float ay, float az, float degrees)
+		{
+			double h = degrees * Math.PI / 360.0;
+			float s = (float)Math.Sin(h);
+			return new Quaternion(ax * s, ay * s, az * s, (float)Math.Cos(h));
+		}
+
+		public static Quaternion Euler(float x, float y, float z) => Axis(0f, 1f, 0f, y) * Axis(1f, 0f, 0f, x) * Axis(0f, 0f, 1f, z);
+		public static Quaternion Euler(Vector3 euler) => Euler(euler.x, euler.y, euler.z);
+
+		public Vector3 eulerAngles
+		{
+			get
+			{
+				float m02 = 2f * (x * z + w * y), m12 = 2f * (y * z - w * x), m22 = 1f - 2f * (x * x + y * y);
+				float m10 = 2f * (x * y + w * z), m11 = 1f - 2f * (x * x + z * z);
+				double ex = Math.Asin(Math.Clamp(-m12, -1f, 1f)), ey, ez;
+				if (Math.Abs(m12) < 0.99999f)
+				{
+					ey = Math.Atan2(m02, m22);
+					ez = Math.Atan2(m10, m11);
+				}
+				else
+				{
+					float m00 = 1f - 2f * (y * y + z * z), m20 = 2f * (x * z - w * y);
+					ey = Math.Atan2(-m20, m00);
+					ez = 0;
+				}
+				return new Vector3(Wrap(ex), Wrap(ey), Wrap(ez));
+			}
+			set { this = Euler(value); }
+		}
+
+		static float Wrap(double radians)
+		{
+			float d = (float)(radians * 180.0 / Math.PI) % 360f;
+			if (d < 0f) d += 360f;
+			return d >= 359.9999f ? 0f : d;
+		}
+
+		public static Quaternion Inverse(Quaternion q)
+		{
+			float n = q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w;
+			return n > 0f ? new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n) : identity;
+		}
+
+		static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
+
+		public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
+			a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
+			a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,
+			a.w * b.z + a.z * b.w + a.x * b.y - a.y * b.x,
+			a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
+
+		public static Vector3 operator *(Quaternion q, Vector3 v)
+		{
+			Vector3 u = new Vector3(q.x, q.y, q.z);
+			Vector3 t = 2f * Vector3.Cross(u, v);
+			return v + q.w * t + Vector3.Cross(u, t);
+		}
+
+		public static bool operator ==(Quaternion a, Quaternion b) => Dot(a, b) > 0.999999f;
+		public static bool operator !=(Quaternion a, Quaternion b) => !(a == b);
+
+		public bool Equals(Quaternion o) => x.Equals(o.x) && y.Equals(o.y) && z.Equals(o.z) && w.Equals(o.w);
+		public override bool Equals(object obj) => obj is Quaternion q && Equals(q);
+		public override int GetHashCode() => HashCode.Combine(x, y, z, w);
+		public override string ToString() => string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w);
+	}
+}

@@ -1,0 +1,17 @@
+// Stand-in for Unity's engine (UnityEngine.UI): CanvasScaler and GraphicRaycaster; they keep their settings.
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+	public class CanvasScaler : UIBehaviour
+	{
+		public float matchWidthOrHeight { get; set; }
+	}
+
+	public class GraphicRaycaster : UIBehaviour
+	{
+		public enum BlockingObjects { None, TwoD, ThreeD, All }
+
+		public BlockingObjects blockingObjects { get; set; }
+	}
+}
