@@ -8,6 +8,7 @@ public static class Program
     public static int Main(string[] args)
     {
         int frames = args.Length > 0 ? int.Parse(args[0]) : 1800;
+        UnityEngine.SceneManagement.SceneManager.activeSceneChanged += (from, to) => Debug.Log("Host: scene " + to.name);
         PlayerHost.SetScenes(Scenes.All());
         PlayerHost.LoadScene(0);
         if (frames > 0) PlayerHost.RunFrames(frames);

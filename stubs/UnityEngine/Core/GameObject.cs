@@ -11,6 +11,7 @@ namespace UnityEngine
 		[NonSerialized] internal Transform tr;
 		[NonSerialized] internal bool isPlaceholder;
 		[NonSerialized] internal bool isAsset;
+		[NonSerialized] internal bool isSceneRoot;
 		[NonSerialized] internal SceneData sceneData;
 		internal bool active = true;
 		internal string tagName = "Untagged";

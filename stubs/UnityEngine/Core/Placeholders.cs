@@ -71,6 +71,9 @@ namespace UnityEngine
 			if (typeof(Component).IsAssignableFrom(t))
 			{
 				if (!CanAdd(t)) return null;
+				// A reference to a controller that a root of the scene holds points at that one.
+				foreach (var go in PlayerLoop.LiveObjects())
+					if (go.isSceneRoot && go.GetComponentRaw(t) != null) return go.GetComponentRaw(t);
 				return GameObject.NewPlaceholder(name, owner.tr, owner.isAsset).GetComponent(t);
 			}
 			if (typeof(Object).IsAssignableFrom(t)) return Object.CreatePlaceholder(t, name);

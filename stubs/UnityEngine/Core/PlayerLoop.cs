@@ -18,13 +18,33 @@ namespace UnityEngine
 
 		public static void SetScenes(params SceneSpec[] scenes) { PlayerLoop.scenes = new List<SceneSpec>(scenes); }
 
-		// A root object of the scene being built: a placeholder, active, with these components in order.
+		// A root object of the scene being built: a placeholder with these components in order. The
+		// scene's roots are filled and activated together once the scene is built, so that their
+		// references to each other meet, as in a scene file.
 		public static GameObject CreateRoot(string name, string tag, params Type[] components)
 		{
 			var go = GameObject.NewPlaceholder(name, null);
+			go.isSceneRoot = true;
 			if (tag != null) go.tag = tag;
+			go.active = false;
+			go.isPlaceholder = false;
 			foreach (var t in components) go.AddComponent(t);
+			go.isPlaceholder = true;
+			building.Add(go);
+			if (!SceneManager.Building) SceneBuilt();
 			return go;
+		}
+
+		static readonly List<GameObject> building = new List<GameObject>();
+
+		internal static void SceneBuilt()
+		{
+			var roots = building.ToArray();
+			building.Clear();
+			foreach (var go in roots)
+				foreach (var c in go.components.ToArray())
+					if (!(c is Transform)) Placeholders.Fill(c);
+			foreach (var go in roots) go.SetActive(true);
 		}
 
 		public static void LoadScene(int index) { SceneManager.LoadScene(index); }

@@ -112,10 +112,15 @@ namespace UnityEngine.SceneManagement
 			var old = ActiveData;
 			old.isLoaded = false;
 			ActiveData = new SceneData { name = spec.Name, buildIndex = index, isLoaded = true };
-			spec.Build?.Invoke();
+			Building = true;
+			try { spec.Build?.Invoke(); }
+			finally { Building = false; }
+			PlayerHost.SceneBuilt();
 			activeSceneChanged?.Invoke(new Scene(old), new Scene(ActiveData));
 			sceneLoaded?.Invoke(new Scene(ActiveData), LoadSceneMode.Single);
 		}
+
+		internal static bool Building;
 
 		internal static void Clear()
 		{
