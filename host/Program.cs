@@ -1,19 +1,33 @@
 // The Unity player's part: gives the engine stand-in the build's scenes, loads scene 0 and runs
-// frames. Usage: dotnet run --project host [-- frames]  (0 runs until the game quits).
+// frames. Usage: dotnet run --project host [-- steps], where each step is a number of frames to
+// run (0: until the game quits) or click:NAME, a finger's tap on the active button named NAME.
+// With no steps it runs 1800 frames.
 using System;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class Program
 {
     public static int Main(string[] args)
     {
-        int frames = args.Length > 0 ? int.Parse(args[0]) : 1800;
         UnityEngine.SceneManagement.SceneManager.activeSceneChanged += (from, to) => Debug.Log("Host: scene " + to.name);
         PlayerHost.SetScenes(Scenes.All());
         PlayerHost.LoadScene(0);
-        if (frames > 0) PlayerHost.RunFrames(frames);
-        else while (PlayerHost.RunFrames(60)) { }
+        foreach (string step in args.Length > 0 ? args : new[] { "1800" })
+        {
+            if (step.StartsWith("click:")) Click(step.Substring(6));
+            else if (int.Parse(step) > 0) PlayerHost.RunFrames(int.Parse(step));
+            else while (PlayerHost.RunFrames(60)) { }
+        }
         Debug.Log("Host: stopped after " + PlayerHost.FrameCount + " frames in scene " + UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
         return 0;
+    }
+
+    public static void Click(string name)
+    {
+        GameObject go = GameObject.Find(name);
+        Button button = go == null ? null : go.GetComponent<Button>();
+        if (button == null || !button.interactable) Debug.Log("Host: no button " + name + " to click");
+        else { Debug.Log("Host: click " + name); button.onClick.Invoke(); }
     }
 }
