@@ -2,24 +2,36 @@ using System;
 using System.IO;
 using System.Runtime.CompilerServices;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each test run keeps its save in its own folder; every test starts the game afresh from scene 0.
+// The game keeps static state, as one run of the app does: the tests of a run share one game,
+// started from scene 0 as the host starts it, with the run's own save folder.
 public static class GameRun
 {
+    static bool started;
+
     [ModuleInitializer]
     public static void Init()
     {
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N")));
     }
 
-    public static void Start(bool newGame = true)
+    // Back at the decor scene's main menu, where a player starts each job.
+    public static DecorSceneController ToDecorScene()
     {
-        PlayerHost.Reset();
-        if (newGame) PlayerPrefs.DeleteAll();
-        PlayerHost.SetScenes(Scenes.All());
-        PlayerHost.LoadScene(0);
+        if (!started)
+        {
+            started = true;
+            PlayerHost.SetScenes(Scenes.All());
+            PlayerHost.LoadScene(0);
+        }
+        else if (SceneManager.GetActiveScene().name != "DecorScene")
+            Singleton<Core>.Instance.LoadScene(SceneID.DecorScene);
+        Assert.True(PlayerHost.RunUntil(() => SceneManager.GetActiveScene().name == "DecorScene", 3000));
+        PlayerHost.RunFrames(120);
+        return GameObject.FindGameObjectWithTag("GameController").GetComponent<DecorSceneController>();
     }
 }
