@@ -4,6 +4,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
+using Windows.Decor;
 
 public static class Scenes
 {
@@ -11,7 +13,18 @@ public static class Scenes
     {
         { SceneID.InitScene, () => PlayerHost.CreateRoot("InitSceneController", null, typeof(InitSceneController)) },
         { SceneID.TitleScene, () => PlayerHost.CreateRoot("TitleSceneController", null, typeof(TitleSceneController)) },
-        { SceneID.DecorScene, () => PlayerHost.CreateRoot("DecorSceneController", "GameController", typeof(DecorSceneController)) },
+        { SceneID.DecorScene, () => {
+            // The counters' kinds and the decor shop's option wheel: three slots (an option and its
+            // neighbours) a unit of 100 apart.
+            DecorSceneController decor = PlayerHost.CreateRoot("DecorSceneController", "GameController", typeof(DecorSceneController))
+                .GetComponent<DecorSceneController>();
+            decor.experiencePanel.gameObject.AddComponent<ExperiencePanelController>().type = GlobalPanelType.Experience;
+            decor.gemPanel.type = GlobalPanelType.Gem;
+            ScrollContainer wheel = decor.decorShopManager.scrollContainer;
+            wheel.unitPos = new Vector2(0, 100);
+            for (int i = 0; i < 3; i++)
+                new GameObject("ScrollItem", typeof(Image), typeof(ScrollItem)).transform.SetParent(wheel.transform, false);
+        } },
         { SceneID.HiddenObjectScene, () => {
             PlayerHost.CreateRoot("HOSystem", "HOSystem", typeof(HOSystem));
             PlayerHost.CreateRoot("HiddenObjectSceneController", "GameController", typeof(HiddenObjectSceneController));
@@ -24,8 +37,35 @@ public static class Scenes
         { SceneID.WordSearchScene, () => PlayerHost.CreateRoot("WordSearchController", "GameController", typeof(WordSearch.WordSearchController)) },
     };
 
+    // The content of the prefabs that the game relies on: the counters shown over windows, a
+    // package's row (its buy button holds the price), the opened package's reward slots (six and the bonus), the craft window's two tabs (craft, decor
+    // collection) and a craft tile's slots for a recipe's four materials.
+    static void Prefab(string path, GameObject prefab)
+    {
+        if (path == "AllScene/Coins Panel") prefab.AddComponent<CoinsPanelController>().type = GlobalPanelType.Coin;
+        if (path == "AllScene/Experience Panel") prefab.AddComponent<ExperiencePanelController>().type = GlobalPanelType.Experience;
+        if (path == "AllScene/Gems Panel") prefab.AddComponent<GemsPanelController>().type = GlobalPanelType.Gem;
+        if (path == "Windows/Decor/WPackages")
+            PlayerHost.SetChildren(prefab.GetComponent<WPackages>().listGOTemplate, "Buy Button/Current Price Text", "Buy Button/Strike Price Container",
+                "Title", "Stripe/Text", "Icon", "Cheat Quad", "Info Button", "Ribbon/Text", "Free Text", "Amount Text");
+        if (path == "Windows/Decor/WOpenPackage")
+        {
+            WOpenPackage package = prefab.GetComponent<WOpenPackage>();
+            package.rewardGOAr = new GameObject[7];
+            for (int i = 0; i < 7; i++) package.rewardGOAr[i] = package.transform.Find("Reward " + i).gameObject;
+        }
+        if (path == "Windows/Decor/WCraft")
+        {
+            WCraft craft = prefab.GetComponent<WCraft>();
+            CraftItemTileController tile = craft.itemCollectionTemplate.GetComponent<CraftItemTileController>();
+            for (int i = 0; i < 4; i++) tile.CraftMaterialsGO.Add(tile.transform.Find("Material " + i).gameObject);
+            for (int i = 0; i < 2; i++) craft.tabs.Add(craft.tabContainer.transform.Find("Tab " + i).GetComponent<Button>());
+        }
+    }
+
     public static SceneSpec[] All()
     {
+        PlayerHost.PrefabMade = Prefab;
         return Enum.GetValues(typeof(SceneID)).Cast<SceneID>().OrderBy(id => (int)id).Select(id => new SceneSpec
         {
             Name = id.ToString(),

@@ -31,6 +31,9 @@ namespace TMPro
 
 		/// <summary>No list is ever shown here.</summary>
 		public void Hide() { }
+
+		// The open list ("Dropdown List") is the dropdown's own child, never here.
+		internal override bool MakesChild(string name) { return name == "Dropdown List"; }
 	}
 
 	public class TMP_InputField : Selectable

@@ -15,6 +15,9 @@ namespace UnityEngine
 
 		public Component() { go = constructingFor; }
 
+		// A child that the component makes and removes itself, which a placeholder must not make.
+		internal virtual bool MakesChild(string name) { return false; }
+
 		public GameObject gameObject { get { return go; } }
 		public Transform transform { get { return go?.tr; } }
 		public string tag { get { return go.tag; } set { go.tag = value; } }

@@ -112,7 +112,9 @@ namespace UnityEngine
 			var c = GetComponentRaw(type);
 			if (isPlaceholder)
 			{
-				if (c == null && Placeholders.CanAdd(type)) c = AddComponent(type);
+				// A scene root holds the game's components that the host gave it, and no others.
+				bool given = isSceneRoot && type.Assembly != typeof(GameObject).Assembly;
+				if (c == null && !given && Placeholders.CanAdd(type)) c = AddComponent(type);
 				else if (c != null && !c.filled) Placeholders.Fill(c);
 			}
 			return c;
@@ -141,7 +143,10 @@ namespace UnityEngine
 				var c = go.GetComponentRaw(typeof(T));
 				if (c != null) return (T)(object)c;
 			}
-			return (T)(object)(isPlaceholder && Placeholders.CanAdd(typeof(T)) ? AddComponent(typeof(T)) : null);
+			// A placeholder makes a blank engine part (a label, an image); the game's own components
+			// under it (windows, controllers) are there or not.
+			bool engine = typeof(T).Assembly == typeof(GameObject).Assembly;
+			return (T)(object)(isPlaceholder && engine && Placeholders.CanAdd(typeof(T)) ? AddComponent(typeof(T)) : null);
 		}
 
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }

@@ -52,6 +52,8 @@ namespace UnityEngine
 				foreach (var f in SerializedFields(c.GetType(), false))
 				{
 					if (f.GetValue(c) != null || !Serializable(f.FieldType)) continue;
+					// A reference hidden from the inspector was never set there: it stays None.
+					if (f.IsDefined(typeof(HideInInspector)) && typeof(Object).IsAssignableFrom(f.FieldType)) continue;
 					var v = Blank(f.FieldType, f.Name, c.go);
 					if (v != null) f.SetValue(c, v);
 				}
@@ -72,8 +74,11 @@ namespace UnityEngine
 			{
 				if (!CanAdd(t)) return null;
 				// A reference to a controller that a root of the scene holds points at that one.
+				// So does one to a game component that a placeholder of the scene made for a field of
+				// the same name holds: several fields naming one controller are one object.
 				foreach (var go in PlayerLoop.LiveObjects())
-					if (go.isSceneRoot && go.GetComponentRaw(t) != null) return go.GetComponentRaw(t);
+					if ((go.isSceneRoot || (go.isPlaceholder && go.name == name && !owner.isAsset && t.Assembly != typeof(Object).Assembly))
+						&& go.GetComponentRaw(t) != null) return go.GetComponentRaw(t);
 				return GameObject.NewPlaceholder(name, owner.tr, owner.isAsset).GetComponent(t);
 			}
 			if (typeof(Object).IsAssignableFrom(t)) return Object.CreatePlaceholder(t, name);

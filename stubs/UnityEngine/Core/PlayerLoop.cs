@@ -18,6 +18,16 @@ namespace UnityEngine
 
 		public static void SetScenes(params SceneSpec[] scenes) { PlayerLoop.scenes = new List<SceneSpec>(scenes); }
 
+		// Gives a new placeholder prefab (by its Resources path) the content the game relies on.
+		public static Action<string, GameObject> PrefabMade;
+
+		// Gives a placeholder object all its children (paths "a/b"): Find on it then makes no more.
+		public static void SetChildren(GameObject go, params string[] paths)
+		{
+			foreach (var path in paths) go.transform.Find(path);
+			go.isPlaceholder = false;
+		}
+
 		// A root object of the scene being built: a placeholder with these components in order. The
 		// scene's roots are filled and activated together once the scene is built, so that their
 		// references to each other meet, as in a scene file.

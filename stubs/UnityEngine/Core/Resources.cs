@@ -1,5 +1,5 @@
 // Stand-in for Unity's engine (UnityEngine): Resources (data files from the Resources folder beside the
-// program; blank placeholders for art and prefabs) and TextAsset.
+// program; blank placeholders for art and prefabs, a prefab holding the component it is named after) and TextAsset.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -40,6 +40,20 @@ namespace UnityEngine
 
 		static string LastPart(string path) { return path.Substring(path.LastIndexOf('/') + 1); }
 
+		// A prefab named after one of the game's components holds it, as its prefab does: the path
+		// names the namespace ("Windows/HO/WLevelComplete" is Windows.HO.WLevelComplete) or, for a
+		// component of the global namespace, its last part ("Windows/Decor/WPackages" is WPackages).
+		static Type ComponentNamed(string path)
+		{
+			foreach (var name in new[] { path.Replace('/', '.'), LastPart(path) })
+				foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
+				{
+					var t = asm.GetType(name);
+					if (t != null && typeof(MonoBehaviour).IsAssignableFrom(t) && Placeholders.CanAdd(t)) return t;
+				}
+			return null;
+		}
+
 		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 
 		// Without a type the asset's kind comes from the files, else from the path: a material under
@@ -69,6 +83,9 @@ namespace UnityEngine
 			if (!cache.TryGetValue(key, out var asset) || asset == null)
 			{
 				asset = prefab ? GameObject.NewPlaceholder(LastPart(path), null, true) : Object.CreatePlaceholder(type, LastPart(path));
+				var named = prefab ? ComponentNamed(path) : null;
+				if (named != null) ((GameObject)asset).AddComponent(named);
+				if (prefab) PlayerHost.PrefabMade?.Invoke(path, (GameObject)asset);
 				cache[key] = asset;
 			}
 			if (prefab && type != typeof(GameObject)) return ((GameObject)asset).GetComponent(type);

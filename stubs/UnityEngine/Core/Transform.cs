@@ -115,11 +115,11 @@ namespace UnityEngine
 		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
 
 		// A child by name or by a path "a/b/c" (inactive children too); a placeholder makes
-		// blank children for the parts that are missing.
+		// blank children for the parts that are missing, but not one that a component makes.
 		public Transform Find(string n)
 		{
 			var t = FindRaw(n);
-			if (t != null || !go.isPlaceholder || n == null) return t;
+			if (t != null || !go.isPlaceholder || n == null || go.components.Exists(c => c.MakesChild(n.Split('/')[0]))) return t;
 			t = this;
 			foreach (var part in n.Split('/'))
 				t = t.FindRaw(part) ?? GameObject.NewPlaceholder(part, t).tr;
