@@ -93,7 +93,7 @@ namespace UnityEngine
 			Component.constructingFor = null;
 			c.go = this;
 			components.Add(c);
-			if (isPlaceholder) Placeholders.Fill(c);
+			Placeholders.Fill(c, isPlaceholder);
 			Lifecycle.Added(c);
 			return c;
 		}

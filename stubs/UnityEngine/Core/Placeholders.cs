@@ -41,17 +41,19 @@ namespace UnityEngine
 		}
 
 		// Gives the component's null serialized fields blank content; deeper than a few levels
-		// it waits until the component is asked for.
-		internal static void Fill(Component c)
+		// it waits until the component is asked for. Without placeholders only arrays, lists and
+		// serializable classes are made, as Unity does for any new component.
+		internal static void Fill(Component c, bool placeholders = true)
 		{
 			if (depth > 3) return;
-			c.filled = true;
+			c.filled = placeholders;
 			depth++;
 			try
 			{
 				foreach (var f in SerializedFields(c.GetType(), false))
 				{
 					if (f.GetValue(c) != null || !Serializable(f.FieldType)) continue;
+					if (!placeholders && typeof(Object).IsAssignableFrom(f.FieldType)) continue;
 					var v = Blank(f.FieldType, f.Name, c.go);
 					if (v != null) f.SetValue(c, v);
 				}
@@ -63,18 +65,16 @@ namespace UnityEngine
 		{
 			if (t.IsArray) return Array.CreateInstance(t.GetElementType(), 0);
 			if (t.IsGenericType) return Activator.CreateInstance(t);
-			if (t == typeof(GameObject))
-			{
-				bool prefab = name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0;
-				return GameObject.NewPlaceholder(name, prefab ? null : owner.tr, prefab || owner.isAsset);
-			}
+			// A field named as a prefab gets a prefab (an asset); any other a child object.
+			bool prefab = name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0;
+			if (t == typeof(GameObject)) return GameObject.NewPlaceholder(name, prefab ? null : owner.tr, prefab);
 			if (typeof(Component).IsAssignableFrom(t))
 			{
 				if (!CanAdd(t)) return null;
 				// A reference to a controller that a root of the scene holds points at that one.
 				foreach (var go in PlayerLoop.LiveObjects())
 					if (go.isSceneRoot && go.GetComponentRaw(t) != null) return go.GetComponentRaw(t);
-				return GameObject.NewPlaceholder(name, owner.tr, owner.isAsset).GetComponent(t);
+				return GameObject.NewPlaceholder(name, prefab ? null : owner.tr, prefab).GetComponent(t);
 			}
 			if (typeof(Object).IsAssignableFrom(t)) return Object.CreatePlaceholder(t, name);
 			if (t.IsClass && t.GetConstructor(Type.EmptyTypes) != null) return Activator.CreateInstance(t);

@@ -75,21 +75,21 @@ namespace UnityEngine
 			return asset;
 		}
 
-		// One blank sprite per image file (one TextAsset per data file) in the folder.
+		// One blank sprite per image file (one TextAsset per data file) in the folder and its subfolders.
 		public static T[] LoadAll<T>(string path) where T : Object
 		{
 			var list = new List<T>();
 			var dir = Path.Combine(Root, path);
 			if (!Directory.Exists(dir)) return list.ToArray();
-			var files = Directory.GetFiles(dir);
+			var files = Directory.GetFiles(dir, "*", SearchOption.AllDirectories);
 			Array.Sort(files, StringComparer.Ordinal);
 			bool text = typeof(T) == typeof(TextAsset);
 			foreach (var file in files)
 			{
 				var ext = Path.GetExtension(file).ToLowerInvariant();
 				if (Array.IndexOf(text ? DataExtensions : ImageExtensions, ext) < 0) continue;
-				var name = Path.GetFileNameWithoutExtension(file);
-				var asset = Load(path + "/" + name, typeof(T)) as T;
+				var rel = Path.GetRelativePath(Root, file).Replace('\\', '/');
+				var asset = Load(rel.Substring(0, rel.Length - ext.Length), typeof(T)) as T;
 				if (asset != null) list.Add(asset);
 			}
 			return list.ToArray();
