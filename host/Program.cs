@@ -16,12 +16,12 @@ public static class Program
         UnityEngine.SceneManagement.SceneManager.activeSceneChanged += (from, to) => Debug.Log("Host: scene " + to.name);
         PlayerHost.SetScenes(Scenes.All());
         PlayerHost.LoadScene(0);
-        GameObject shown = null;
+        string shown = null;
         foreach (string step in args.Length > 0 ? args : new[] { "1800" })
         {
             WindowManager windows = UnityEngine.Object.FindObjectOfType<WindowManager>();
-            GameObject window = windows == null ? null : windows.currentActiveWindow;
-            if (window != shown) Debug.Log("Host: window " + (window == null ? "closed" : window.name));
+            string window = windows == null || windows.currentActiveWindow == null ? null : windows.currentActiveWindow.name;
+            if (window != shown) Debug.Log("Host: window " + (window ?? "closed"));
             shown = window;
             if (step.StartsWith("click:")) Click(step.Substring(6));
             else if (step.StartsWith("tap:")) Tap(step.Substring(4));
