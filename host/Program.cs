@@ -3,8 +3,10 @@
 // run (0: until the game quits), click:NAME, a finger's tap on the active button named NAME,
 // tap:NAME, a finger's tap on the object named NAME (its TapGesture), or press:NAME:Method[:ARG],
 // a tap on a control that the scene's or prefab's wiring (not here) sends to Method(ARG) of a
-// component on the object named NAME (e.g. press:WPackages:OnButtonClicked:close). Before each step
-// it logs the window that has come on top. With no steps it runs 1800 frames.
+// component on the object named NAME (e.g. press:WPackages:OnButtonClicked:close), pause or resume,
+// the app sent to the background and back, or time:UTC, the network time server answering with
+// that time (e.g. time:2030-01-01T09:00; offline here nothing answers). Before each step it logs
+// the window that has come on top. With no steps it runs 1800 frames.
 using System;
 using UnityEngine;
 using UnityEngine.UI;
@@ -26,6 +28,8 @@ public static class Program
             if (step.StartsWith("click:")) Click(step.Substring(6));
             else if (step.StartsWith("tap:")) Tap(step.Substring(4));
             else if (step.StartsWith("press:")) Press(step.Substring(6).Split(':'));
+            else if (step == "pause" || step == "resume") PlayerHost.Pause(step == "pause");
+            else if (step.StartsWith("time:")) ServerTime(DateTime.Parse(step.Substring(5), System.Globalization.CultureInfo.InvariantCulture));
             else if (int.Parse(step) > 0) PlayerHost.RunFrames(int.Parse(step));
             else while (PlayerHost.RunFrames(60)) { }
         }
@@ -61,5 +65,15 @@ public static class Program
                     return;
                 }
         Debug.Log("Host: nothing to press " + string.Join(":", step));
+    }
+
+    // What the game's time server fetch does when the server answers.
+    public static void ServerTime(DateTime utc)
+    {
+        TimeManager time = Core.Instance.timeManager;
+        time.serverTime = utc;
+        time.serverStatus = ServerTimeStatus.Available;
+        time.willSetLoginInfo = true;
+        Debug.Log("Host: server time " + utc.ToString("u"));
     }
 }

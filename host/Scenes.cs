@@ -20,6 +20,11 @@ public static class Scenes
                 .GetComponent<DecorSceneController>();
             decor.experiencePanel.gameObject.AddComponent<ExperiencePanelController>().type = GlobalPanelType.Experience;
             decor.gemPanel.type = GlobalPanelType.Gem;
+            // The button panels by their names in the scene, which the tutorials' events go by.
+            decor.playPanel.name = "Play Button Panel";
+            decor.menuPanel.name = "Menu Button Panel";
+            decor.shopPanel.name = "Shop Button Panel";
+            decor.extraPanel.name = "Extra Panel";
             ScrollContainer wheel = decor.decorShopManager.scrollContainer;
             wheel.unitPos = new Vector2(0, 100);
             for (int i = 0; i < 3; i++)
@@ -60,6 +65,42 @@ public static class Scenes
             CraftItemTileController tile = craft.itemCollectionTemplate.GetComponent<CraftItemTileController>();
             for (int i = 0; i < 4; i++) tile.CraftMaterialsGO.Add(tile.transform.Find("Material " + i).gameObject);
             for (int i = 0; i < 2; i++) craft.tabs.Add(craft.tabContainer.transform.Find("Tab " + i).GetComponent<Button>());
+        }
+        if (path == "Windows/Decor/WIAP")
+            foreach (string tab in new[] { "Hint", "Gem", "Special" })
+                prefab.GetComponent<WIAP>().IAPTabs.Add(prefab.transform.Find("Tabs/" + tab).gameObject);
+        if (path == "DecorScene/Shop Item") prefab.AddComponent<IAPItemController>();
+        if (path == "DecorScene/Loading Title") prefab.AddComponent<OverlayMenuController>();
+        if (path == "Windows/Decor/WDailyLogin")
+            for (int i = 0; i < 5; i++) prefab.GetComponent<WDailyLogin>().Items.Add(prefab.transform.Find("Day " + (i + 1)).gameObject);
+        if (path == "Windows/Decor/WDailyQuest")
+        {
+            WDailyQuest quests = prefab.GetComponent<WDailyQuest>();
+            Transform panel = quests.dailyQuestContainer.transform;
+            for (int i = 0; i < 2; i++) quests.tabs.Add(quests.tabContainer.transform.Find("Tab " + i).GetComponent<Button>());
+            quests.iconAr = new[] { panel.Find("Quest 1/Icon").GetComponent<Image>(), panel.Find("Quest 2/Icon").GetComponent<Image>() };
+            quests.amountTxtAr = new[] { panel.Find("Quest 1/Amount").GetComponent<TMPro.TextMeshProUGUI>(), panel.Find("Quest 2/Amount").GetComponent<TMPro.TextMeshProUGUI>() };
+            quests.descAr = new[] { panel.Find("Quest 1/Description").GetComponent<TMPro.TextMeshProUGUI>(), panel.Find("Quest 2/Description").GetComponent<TMPro.TextMeshProUGUI>() };
+            quests.progressAr = new[] { panel.Find("Quest 1/Progress").GetComponent<TMPro.TextMeshProUGUI>(), panel.Find("Quest 2/Progress").GetComponent<TMPro.TextMeshProUGUI>() };
+            quests.questBtn = new[] { panel.Find("Quest 1/Claim").GetComponent<Button>(), panel.Find("Quest 2/Claim").GetComponent<Button>() };
+        }
+        if (path == "DecorScene/Normal Special Offer") prefab.AddComponent<AlveZo.Assets.Scripts.Model.SpecialOffer>();
+        if (path == "DecorScene/Double Special Offer")
+            for (int i = 0; i < 2; i++) prefab.transform.Find("Offer " + i).gameObject.AddComponent<AlveZo.Assets.Scripts.Model.SpecialOffer>();
+        if (path == "Windows/Decor/WBlackFriday")
+            for (int i = 0; i < 3; i++) prefab.GetComponent<WBlackFriday>().offerLists.Add(prefab.transform.Find("Offer " + i).gameObject.AddComponent<BlackFriday>());
+        if (path == "Windows/Decor/WChristmasIAP")
+            for (int i = 0; i < 3; i++) prefab.GetComponent<WChristmasIAP>().offerLists.Add(prefab.transform.Find("Offer " + i).gameObject.AddComponent<ChristmasIAP>());
+        if (path == "Windows/Decor/WAchievement")
+        {
+            AchievementItemController row = prefab.GetComponent<WAchievement>().itemTemplate;
+            for (int i = 0; i < 3; i++) row.starList.Add(row.transform.Find("Star " + i).GetComponent<Image>());
+        }
+        if (path == "AllScene/AchievementTeaser")
+        {
+            AchievementTeaserController teaser = prefab.AddComponent<AchievementTeaserController>();
+            teaser.itemList = new AchievementTeaserItem[2];
+            for (int i = 0; i < 2; i++) teaser.itemList[i] = prefab.transform.Find("Item " + i).gameObject.AddComponent<AchievementTeaserItem>();
         }
     }
 

@@ -41,7 +41,7 @@ public class TipsAndFactsManager : MonoBehaviour
 
         TipsAndFactsRow row = list2[Random.Range(0, list2.Count)];
         string tips = row._Text;
-        if(row._Category == "Fun Facts")
+        if(row._Category == "Fun Fact")
         {
             tips = LeanLocalization.GetTranslationText("fun_facts") + ": " + tips;
         }

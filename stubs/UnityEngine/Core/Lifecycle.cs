@@ -12,12 +12,12 @@ namespace UnityEngine
 		// While a hierarchy is being cloned its components wait for their Awake.
 		internal static int suspended;
 
-		static MethodInfo Find(Type type, string name)
+		static MethodInfo Find(Type type, string name, Type[] args)
 		{
 			if (cache.TryGetValue((type, name), out var found)) return found;
 			for (var t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour); t = t.BaseType)
 			{
-				found = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+				found = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, args, null);
 				if (found != null) break;
 			}
 			cache[(type, name)] = found;
@@ -25,11 +25,11 @@ namespace UnityEngine
 		}
 
 		// Calls a message if the behaviour has it; an exception is logged, as Unity does.
-		internal static object Call(Behaviour b, string name)
+		internal static object Call(Behaviour b, string name, params object[] args)
 		{
-			var m = Find(b.GetType(), name);
+			var m = Find(b.GetType(), name, Array.ConvertAll(args, a => a.GetType()));
 			if (m == null) return null;
-			try { return m.Invoke(b, null); }
+			try { return m.Invoke(b, args); }
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
 			return null;
 		}

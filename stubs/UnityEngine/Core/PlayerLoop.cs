@@ -78,6 +78,14 @@ namespace UnityEngine
 			return done();
 		}
 
+		// The app goes to the background (true) or comes back (false): the running behaviours get
+		// OnApplicationPause, as Unity sends it.
+		public static void Pause(bool paused)
+		{
+			foreach (var b in PlayerLoop.behaviours.ToArray())
+				if (!b.destroyed && b.awoken) Lifecycle.Call(b, "OnApplicationPause", paused);
+		}
+
 		public static int FrameCount { get { return Time.frameCount; } }
 		public static bool QuitRequested { get; internal set; }
 
@@ -95,7 +103,7 @@ namespace UnityEngine
 	{
 		internal static List<SceneSpec> scenes = new List<SceneSpec>();
 		static readonly List<GameObject> objects = new List<GameObject>();
-		static readonly List<Behaviour> behaviours = new List<Behaviour>();
+		internal static readonly List<Behaviour> behaviours = new List<Behaviour>();
 		static readonly List<(Object obj, float due)> destroys = new List<(Object, float)>();
 		internal static bool inFrame;
 
