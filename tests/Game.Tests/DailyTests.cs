@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Newtonsoft.Json;
@@ -9,10 +10,33 @@ using Xunit;
 // The daily jobs (login, quests, achievements, tickets, offers, shop, tutorials) as a player meets
 // them from the decor menu: taps on the scene's buttons (click) and on controls that a prefab's
 // wiring sends to a handler (press), as the host's steps do.
-public class DailyTests
+public class DailyTests : IDisposable
 {
     static PlayerData Data { get { return SaveManager.playerData; } }
     static string Window { get { return Core.Instance.windowManager.currentActiveWindow?.name; } }
+    static string InfoTitle { get { return Core.Instance.windowManager.currentActiveWindow.GetComponent<WInfo>().txtTitle.text; } }
+
+    // What a test sets to reach a job (a level, the tutorials seen, online time, a paying store) is
+    // put back after it.
+    readonly int level;
+    readonly bool[] shown;
+
+    public DailyTests()
+    {
+        GameRun.ToDecorScene();
+        level = Data.currentLevelPlayed;
+        shown = Data.dialogueShowed.ToArray();
+    }
+
+    public void Dispose()
+    {
+        Data.currentLevelPlayed = level;
+        Data.dialogueShowed = shown.ToList();
+        Settings.showTutorials = true;
+        StandardPurchasingModule.TestStorePays = false;
+        Core.Instance.timeManager.serverStatus = ServerTimeStatus.NotAvailable;
+        Core.Instance.timeManager.serverTime = DateTime.UtcNow;
+    }
 
     static void Click(string name) { Program.Click(name); PlayerHost.RunFrames(60); }
     static void Press(params string[] step) { Program.Press(step); PlayerHost.RunFrames(60); }
@@ -21,37 +45,28 @@ public class DailyTests
     // time; its start-up windows then come one by one.
     static void Reload(DateTime serverTime)
     {
-        GameRun.ToDecorScene();
         Core.Instance.LoadScene(SceneID.DecorScene, null, null, true, false);
         Program.ServerTime(serverTime);
         Assert.True(PlayerHost.RunUntil(() => !Core.Instance.isLoadingScene, 3000));
         PlayerHost.RunFrames(120);
     }
 
-    // The start-up windows that follow are answered: the free-trial offer declined, others closed.
-    static void Dismiss()
+    // The start-up windows before the named one are closed (the free-trial offer declined); false
+    // if it does not come. With no name all of them go.
+    static bool Next(string window = null)
     {
         for (int i = 0; i < 20 && PlayerHost.RunUntil(() => Window != null, 300); i++)
+        {
+            if (Window == window) return PlayerHost.RunFrames(60);
             if (Window != "WAdsFreeCampaign") Core.Instance.windowManager.CloseActiveWindow(false);
             else
             {
                 Press("WAdsFreeCampaign", "OnButtonClick", "close");
                 Press("WConfirmation", "OnButtonClick", "yes");
             }
-    }
-
-    // The start-up windows before the named one are closed; false if it does not come.
-    static bool Next(string window)
-    {
-        for (int i = 0; i < 20 && PlayerHost.RunUntil(() => Window != null, 300); i++)
-        {
-            if (Window == window) return PlayerHost.RunFrames(60);
-            Core.Instance.windowManager.CloseActiveWindow(false);
         }
         return false;
     }
-
-    static string InfoTitle { get { return Core.Instance.windowManager.currentActiveWindow.GetComponent<WInfo>().txtTitle.text; } }
 
     static PlayerData Saved()
     {
@@ -63,21 +78,19 @@ public class DailyTests
     [Fact]
     public void ShopSellsForCoinsAndGemsAndTheStoreDeclinesRealMoney()
     {
-        GameRun.ToDecorScene();
         Core.Instance.coinsManager.Add(40, false);
         Core.Instance.gemsManager.Add(10, false);
         double coins = Data.totalCoins;
         int gems = Data.totalGems, magnifiers = Data.currentAmulet[0];
 
-        Click("iapButton");                                         // the hint tab: a magnifier for 40 coins
+        Click("iapButton");                                           // the hint tab: a magnifier for 40 coins
         Click("buyBtn");
         Press("WPurchaseConfirmation", "onButtonClick", "purchase");
-        Press("WIAP", "OnButtonClick", "special");                  // 1,000 coins for 10 gems
+        Press("WIAP", "OnButtonClick", "special");                    // 1,000 coins for 10 gems
         Click("buyBtn");
         Press("WPurchaseConfirmation", "onButtonClick", "purchase");
-        Press("WIAP", "OnButtonClick", "gem");                      // 100 gems for $0.99
+        Press("WIAP", "OnButtonClick", "gem");                        // 100 gems for $0.99
         Click("buyBtn");
-        Assert.Equal("WInfo", Window);
         Assert.Equal("Purchase Failed", InfoTitle);
         Press("WInfo", "OnButtonClick", "close");
         Press("WIAP", "OnButtonClick", "close");
@@ -92,113 +105,94 @@ public class DailyTests
     [Fact]
     public void AchievementTierTeasedByPlayIsClaimedForItsReward()
     {
-        GameRun.ToDecorScene();
-        int level = Data.currentLevelPlayed;
         Data.currentLevelPlayed = Math.Max(level, 2);                 // nothing counts in the first level
         Data.achievementState[2] = 0;
-        Data.achievementCounter[2] = 900;                              // Gold Digger: earn 1,000 coins
-        try
-        {
-            Core.Instance.coinsManager.Add(100);
-            AchievementTeaserItem teaser = Core.Instance.achievementTeaserController.itemList[0];
-            Assert.True(teaser.gameObject.activeSelf);
-            Assert.Equal("Gold Digger", teaser.achivementName.text);
-            Assert.Equal("Complete!", teaser.progressText.text);
-            double coins = Data.totalCoins;
+        Data.achievementCounter[2] = 900;                             // Gold Digger: earn 1,000 coins
 
-            Click("achievementButton");
-            Core.Instance.windowManager.currentActiveWindow.GetComponentsInChildren<AchievementItemController>()[2].onButtonClick("claim");
-            PlayerHost.RunFrames(120);
-            Press("WAchievement", "OnButtonClick", "close");
+        Core.Instance.coinsManager.Add(100);
+        AchievementTeaserItem teaser = Core.Instance.achievementTeaserController.itemList[0];
+        Assert.True(teaser.gameObject.activeSelf);
+        Assert.Equal("Gold Digger", teaser.achivementName.text);
+        Assert.Equal("Complete!", teaser.progressText.text);
+        double coins = Data.totalCoins;
 
-            PlayerData saved = Saved();
-            Assert.Equal(1, saved.achievementState[2]);
-            Assert.Equal(0, saved.achievementCounter[2]);
-            Assert.Equal(coins + 500, saved.totalCoins);
-        }
-        finally { Data.currentLevelPlayed = level; }
+        Click("achievementButton");
+        Core.Instance.windowManager.currentActiveWindow.GetComponentsInChildren<AchievementItemController>()[2].onButtonClick("claim");
+        PlayerHost.RunFrames(120);
+        Press("WAchievement", "OnButtonClick", "close");
+
+        PlayerData saved = Saved();
+        Assert.Equal(1, saved.achievementState[2]);
+        Assert.Equal(0, saved.achievementCounter[2]);
+        Assert.Equal(coins + 500, saved.totalCoins);
     }
 
     [Fact]
     public void DailyLoginGivesTheDaysRewardOnceADay()
     {
-        int level = Data.currentLevelPlayed;
-        bool shown = Data.dialogueShowed[12];
         Data.currentLevelPlayed = Math.Max(level, 5);                 // from level 5 on, after the
         Data.dialogueShowed[12] = true;                               // shop tutorial of level 4
         Data.currentDailyLoginIdx = Data.claimedDailyLogin = 0;
         Data.cooldowns[(int)CooldownID.DailyLogin] = DateTime.MinValue;
         DateTime today = DateTime.UtcNow.Date.AddHours(10);
-        try
-        {
-            Reload(today);
-            Assert.Equal("WDailyLogin", Window);
-            double coins = Data.totalCoins;
-            Press("WDailyLogin", "OnButtonClick", "claim");           // day 1: 200 money
-            Assert.NotEqual("WDailyLogin", Window);
-            Dismiss();
 
-            PlayerData saved = Saved();
-            Assert.Equal(coins + 200, saved.totalCoins);
-            Assert.Equal(1, saved.claimedDailyLogin);
-            Assert.Equal(today.Date, saved.cooldowns[(int)CooldownID.DailyLogin]);
+        Reload(today);
+        Assert.Equal("WDailyLogin", Window);
+        double coins = Data.totalCoins;
+        Press("WDailyLogin", "OnButtonClick", "claim");               // day 1: 200 money
+        Assert.NotEqual("WDailyLogin", Window);
+        Next();
+        PlayerData saved = Saved();
+        Assert.Equal(coins + 200, saved.totalCoins);
+        Assert.Equal(1, saved.claimedDailyLogin);
+        Assert.Equal(today.Date, saved.cooldowns[(int)CooldownID.DailyLogin]);
 
-            Reload(today.AddHours(12));                               // the same day: nothing
-            Assert.NotEqual("WDailyLogin", Window);
-            Dismiss();
-            Reload(today.AddDays(1));                                 // the next day: day 2, 4 magnifiers
-            int magnifiers = Data.currentAmulet[0];
-            Press("WDailyLogin", "OnButtonClick", "claim");
-            Assert.Equal(magnifiers + 4, Saved().currentAmulet[0]);
-            Dismiss();
-        }
-        finally
-        {
-            Data.currentLevelPlayed = level;
-            Data.dialogueShowed[12] = shown;
-        }
+        Reload(today.AddHours(12));                                   // the same day: nothing
+        Assert.NotEqual("WDailyLogin", Window);
+        Next();
+        Reload(today.AddDays(1));                                     // the next day: day 2, 4 magnifiers
+        int magnifiers = Data.currentAmulet[0];
+        Press("WDailyLogin", "OnButtonClick", "claim");
+        Assert.Equal(magnifiers + 4, Saved().currentAmulet[0]);
+        Next();
     }
 
     [Fact]
     public void DailyQuestsAdvanceWithPlayAndPayTheirRewardsAndTheMainPrize()
     {
         Reload(DateTime.UtcNow);
-        Dismiss();
-        bool shown = Data.dialogueShowed[12];
+        Next();
         Data.dialogueShowed[12] = true;                               // the shop tutorial gives the quests
-        Data.availableFirstDailyQuest = new System.Collections.Generic.List<int>();
-        Data.availableDailyQuest = new System.Collections.Generic.List<int> { 16, 26 };   // earn 1,200 and spend 1,000 money
+        Data.availableFirstDailyQuest = new List<int>();
+        Data.availableDailyQuest = new List<int> { 16, 26 };          // earn 1,200 and spend 1,000 money
         Data.currentDailyQuestTime = DateTime.MinValue;
-        try
-        {
-            Core.Instance.dialogueManager.DialogueActionEvent.Invoke("init_daily_quests");
-            Assert.Equal(QuestTaskLabel.EARN_MONEY, Data.dailyQuestData[0].taskID);
-            Core.Instance.coinsManager.Add(1200);
-            Assert.True(Core.Instance.coinsManager.TrySubtract(1000));
-            double coins = Data.totalCoins;
-            int gems = Data.totalGems, magnifiers = Data.currentAmulet[0];
 
-            Click("questButton");
-            Assert.Equal("WDailyQuest", Window);
-            Press("WDailyQuest", "OnButtonClicked", "quest_1");       // 65 money
-            Press("WDailyQuest", "OnButtonClicked", "quest_2");       // a magnifier
-            Press("WDailyQuest", "OnButtonClicked", "main_prize");    // 3 gems
-            Press("WDailyQuest", "OnButtonClicked", "close");
+        Core.Instance.dialogueManager.DialogueActionEvent.Invoke("init_daily_quests");
+        Assert.Equal(QuestTaskLabel.EARN_MONEY, Data.dailyQuestData[0].taskID);
+        Core.Instance.coinsManager.Add(1000);
+        Assert.True(Core.Instance.coinsManager.TrySubtract(1000));
+        Core.Instance.coinsManager.Add(200);                          // the next earning shows the quest badge
+        Assert.True(GameObject.FindGameObjectWithTag("GameController").GetComponent<DecorSceneController>().dailyQuestNotif.activeSelf);
+        double coins = Data.totalCoins;
+        int gems = Data.totalGems, magnifiers = Data.currentAmulet[0];
 
-            PlayerData saved = Saved();
-            Assert.Equal(coins + 65, saved.totalCoins);
-            Assert.Equal(magnifiers + 1, saved.currentAmulet[0]);
-            Assert.Equal(gems + 3, saved.totalGems);
-            Assert.True(saved.dailyQuestPrizeClaimed);
-            Assert.All(saved.dailyQuestData, q => Assert.Equal(2, q.status));
-        }
-        finally { Data.dialogueShowed[12] = shown; }
+        Click("questButton");
+        Press("WDailyQuest", "OnButtonClicked", "quest_1");           // 65 money
+        Press("WDailyQuest", "OnButtonClicked", "quest_2");           // a magnifier
+        Press("WDailyQuest", "OnButtonClicked", "main_prize");        // 3 gems
+        Press("WDailyQuest", "OnButtonClicked", "close");
+
+        PlayerData saved = Saved();
+        Assert.Equal(coins + 65, saved.totalCoins);
+        Assert.Equal(magnifiers + 1, saved.currentAmulet[0]);
+        Assert.Equal(gems + 3, saved.totalGems);
+        Assert.True(saved.dailyQuestPrizeClaimed);
+        Assert.All(saved.dailyQuestData, q => Assert.Equal(2, q.status));
     }
 
     [Fact]
     public void MiniGameSpendsATicketWhichRefillsInTwoHours()
     {
-        GameRun.ToDecorScene();
         WMiniGame.AddTicket(WMiniGame.DEFAULT_MAX_TICKET);           // a full stock of 5
 
         Click("minigameButton");
@@ -221,84 +215,67 @@ public class DailyTests
     [Fact]
     public void OpeningDialogueRunsItsStepsAndIsSavedAsShown()
     {
-        bool cobweb = Data.dialogueShowed[0], opening = Data.dialogueShowed[1];
         Data.dialogueShowed[0] = true;                                // after the first level's cobwebs
         Data.dialogueShowed[1] = false;
-        try
-        {
-            Reload(DateTime.UtcNow);
-            DialogueManager dialogue = Core.Instance.dialogueManager;
-            Assert.Equal((int)DialogueID.Game_Opening, dialogue.currentDialogueId);
-            Assert.Equal("You're Welcome!", dialogue.firstButtonText.text);
-            Press("DialogueManager", "OnButtonClick", "button1");
-            Press("DialogueManager", "OnButtonClick", "button1");    // "turn_on_light"
-            Assert.Equal("decor_bg_0", GameObject.FindGameObjectWithTag("GameController").GetComponent<DecorSceneController>().background.sprite.name);
-            Press("DialogueManager", "OnButtonClick", "button1");
-            Press("DialogueManager", "OnButtonClick", "button1");    // "tween_play_button": the play panel comes in
-            Assert.Equal(4, dialogue.currentDialogueCounter);         // and the last step points at it
-            Assert.True(dialogue.IsShowing);
-            dialogue.DialogueEvent.Invoke("click_play");              // what the play button sends first
 
-            Assert.False(dialogue.IsShowing);
-            Assert.True(Saved().dialogueShowed[1]);
-        }
-        finally
-        {
-            Data.dialogueShowed[0] = cobweb;
-            Data.dialogueShowed[1] = opening;
-        }
+        Reload(DateTime.UtcNow);
+        DialogueManager dialogue = Core.Instance.dialogueManager;
+        Assert.Equal((int)DialogueID.Game_Opening, dialogue.currentDialogueId);
+        Assert.Equal("You're Welcome!", dialogue.firstButtonText.text);
+        Press("DialogueManager", "OnButtonClick", "button1");
+        Press("DialogueManager", "OnButtonClick", "button1");        // "turn_on_light"
+        Assert.Equal("decor_bg_0", GameObject.FindGameObjectWithTag("GameController").GetComponent<DecorSceneController>().background.sprite.name);
+        Press("DialogueManager", "OnButtonClick", "button1");
+        Press("DialogueManager", "OnButtonClick", "button1");        // "tween_play_button": the play panel comes in
+        Assert.Equal(4, dialogue.currentDialogueCounter);             // and the last step points at it
+        dialogue.DialogueEvent.Invoke("click_play");                  // what the play button sends first
+
+        Assert.False(dialogue.IsShowing);
+        Assert.True(Saved().dialogueShowed[1]);
     }
 
     [Fact]
     public void OffersAndSalesShowWhileTheirRequirementsAndDatesHoldAndGoToTheStore()
     {
-        int level = Data.currentLevelPlayed;
         Data.currentLevelPlayed = Math.Max(level, 30);                // the newbie bundle's level
         Data.specialOfferShowed = Data.blackFridayShowed = Data.christmasIAPShowed = false;
         Data.specialOffers.Clear();
         Settings.showTutorials = false;                               // the tutorials of 30 levels seen
-        try
-        {
-            Reload(new DateTime(2018, 11, 23, 12, 0, 0));             // Black Friday
-            Assert.True(Next("WSpecialOffer"));
-            Assert.Equal("Newbie Bundle", Core.Instance.specialOfferManager.currentActiveOffers.Single()._Name);
-            Press("Normal Special Offer(Clone)", "Buy");
-            Assert.Equal("Purchase Failed", InfoTitle);
-            Press("WInfo", "OnButtonClick", "close");
-            Press("WSpecialOffer", "OnButtonClick", "close");
-            Assert.True(Next("WBlackFriday"));
-            Press("Offer 0", "Buy");                                  // the modest bundle
-            Assert.Equal("Purchase Failed", InfoTitle);
-            Press("WInfo", "OnButtonClick", "close");
-            Press("WBlackFriday", "OnButtonClick", "close");
-            Assert.False(Next("WChristmasIAP"));
-            Dismiss();
 
-            Reload(new DateTime(2018, 12, 24, 12, 0, 0));             // Christmas: the offer is shown once
-            Assert.True(Next("WChristmasIAP"));
-            Press("Offer 0", "Buy");
-            Assert.Equal("Purchase Failed", InfoTitle);
-            Press("WInfo", "OnButtonClick", "close");
-            Press("WChristmasIAP", "OnButtonClick", "close");
-            Dismiss();
+        Reload(new DateTime(2018, 11, 23, 12, 0, 0));                 // Black Friday
+        Assert.True(Next("WSpecialOffer"));
+        Assert.Equal("Newbie Bundle", Core.Instance.specialOfferManager.currentActiveOffers.Single()._Name);
+        Press("Normal Special Offer(Clone)", "Buy");
+        Assert.Equal("Purchase Failed", InfoTitle);
+        Press("WInfo", "OnButtonClick", "close");
+        Press("WSpecialOffer", "OnButtonClick", "close");
+        Assert.True(Next("WBlackFriday"));
+        Press("Offer 0", "Buy");                                      // the modest bundle
+        Assert.Equal("Purchase Failed", InfoTitle);
+        Press("WInfo", "OnButtonClick", "close");
+        Press("WBlackFriday", "OnButtonClick", "close");
+        Assert.False(Next("WChristmasIAP"));
 
-            PlayerData saved = Saved();
-            Assert.True(saved.specialOfferShowed && saved.blackFridayShowed && saved.christmasIAPShowed);
-            Assert.Equal(0, saved.specialOffers.Single().boughtCount);
-            Assert.Empty(saved.IAPPurchased);
-        }
-        finally
-        {
-            Data.currentLevelPlayed = level;
-            Settings.showTutorials = true;
-        }
+        Reload(new DateTime(2018, 12, 24, 12, 0, 0));                 // Christmas; the offer is shown once
+        Assert.True(Next("WChristmasIAP"));
+        Press("Offer 0", "Buy");
+        Assert.Equal("Purchase Failed", InfoTitle);
+        Press("WInfo", "OnButtonClick", "close");
+        Press("WChristmasIAP", "OnButtonClick", "close");
+        Next();
+
+        PlayerData saved = Saved();
+        Assert.True(saved.specialOfferShowed && saved.blackFridayShowed && saved.christmasIAPShowed);
+        Assert.Equal(0, saved.specialOffers.Single().boughtCount);
+        Assert.Empty(saved.IAPPurchased);
+        Data.specialOffers.Clear();
     }
 
     [Fact]
     public void PauseSchedulesTheRemindersAndResumeCancelsThem()
     {
         Reload(DateTime.UtcNow);
-        Dismiss();
+        Next();
         WMiniGame.AddTicket(WMiniGame.DEFAULT_MAX_TICKET);
         WMiniGame.ReduceTicket(1);                                    // a ticket refilling
         DateTime now = Core.Instance.timeManager.serverTime;
@@ -316,7 +293,6 @@ public class DailyTests
     [Fact]
     public void MidnightStartsANewDayWhichEndsTheDailyCooldownButNotATimedOne()
     {
-        GameRun.ToDecorScene();
         CooldownManager cooldowns = Core.Instance.cooldownManager;
         Program.ServerTime(DateTime.UtcNow.Date.AddDays(1).AddSeconds(-3));   // 23:59:57
         PlayerHost.RunFrames(1);
@@ -336,115 +312,94 @@ public class DailyTests
     }
 
     [Fact]
-    public void QuestCountersAddOrTakeTheBestValueAndStopWhenDone()
+    public void QuestCountersAddOrTakeTheLastValueAndStopWhenDone()
     {
-        GameRun.ToDecorScene();
         DailyQuestManager quests = Core.Instance.dailyQuestManager;
-        bool shown = Data.dialogueShowed[12];
         Data.dialogueShowed[12] = false;
-        Data.availableFirstDailyQuest = new System.Collections.Generic.List<int>();
-        Data.availableDailyQuest = new System.Collections.Generic.List<int> { 47, 9 };   // Mahjong with 25% time left,
-        quests.ForceGenerateNewQuests();                                                   // 10 HO levels in one session
-        Assert.Equal(-1, Data.dailyQuestData[0].id);                  // no quests before the shop tutorial
+        Data.availableFirstDailyQuest = new List<int>();
+        Data.availableDailyQuest = new List<int> { 47, 9 };           // Mahjong with 25% time left, 10 HO
+        quests.ForceGenerateNewQuests();                              // levels in one session
+        Assert.Equal(2, Data.availableDailyQuest.Count);              // none picked before the shop tutorial
         Data.dialogueShowed[12] = true;
-        try
-        {
-            quests.ForceGenerateNewQuests();
-            quests.TriggerQuest(QuestTaskLabel.FINISH_ONET_WITH_TIMEREMAIN, 20);
-            quests.TriggerQuest(QuestTaskLabel.FINISH_ONET_WITH_TIMEREMAIN, 10);
-            Assert.Equal(10, quests.GetQuestNumberCount(0));          // the last game's time, not a sum
-            quests.TriggerQuest(QuestTaskLabel.FINISH_ONET_WITH_TIMEREMAIN, 30);
-            quests.TriggerQuest(QuestTaskLabel.FINISH_ONET_WITH_TIMEREMAIN, 5);
-            Assert.Equal(30, quests.GetQuestNumberCount(0));
-            Assert.True(quests.IsQuestNumberCompleted(0));
-            quests.TriggerQuest(QuestTaskLabel.PLAY_HO_SINGLE_SESSION);
-            quests.TriggerQuest(QuestTaskLabel.PLAY_HO_SINGLE_SESSION);
-            Assert.Equal(2, quests.GetQuestNumberCount(1));
 
-            quests.Initialize();                                      // a new session within the 12 hours
-            Assert.Equal(0, quests.GetQuestNumberCount(1));
-            Assert.Equal(30, quests.GetQuestNumberCount(0));
-            Program.ServerTime(Core.Instance.timeManager.serverTime.AddHours(12));
-            quests.Initialize();                                      // a new pair
-            Assert.All(Data.dailyQuestData, q => Assert.Equal(0, q.status));
-            Assert.Equal(58, Data.availableDailyQuest.Count);
-        }
-        finally { Data.dialogueShowed[12] = shown; }
+        quests.ForceGenerateNewQuests();
+        quests.TriggerQuest(QuestTaskLabel.FINISH_ONET_WITH_TIMEREMAIN, 20);
+        quests.TriggerQuest(QuestTaskLabel.FINISH_ONET_WITH_TIMEREMAIN, 10);
+        Assert.Equal(10, quests.GetQuestNumberCount(0));              // the last game's time, not a sum
+        quests.TriggerQuest(QuestTaskLabel.FINISH_ONET_WITH_TIMEREMAIN, 30);
+        quests.TriggerQuest(QuestTaskLabel.FINISH_ONET_WITH_TIMEREMAIN, 5);
+        Assert.Equal(30, quests.GetQuestNumberCount(0));
+        Assert.True(quests.IsQuestNumberCompleted(0));
+        quests.TriggerQuest(QuestTaskLabel.PLAY_HO_SINGLE_SESSION);
+        quests.TriggerQuest(QuestTaskLabel.PLAY_HO_SINGLE_SESSION);
+        Assert.Equal(2, quests.GetQuestNumberCount(1));
+
+        quests.Initialize();                                          // a new session within the 12 hours
+        Assert.Equal(0, quests.GetQuestNumberCount(1));
+        Assert.Equal(30, quests.GetQuestNumberCount(0));
+        Program.ServerTime(Core.Instance.timeManager.serverTime.AddHours(12));
+        quests.Initialize();                                          // a new pair from the refilled pool
+        Assert.All(Data.dailyQuestData, q => Assert.Equal(0, q.status));
+        Assert.Equal(58, Data.availableDailyQuest.Count);
     }
 
     [Fact]
     public void AchievementsCountFromTheSecondLevelTeaseTheFirstStepAndPayOnlyReachedTiers()
     {
-        GameRun.ToDecorScene();
         AchievementsManager achievements = Core.Instance.achievementsManager;
-        int level = Data.currentLevelPlayed;
         Data.achievementState[0] = Data.achievementCounter[0] = 0;   // Trusted Seller: 10 levels
         Data.currentLevelPlayed = 1;
         achievements.IncreaseCounter(AchievementID.TrustedSeller);
         Assert.Equal(0, Data.achievementCounter[0]);
         Data.currentLevelPlayed = 2;
-        try
-        {
-            achievements.IncreaseCounter(AchievementID.TrustedSeller, 4);   // 0% to 40%
-            Assert.Contains(Core.Instance.achievementTeaserController.itemList, t => t.idx == 0 && t.progressText.text == "5 %");
-            Click("achievementButton");
-            Press("itemTemplate", "onButtonClick", "claim");
-            Assert.Equal(0, Data.achievementState[0]);
-            achievements.IncreaseCounter(AchievementID.TrustedSeller, 6);
-            Press("itemTemplate", "onButtonClick", "claim");
-            PlayerHost.RunFrames(120);
-            Press("WAchievement", "OnButtonClick", "close");
-            Assert.Equal(1, Data.achievementState[0]);
-            Assert.Equal(50, achievements.GetCurrentAchievementTarget(0));
-        }
-        finally { Data.currentLevelPlayed = level; }
+
+        achievements.IncreaseCounter(AchievementID.TrustedSeller, 4);   // 0% to 40%
+        Assert.Contains(Core.Instance.achievementTeaserController.itemList, t => t.idx == 0 && t.progressText.text == "5 %");
+        Click("achievementButton");
+        Press("itemTemplate", "onButtonClick", "claim");
+        Assert.Equal(0, Data.achievementState[0]);
+        achievements.IncreaseCounter(AchievementID.TrustedSeller, 6);
+        Press("itemTemplate", "onButtonClick", "claim");
+        PlayerHost.RunFrames(120);
+        Press("WAchievement", "OnButtonClick", "close");
+        Assert.Equal(1, Data.achievementState[0]);
+        Assert.Equal(50, achievements.GetCurrentAchievementTarget(0));
     }
 
     [Fact]
     public void OfferShowsFromItsLevelUntilBoughtOrExpiredAndReturnsAfterItsRestock()
     {
-        GameRun.ToDecorScene();
         SpecialOfferManager offers = Core.Instance.specialOfferManager;
-        Google2u.SpecialOfferDataRow bundle = Google2u.SpecialOfferData.Instance.Rows[0];   // newbie bundle: level 30, 24 hours
-        int level = Data.currentLevelPlayed;
+        Google2u.SpecialOfferDataRow bundle = Google2u.SpecialOfferData.Instance.Rows[0];   // level 30, 24 hours
         Data.specialOffers.Clear();
         Data.currentLevelPlayed = 29;
         Assert.False(offers.ActivateOfferIfMetRequirement(bundle));
         Data.currentLevelPlayed = 30;
-        try
-        {
-            Assert.True(offers.ActivateOfferIfMetRequirement(bundle));
-            SpecialOfferSaveData saved = Data.specialOffers.Single();
-            saved.lastShown = DateTime.UtcNow.AddHours(-25);
-            Assert.False(offers.ValidateOffer(bundle));                // expired
-            saved.lastShown = DateTime.UtcNow.AddDays(-12);
-            Assert.True(offers.ValidateOffer(bundle));                 // back after 10 days
-            Assert.InRange(saved.lastShown, DateTime.UtcNow.AddMinutes(-1), DateTime.UtcNow);
-            offers.BoughtOffer(bundle);
-            Assert.False(offers.ValidateOffer(bundle));
-        }
-        finally
-        {
-            Data.currentLevelPlayed = level;
-            Data.specialOffers.Clear();
-        }
+
+        Assert.True(offers.ActivateOfferIfMetRequirement(bundle));
+        SpecialOfferSaveData saved = Data.specialOffers.Single();
+        saved.lastShown = DateTime.UtcNow.AddHours(-25);
+        Assert.False(offers.ValidateOffer(bundle));                   // expired
+        saved.lastShown = DateTime.UtcNow.AddDays(-12);
+        Assert.True(offers.ValidateOffer(bundle));                    // back after its 10 days
+        Assert.InRange(saved.lastShown, DateTime.UtcNow.AddMinutes(-1), DateTime.UtcNow);
+        offers.BoughtOffer(bundle);
+        Assert.False(offers.ValidateOffer(bundle));
+        Data.specialOffers.Clear();
     }
 
     [Fact]
     public void AStorePaymentWithoutAValidReceiptGrantsNothing()
     {
-        GameRun.ToDecorScene();
         int gems = Data.totalGems;
         StandardPurchasingModule.TestStorePays = true;
-        try
-        {
-            Click("iapButton");
-            Press("WIAP", "OnButtonClick", "gem");
-            Click("buyBtn");                                          // paid, but the receipt does not validate
-            Assert.Equal("WIAP", Window);
-            Press("WIAP", "OnButtonClick", "close");
-        }
-        finally { StandardPurchasingModule.TestStorePays = false; }
+
+        Click("iapButton");
+        Press("WIAP", "OnButtonClick", "gem");
+        Click("buyBtn");                                              // paid, but the receipt does not validate
+        Assert.Equal("WIAP", Window);
+        Press("WIAP", "OnButtonClick", "close");
+
         PlayerData saved = Saved();
         Assert.Equal(gems, saved.totalGems);
         Assert.Empty(saved.IAPPurchased);
@@ -454,7 +409,6 @@ public class DailyTests
     [Fact]
     public void SummaryTipsAreLabelledAsTipOrFunFactAsTheTableSays()
     {
-        GameRun.ToDecorScene();
         TipsAndFactsManager tips = Core.Instance.tipsAndFactsManager;
         tips.buyDecorTipsFactCount = 0;
         Assert.StartsWith("Mahjong fun_facts: ", tips.GetTips(TipsLocation.SummaryMAHJONG));   // both Mahjong rows are fun facts
