@@ -44,7 +44,10 @@ public static class Scenes
 
     // The content of the prefabs that the game relies on: the counters shown over windows, a
     // package's row (its buy button holds the price), the opened package's reward slots (six and the bonus), the craft window's two tabs (craft, decor
-    // collection) and a craft tile's slots for a recipe's four materials.
+    // collection) and a craft tile's slots for a recipe's four materials; the shop's three tabs and
+    // its item row, the title menu, the daily login's five days, the daily quests' two quests, the
+    // special offers, the sale windows' three bundles, an achievement's three stars and the
+    // achievement teaser's two slots.
     static void Prefab(string path, GameObject prefab)
     {
         if (path == "AllScene/Coins Panel") prefab.AddComponent<CoinsPanelController>().type = GlobalPanelType.Coin;
@@ -76,13 +79,13 @@ public static class Scenes
         if (path == "Windows/Decor/WDailyQuest")
         {
             WDailyQuest quests = prefab.GetComponent<WDailyQuest>();
-            Transform panel = quests.dailyQuestContainer.transform;
             for (int i = 0; i < 2; i++) quests.tabs.Add(quests.tabContainer.transform.Find("Tab " + i).GetComponent<Button>());
-            quests.iconAr = new[] { panel.Find("Quest 1/Icon").GetComponent<Image>(), panel.Find("Quest 2/Icon").GetComponent<Image>() };
-            quests.amountTxtAr = new[] { panel.Find("Quest 1/Amount").GetComponent<TMPro.TextMeshProUGUI>(), panel.Find("Quest 2/Amount").GetComponent<TMPro.TextMeshProUGUI>() };
-            quests.descAr = new[] { panel.Find("Quest 1/Description").GetComponent<TMPro.TextMeshProUGUI>(), panel.Find("Quest 2/Description").GetComponent<TMPro.TextMeshProUGUI>() };
-            quests.progressAr = new[] { panel.Find("Quest 1/Progress").GetComponent<TMPro.TextMeshProUGUI>(), panel.Find("Quest 2/Progress").GetComponent<TMPro.TextMeshProUGUI>() };
-            quests.questBtn = new[] { panel.Find("Quest 1/Claim").GetComponent<Button>(), panel.Find("Quest 2/Claim").GetComponent<Button>() };
+            T[] Both<T>(string part) where T : Component => new[] { 1, 2 }.Select(n => quests.dailyQuestContainer.transform.Find("Quest " + n + "/" + part).GetComponent<T>()).ToArray();
+            quests.iconAr = Both<Image>("Icon");
+            quests.amountTxtAr = Both<TMPro.TextMeshProUGUI>("Amount");
+            quests.descAr = Both<TMPro.TextMeshProUGUI>("Description");
+            quests.progressAr = Both<TMPro.TextMeshProUGUI>("Progress");
+            quests.questBtn = Both<Button>("Claim");
         }
         if (path == "DecorScene/Normal Special Offer") prefab.AddComponent<AlveZo.Assets.Scripts.Model.SpecialOffer>();
         if (path == "DecorScene/Double Special Offer")
