@@ -395,8 +395,7 @@ public class Core : Singleton<Core> {
 			float progress = Mathf.Clamp01(ao.progress / 0.9f);
 
 			// The bar is only offered once loading stalls at 0.9 (activation pending). The
-			// hidden-object scene is skipped here because it must also wait for its field to be
-			// built below.
+			// hidden-object scene is skipped here: it offers the prompt below, once active.
 			if (ao.progress == 0.9f && needClickToContinue && scene != (int)SceneID.HiddenObjectScene) {
 				loadingController.setClickAnyWhereToContinue();
 			}
@@ -405,11 +404,7 @@ public class Core : Singleton<Core> {
 		}
 		
 		if (scene == (int)SceneID.HiddenObjectScene) {
-			// The hidden-object scene is not playable until its field exists, so the continue
-			// prompt waits for that flag rather than for scene activation.
-			while (!FieldAssistant.main.fieldCreated) {
-				yield return null;
-			}
+			// The hidden-object scene offers the continue prompt once it is active.
 			loadingController.setClickAnyWhereToContinue();
 		}
 		

@@ -115,7 +115,7 @@ public class InitSceneController : MonoBehaviour
 
     private void LoadHomeScene()
     {
-        Singleton<Core>.Instance.LoadScene(SceneID.TitleScene);
+        Singleton<Core>.Instance.LoadScene(SceneID.TitleScene, null, null, true, false);
     }
 
     private void LoadBranding()

@@ -27,8 +27,10 @@ namespace UnityEngine.UI
 	public class Image : MaskableGraphic
 	{
 		float m_FillAmount = 1f;
+		// Serialized, as in Unity: an image of scene or prefab content has its (blank) art.
+		[SerializeField] Sprite m_Sprite;
 
-		public Sprite sprite { get; set; }
+		public Sprite sprite { get { return m_Sprite; } set { m_Sprite = value; } }
 		public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
 
 		// The object takes the sprite's size in pixels.
