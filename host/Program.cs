@@ -1,8 +1,11 @@
 // The Unity player's part: gives the engine stand-in the build's scenes, loads scene 0 and runs
 // frames. Usage: dotnet run --project host [-- steps], where each step is a number of frames to
-// run (0: until the game quits), click:NAME, a finger's tap on the active button named NAME, or
-// tap:NAME, a finger's tap on the active object named NAME (a hidden object, the background): the
-// touch hits it and its tap gestures. With no steps it runs 1800 frames.
+// run (0: until the game quits), click:NAME, a finger's tap on the active button named NAME,
+// tap:NAME, a finger's tap on the object named NAME (TouchScript's touch on it, as the hidden-object
+// scene follows, and its TapGesture), or press:NAME:Method[:ARG],
+// a tap on a control that the scene's or prefab's wiring (not here) sends to Method(ARG) of a
+// component on the object named NAME (e.g. press:WPackages:OnButtonClicked:close). Before each step
+// it logs the window that has come on top. With no steps it runs 1800 frames.
 using System;
 using UnityEngine;
 using UnityEngine.UI;
@@ -14,10 +17,16 @@ public static class Program
         UnityEngine.SceneManagement.SceneManager.activeSceneChanged += (from, to) => Debug.Log("Host: scene " + to.name);
         PlayerHost.SetScenes(Scenes.All());
         PlayerHost.LoadScene(0);
+        string shown = null;
         foreach (string step in args.Length > 0 ? args : new[] { "1800" })
         {
+            WindowManager windows = UnityEngine.Object.FindObjectOfType<WindowManager>();
+            string window = windows == null || windows.currentActiveWindow == null ? null : windows.currentActiveWindow.name;
+            if (window != shown) Debug.Log("Host: window " + (window ?? "closed"));
+            shown = window;
             if (step.StartsWith("click:")) Click(step.Substring(6));
             else if (step.StartsWith("tap:")) Tap(step.Substring(4));
+            else if (step.StartsWith("press:")) Press(step.Substring(6).Split(':'));
             else if (int.Parse(step) > 0) PlayerHost.RunFrames(int.Parse(step));
             else while (PlayerHost.RunFrames(60)) { }
         }
@@ -36,11 +45,25 @@ public static class Program
     public static void Tap(string name)
     {
         GameObject go = GameObject.Find(name);
-        if (go == null) { Debug.Log("Host: nothing named " + name + " to tap"); return; }
+        if (go == null) { Debug.Log("Host: nothing to tap at " + name); return; }
         Debug.Log("Host: tap " + name);
-        Vector2 at = Camera.main != null ? (Vector2)Camera.main.WorldToScreenPoint(go.transform.position) : Vector2.zero;
-        var touch = TouchScript.TouchManagerInstance.Instance.SimulateTouchBegan(go, at);
-        TouchScript.TouchManagerInstance.Instance.SimulateTouchEnded(touch);
-        foreach (var gesture in go.GetComponents<TouchScript.Gestures.TapGesture>()) gesture.SimulateTap(go, at);
+        Vector2 at = Camera.main.WorldToScreenPoint(go.transform.position);
+        TouchScript.TouchManagerInstance.Instance.SimulateTouchEnded(TouchScript.TouchManagerInstance.Instance.SimulateTouchBegan(go, at));
+        TouchScript.Gestures.TapGesture tap = go.GetComponent<TouchScript.Gestures.TapGesture>();
+        if (tap != null) tap.SimulateTap(go, at);
+    }
+
+    public static void Press(params string[] step)
+    {
+        GameObject go = GameObject.Find(step[0]);
+        foreach (MonoBehaviour c in go == null ? new MonoBehaviour[0] : go.GetComponents<MonoBehaviour>())
+            foreach (System.Reflection.MethodInfo m in c.GetType().GetMethods())
+                if (m.Name == step[1] && m.GetParameters().Length == step.Length - 2)
+                {
+                    Debug.Log("Host: press " + string.Join(":", step));
+                    m.Invoke(c, step.Length == 2 ? null : new[] { Convert.ChangeType(step[2], m.GetParameters()[0].ParameterType) });
+                    return;
+                }
+        Debug.Log("Host: nothing to press " + string.Join(":", step));
     }
 }
