@@ -26,8 +26,21 @@ public static class Scenes
                 new GameObject("ScrollItem", typeof(Image), typeof(ScrollItem)).transform.SetParent(wheel.transform, false);
         } },
         { SceneID.HiddenObjectScene, () => {
-            PlayerHost.CreateRoot("HOSystem", "HOSystem", typeof(HOSystem));
-            PlayerHost.CreateRoot("HiddenObjectSceneController", "GameController", typeof(HiddenObjectSceneController));
+            // The items' container holds the background (its first child, on the items' layer 8: a
+            // tap on it is a miss), particle pools that grow, and no memory-flash start text (that
+            // mode makes its own: the field holds a destroyed object, which is null to the game).
+            // The controller tallies the round's coins (paid at its end); the hint buttons are
+            // named as the dialogues name them.
+            GameObject items = PlayerHost.CreateRoot("HOSystem", "HOSystem", typeof(HOSystem));
+            HiddenObjectSceneController ho = PlayerHost.CreateRoot("HiddenObjectSceneController", "GameController", typeof(CoinsManager), typeof(HiddenObjectSceneController))
+                .GetComponent<HiddenObjectSceneController>();
+            ho.GetComponent<CoinsManager>().isGlobal = false;
+            HOSystem hoSystem = items.GetComponent<HOSystem>();
+            hoSystem.backgroundSR.gameObject.layer = 8;
+            hoSystem.foundParticlePool.AutoResize = hoSystem.hintParticlePool.AutoResize = true;
+            UnityEngine.Object.DestroyImmediate(hoSystem.memoryFlashStartTextGO);
+            foreach (Transform child in items.transform) PlayerHost.SetChildren(child.gameObject);
+            ho.hintButtons = new[] { "Magnifier Hint", "Binoculars Hint", "Magnet Hint" }.Select(n => ho.uiCanvas.transform.Find(n).gameObject).ToArray();
         } },
         { SceneID.Match3Scene, () => PlayerHost.CreateRoot("FieldAssistant", null, typeof(FieldAssistant), typeof(SessionAssistant)) },
         { SceneID.JigsawScene, () => PlayerHost.CreateRoot("JigsawSceneController", "GameController", typeof(JigsawSceneController)) },

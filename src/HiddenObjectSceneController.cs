@@ -308,12 +308,12 @@ public class HiddenObjectSceneController : MonoBehaviour
 
     public void TweenInAllCustomers()
     {
-        // Starts at 100; in story mode the result of GetLevelTime is discarded, so story rounds
-        // also get 100.
+        // Starts at 100; story rounds take the level's time (-1 for item hunts: out at once, so
+        // no new customer comes, and the round lasts until the one there is served).
         int levelTime = 100;
         if (LevelingManager.levelMode == LevelingManager.LevelMode.Story)
         {
-            LevelingManager.GetLevelTime();
+            levelTime = LevelingManager.GetLevelTime();
         }
         else if (LevelingManager.levelMode == LevelingManager.LevelMode.Event)
         {

@@ -1,0 +1,144 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Newtonsoft.Json;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+// The hidden-object job as a player plays it: the decor menu's play button, taps on the scene's
+// items (tap) and on controls that the scene's or a window's wiring sends to a handler (press), as
+// the host's steps do. Each test plays a story level as a player who has passed its tutorials, and
+// puts the level counter and the tutorials seen back afterwards.
+public class HiddenObjectTests : IDisposable
+{
+    static PlayerData Data { get { return SaveManager.playerData; } }
+    static string Window { get { return Core.Instance.windowManager.currentActiveWindow?.name; } }
+
+    int levelBefore = -1;
+    List<bool> dialoguesBefore;
+
+    static void Tap(string name) { Program.Tap(name); PlayerHost.RunFrames(60); }
+    static void Press(params string[] step) { Program.Press(step); PlayerHost.RunFrames(60); }
+
+    // Level 2 is in Reading Room_1, level 3 in Bedroom_1: six customers, six items, a minute.
+    HiddenObjectSceneController Play(int level)
+    {
+        DecorSceneController decor = GameRun.ToDecorScene();
+        levelBefore = Data.currentLevelPlayed;
+        dialoguesBefore = new List<bool>(Data.dialogueShowed);
+        Data.currentLevelPlayed = level;
+        for (int i = 0; i <= 4; i++) Data.dialogueShowed[i] = true;
+        decor.playButton.onClick.Invoke();
+        return Started();
+    }
+
+    static HiddenObjectSceneController Started()
+    {
+        Assert.True(PlayerHost.RunUntil(() => SceneManager.GetActiveScene().name == "HiddenObjectScene", 600));
+        PlayerHost.RunFrames(60);
+        if (Core.Instance.isLoadingScene) Program.Tap("Loading Screen");   // "click to continue"
+        var ho = GameObject.FindGameObjectWithTag("GameController").GetComponent<HiddenObjectSceneController>();
+        Assert.True(PlayerHost.RunUntil(() => Core.Instance.loadingController.IsDoneTweenOut && ho.customers.Count > 0 && ho.customers.All(c => c.active), 600));
+        PlayerHost.RunFrames(120);
+        while (Window == "WLevelUp") Press("WLevelUp", "OnButtonClick", "ok");   // experience left from the decor scene
+        return ho;
+    }
+
+    static void ServeAll(HiddenObjectSceneController ho)
+    {
+        foreach (string item in ho.customers.SelectMany(c => c.itemsWanted).ToList()) Tap(item);
+        Assert.True(PlayerHost.RunUntil(() => Window == "WLevelComplete", 600));
+    }
+
+    static PlayerData Saved()
+    {
+        PlayerHost.RunFrames(60);
+        string saved = ES2.Load<string>(Path.Combine(Application.persistentDataPath, "playerData.sav"));
+        return JsonConvert.DeserializeObject<PlayerData>(SaveManager.DecodeAndUncompressString(saved));
+    }
+
+    public void Dispose()
+    {
+        if (levelBefore < 0) return;
+        Data.currentLevelPlayed = levelBefore;
+        Data.dialogueShowed = dialoguesBefore;
+        GameRun.ToDecorScene();
+    }
+
+    [Fact]
+    public void PlayFindEveryWantedItemAndTheRewardIsSaved()
+    {
+        HiddenObjectSceneController ho = Play(2);
+        double coins = Data.totalCoins;
+        ServeAll(ho);
+        PlayerData saved = Saved();
+        Assert.Equal(3, saved.currentLevelPlayed);
+        // The completion bonus and 40% of the seconds left.
+        Assert.Equal(coins + MoneyWorth.COMPLETION_BONUS + Mathf.FloorToInt(ho.timerManager.timeLeft * 0.4f), saved.totalCoins);
+
+        Press("WLevelComplete", "OnButtonClick", "decor");   // its next-level button is hidden after this level
+        Program.Tap("Loading Screen");
+        Assert.True(PlayerHost.RunUntil(() => SceneManager.GetActiveScene().name == "DecorScene" && Core.Instance.loadingController.IsDoneTweenOut, 600));
+    }
+
+    [Fact]
+    public void ItemNamesGiveTheItemItsCopiesAndItsKind()
+    {
+        HOSystem items = Play(3).hoSystem;
+        Assert.Equal(HOObjectType.Normal, items.hoItems["perfume"].type);   // "perfume,nm"
+        Assert.Equal("perfume", items.hoItems["perfume"].items[0].name);
+        Assert.Equal(HOObjectType.Coin, items.hoItems["coin"].type);        // "coin_1,nm,coin" .. "coin_10,nm,coin"
+        Assert.Equal(10, items.hoItems["coin"].items.Count);
+        Assert.Equal(HOObjectType.Logo, items.hoItems["elvevanlogo"].type);
+        Assert.Equal(8, items.itemNormal.Count);                            // only normal items are asked for
+    }
+
+    [Fact]
+    public void ATapOnTheBackgroundOrOnAnItemNobodyWantsIsAMiss()
+    {
+        HiddenObjectSceneController ho = Play(3);
+        Tap("backgroundSR");
+        Tap(ho.hoSystem.itemNormal.First(item => ho.hoSystem.hoItems[item].custIndex.Count == 0));
+        Tap(ho.customers[0].itemsWanted[0]);
+        Assert.Equal(2, ho.missClicks);
+        Assert.Equal(1, ho.itemsFound);
+    }
+
+    [Fact]
+    public void AHintSpendsAnAmuletAndWithNoneLeftOneIsBoughtForCoins()
+    {
+        HiddenObjectSceneController ho = Play(3);
+        Data.currentAmulet[0] = 1;
+        Press("HiddenObjectSceneController", "OnButtonClick", "hint1");   // the magnifier shows an item
+        Assert.Equal(0, Data.currentAmulet[0]);
+        Assert.Equal(1, ho.hoSystem.totalHintShowing);
+
+        Press("HiddenObjectSceneController", "OnButtonClick", "hint1");   // none left, and no ad ready
+        Assert.Equal("WBuyAmulet", Window);
+        Data.totalCoins = 1500;
+        Press("WBuyAmulet", "OnButtonClicked", "buy");                    // ten for 1500 coins
+        Assert.Null(Window);
+        Assert.Equal(10, Data.currentAmulet[0]);
+        Assert.Equal(0, Data.totalCoins);
+
+        Data.currentAmulet[2] = 1;
+        Assert.True(PlayerHost.RunUntil(() => ho.hoSystem.totalHintShowing == 0, 1200));
+        Press("HiddenObjectSceneController", "OnButtonClick", "hint3");   // the magnet picks up the wanted items
+        Assert.Equal(0, Data.currentAmulet[2]);
+        Assert.True(PlayerHost.RunUntil(() => Window == "WLevelComplete", 1200));
+        Assert.Equal(6, ho.itemsFound);
+    }
+
+    [Fact]
+    public void WhenTheTimeIsUpTheCustomersThereAreServedWithNoTimeBonus()
+    {
+        HiddenObjectSceneController ho = Play(3);
+        Assert.True(PlayerHost.RunUntil(() => ho.timerManager.timesUp, 70 * 60));
+        Assert.False(ho.gameOver);
+        double coins = Data.totalCoins;
+        ServeAll(ho);
+        Assert.Equal(coins + MoneyWorth.COMPLETION_BONUS, Saved().totalCoins);
+    }
+}
