@@ -143,17 +143,16 @@ public class DecorTests
         DecorCollectionRow set = DecorCollection.Instance.Rows[0];   // Basic Lamp Collection, 500 money
         for (int i = 0; i < set._CategoryIdx.Count; i++)
             Core.Instance.decorManager.Build(0, set._CategoryIdx[i], set._OptionsIdx[i]);
-        double coins = Data.totalCoins;
 
         Click("craftButton");
         Press("WCraft", "OnTabClick", "1");
-        Press("decorCollectionTemplate(Clone)", "Claim");
+        double coins = Data.totalCoins;
+        Program.Press("decorCollectionTemplate(Clone)", "Claim");
+        Assert.Equal(coins + 500, Data.totalCoins);
         PlayerHost.RunFrames(120);
         Press("WCraft", "OnButtonClick", "close");
 
-        PlayerData saved = Saved();
-        Assert.True(saved.claimedDecorCollection[0]);
-        Assert.Equal(coins + 500, saved.totalCoins);
+        Assert.True(Saved().claimedDecorCollection[0]);
     }
 
     [Fact]
