@@ -1,10 +1,15 @@
 // The Unity player's part: gives the engine stand-in the build's scenes, loads scene 0 and runs
 // frames. Usage: dotnet run --project host [-- steps], where each step is a number of frames to
 // run (0: until the game quits), click:NAME, a finger's tap on the active button named NAME,
-// tap:NAME, a finger's tap on the object named NAME (its TapGesture), or press:NAME:Method[:ARG],
+// tap:NAME, a finger's tap on the object named NAME (the TapGesture on it or above it, then the
+// ReleaseGesture above it; the log gives the object's turn), turn:NAME, taps on the object named
+// NAME until it stands upright (a square puzzle piece), drag:NAME, a finger dragging the
+// jigsaw piece named NAME onto its place, level:N, the saved level counter set to N as the game's
+// save holds it (to start at a later level of the sequence), or press:NAME:Method[:ARG],
 // a tap on a control that the scene's or prefab's wiring (not here) sends to Method(ARG) of a
 // component on the object named NAME (e.g. press:WPackages:OnButtonClicked:close). Before each step
-// it logs the window that has come on top. With no steps it runs 1800 frames.
+// it logs the window that has come on top and the tutorial dialogue's line. With no steps it runs
+// 1800 frames.
 using System;
 using UnityEngine;
 using UnityEngine.UI;
@@ -16,15 +21,22 @@ public static class Program
         UnityEngine.SceneManagement.SceneManager.activeSceneChanged += (from, to) => Debug.Log("Host: scene " + to.name);
         PlayerHost.SetScenes(Scenes.All());
         PlayerHost.LoadScene(0);
-        string shown = null;
+        string shown = null, said = null;
         foreach (string step in args.Length > 0 ? args : new[] { "1800" })
         {
             WindowManager windows = UnityEngine.Object.FindObjectOfType<WindowManager>();
             string window = windows == null || windows.currentActiveWindow == null ? null : windows.currentActiveWindow.name;
             if (window != shown) Debug.Log("Host: window " + (window ?? "closed"));
             shown = window;
+            DialogueManager dialogue = UnityEngine.Object.FindObjectOfType<DialogueManager>();
+            string line = dialogue == null || !dialogue.IsShowing ? null : dialogue.textboxText.text;
+            if (line != said) Debug.Log("Host: dialogue " + (line ?? "closed"));
+            said = line;
             if (step.StartsWith("click:")) Click(step.Substring(6));
             else if (step.StartsWith("tap:")) Tap(step.Substring(4));
+            else if (step.StartsWith("turn:")) { for (int i = 0; i < 3 && Turn(step.Substring(5)) != 0; i++) Tap(step.Substring(5)); }
+            else if (step.StartsWith("drag:")) Drag(step.Substring(5));
+            else if (step.StartsWith("level:")) { SaveManager.playerData.currentLevelPlayed = int.Parse(step.Substring(6)); SaveManager.SaveGame(); }
             else if (step.StartsWith("press:")) Press(step.Substring(6).Split(':'));
             else if (int.Parse(step) > 0) PlayerHost.RunFrames(int.Parse(step));
             else while (PlayerHost.RunFrames(60)) { }
@@ -44,9 +56,28 @@ public static class Program
     public static void Tap(string name)
     {
         GameObject go = GameObject.Find(name);
-        TouchScript.Gestures.TapGesture tap = go == null ? null : go.GetComponent<TouchScript.Gestures.TapGesture>();
-        if (tap == null || !tap.SimulateTap(go, new Vector2(Screen.width / 2, Screen.height / 2))) Debug.Log("Host: nothing to tap at " + name);
-        else Debug.Log("Host: tap " + name);
+        TouchScript.Gestures.TapGesture tap = go == null ? null : go.GetComponent<TouchScript.Gestures.TapGesture>() ?? go.GetComponentInParent<TouchScript.Gestures.TapGesture>();
+        Vector2 at = new Vector2(Screen.width / 2, Screen.height / 2);
+        if (tap == null || !tap.SimulateTap(go, at)) { Debug.Log("Host: nothing to tap at " + name); return; }
+        go.GetComponentInParent<TouchScript.Gestures.ReleaseGesture>()?.SimulateRelease(go, at);
+        Debug.Log("Host: tap " + name + " (turned " + Turn(name) + ")");
+    }
+
+    static int Turn(string name)
+    {
+        GameObject go = GameObject.Find(name);
+        return go == null ? 0 : (int)Math.Round(go.transform.eulerAngles.z) % 360;
+    }
+
+    public static void Drag(string name)
+    {
+        GameObject go = GameObject.Find(name);
+        Elvevan.Puzzles.JigsawPuzzle puzzle = go == null ? null : go.GetComponentInParent<Elvevan.Puzzles.JigsawPuzzle>();
+        if (puzzle == null) { Debug.Log("Host: nothing to drag at " + name); return; }
+        puzzle.BeginDrag(go);
+        puzzle.Drag(puzzle.GetHomePosition(go));
+        puzzle.Drop();
+        Debug.Log("Host: drag " + name + " (" + puzzle.piecesPlaced + "/" + puzzle.pieceCount + " placed)");
     }
 
     public static void Press(params string[] step)

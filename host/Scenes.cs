@@ -30,10 +30,19 @@ public static class Scenes
             PlayerHost.CreateRoot("HiddenObjectSceneController", "GameController", typeof(HiddenObjectSceneController));
         } },
         { SceneID.Match3Scene, () => PlayerHost.CreateRoot("FieldAssistant", null, typeof(FieldAssistant), typeof(SessionAssistant)) },
-        { SceneID.JigsawScene, () => PlayerHost.CreateRoot("JigsawSceneController", "GameController", typeof(JigsawSceneController)) },
+        { SceneID.JigsawScene, () => {
+            // The controller's object is the puzzle too: the results window looks the jigsaw up there.
+            GameObject jigsaw = PlayerHost.CreateRoot("JigsawSceneController", "GameController", typeof(JigsawSceneController), typeof(CustomJigsawPuzzle));
+            jigsaw.GetComponent<JigsawSceneController>().puzzle = jigsaw;
+        } },
         { SceneID.OnetScene, () => PlayerHost.CreateRoot("OnetGameController", "GameController", typeof(OnetGameDataController), typeof(OnetGameController)) },
         { SceneID.PairsScene, () => PlayerHost.CreateRoot("PairsSceneController", "GameController", typeof(PairsSceneController)) },
-        { SceneID.SquarePuzzleScene, () => PlayerHost.CreateRoot("SquarePuzzleController", "GameController", typeof(SquarePuzzleController)) },
+        { SceneID.SquarePuzzleScene, () => {
+            // The board that cuts the scene's picture (the first of the puzzle pictures) into pieces.
+            PlayerHost.CreateRoot("SquarePuzzleController", "GameController", typeof(SquarePuzzleController));
+            PlayerHost.CreateRoot("SquarePuzzleSystem", null, typeof(SquarePuzzleSystem))
+                .GetComponent<SquarePuzzleSystem>().puzzleImgSR.sprite = Resources.Load<Sprite>("JigsawScene/01");
+        } },
         { SceneID.WordSearchScene, () => PlayerHost.CreateRoot("WordSearchController", "GameController", typeof(WordSearch.WordSearchController)) },
     };
 

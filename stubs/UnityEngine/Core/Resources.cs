@@ -78,6 +78,8 @@ namespace UnityEngine
 				var file = FindFile(path, DataExtensions);
 				return file == null ? null : new TextAsset(LastPart(path), File.ReadAllBytes(file));
 			}
+			// An image imports as a Texture2D, which is what a Texture asked for is.
+			if (type == typeof(Texture)) type = typeof(Texture2D);
 			bool prefab = type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type);
 			var key = (prefab ? "prefab:" : type.FullName + ":") + path;
 			if (!cache.TryGetValue(key, out var asset) || asset == null)
