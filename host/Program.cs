@@ -1,11 +1,12 @@
 // The Unity player's part: gives the engine stand-in the build's scenes, loads scene 0 and runs
 // frames. Usage: dotnet run --project host [-- steps], where each step is a number of frames to
 // run (0: until the game quits), click:NAME, a finger's tap on the active button named NAME,
-// tap:NAME, a finger's tap on the object named NAME (the TapGesture on it or above it, then the
-// ReleaseGesture above it; the log gives the object's turn), turn:NAME, taps on the object named
-// NAME until it stands upright (a square puzzle piece), drag:NAME, a finger dragging the
-// jigsaw piece named NAME onto its place, level:N, the saved level counter set to N as the game's
-// save holds it (to start at a later level of the sequence), or press:NAME:Method[:ARG],
+// tap:NAME, a finger's tap on the object named NAME (TouchScript's touch on it, as the hidden-object
+// scene follows, its TapGesture or the one above it, then the ReleaseGesture above it; the log gives
+// the object's turn), turn:NAME, taps on the object named NAME until it stands upright (a square
+// puzzle piece), drag:NAME, a finger dragging the jigsaw piece named NAME onto its place, level:N,
+// the saved level counter set to N as the game's save holds it (to start at a later level of the
+// sequence), or press:NAME:Method[:ARG],
 // a tap on a control that the scene's or prefab's wiring (not here) sends to Method(ARG) of a
 // component on the object named NAME (e.g. press:WPackages:OnButtonClicked:close). Before each step
 // it logs the window that has come on top and the tutorial dialogue's line. With no steps it runs
@@ -56,9 +57,11 @@ public static class Program
     public static void Tap(string name)
     {
         GameObject go = GameObject.Find(name);
-        TouchScript.Gestures.TapGesture tap = go == null ? null : go.GetComponent<TouchScript.Gestures.TapGesture>() ?? go.GetComponentInParent<TouchScript.Gestures.TapGesture>();
-        Vector2 at = new Vector2(Screen.width / 2, Screen.height / 2);
-        if (tap == null || !tap.SimulateTap(go, at)) { Debug.Log("Host: nothing to tap at " + name); return; }
+        if (go == null) { Debug.Log("Host: nothing to tap at " + name); return; }
+        Vector2 at = Camera.main.WorldToScreenPoint(go.transform.position);
+        TouchScript.TouchManagerInstance.Instance.SimulateTouchEnded(TouchScript.TouchManagerInstance.Instance.SimulateTouchBegan(go, at));
+        TouchScript.Gestures.TapGesture tap = go.GetComponent<TouchScript.Gestures.TapGesture>() ?? go.GetComponentInParent<TouchScript.Gestures.TapGesture>();
+        if (tap != null) tap.SimulateTap(go, at);
         go.GetComponentInParent<TouchScript.Gestures.ReleaseGesture>()?.SimulateRelease(go, at);
         Debug.Log("Host: tap " + name + " (turned " + Turn(name) + ")");
     }
