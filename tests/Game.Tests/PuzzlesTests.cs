@@ -32,11 +32,12 @@ public class PuzzlesTests
         return before;
     }
 
-    static T Window<T>() where T : Component
+    // The result window is open (and the save it makes written).
+    static void Window<T>() where T : Component
     {
         Assert.True(PlayerHost.RunUntil(() => Core.Instance.windowManager.currentActiveWindow != null, 600));
         PlayerHost.RunFrames(60);   // the save is written half a second after
-        return Core.Instance.windowManager.currentActiveWindow.GetComponent<T>();
+        Assert.NotNull(Core.Instance.windowManager.currentActiveWindow.GetComponent<T>());
     }
 
     static void Back(int level)
