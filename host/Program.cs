@@ -1,6 +1,8 @@
 // The Unity player's part: gives the engine stand-in the build's scenes, loads scene 0 and runs
 // frames. Usage: dotnet run --project host [-- steps], where each step is a number of frames to
-// run (0: until the game quits) or click:NAME, a finger's tap on the active button named NAME.
+// run (0: until the game quits), click:NAME, a finger's tap on the active button named NAME, or
+// press:NAME:Method[:ARG], a tap on a control that the scene's or prefab's wiring (not here) sends
+// to Method(ARG) of a component on the object named NAME (e.g. press:WSetting:OnButtonClick:music).
 // With no steps it runs 1800 frames.
 using System;
 using UnityEngine;
@@ -16,6 +18,7 @@ public static class Program
         foreach (string step in args.Length > 0 ? args : new[] { "1800" })
         {
             if (step.StartsWith("click:")) Click(step.Substring(6));
+            else if (step.StartsWith("press:")) Press(step.Substring(6).Split(':'));
             else if (int.Parse(step) > 0) PlayerHost.RunFrames(int.Parse(step));
             else while (PlayerHost.RunFrames(60)) { }
         }
@@ -29,5 +32,19 @@ public static class Program
         Button button = go == null ? null : go.GetComponent<Button>();
         if (button == null || !button.interactable) Debug.Log("Host: no button " + name + " to click");
         else { Debug.Log("Host: click " + name); button.onClick.Invoke(); }
+    }
+
+    public static void Press(params string[] step)
+    {
+        GameObject go = GameObject.Find(step[0]);
+        foreach (MonoBehaviour c in go == null ? new MonoBehaviour[0] : go.GetComponents<MonoBehaviour>())
+            foreach (System.Reflection.MethodInfo m in c.GetType().GetMethods())
+                if (m.Name == step[1] && m.GetParameters().Length == step.Length - 2)
+                {
+                    Debug.Log("Host: press " + string.Join(":", step));
+                    m.Invoke(c, step.Length == 2 ? null : new[] { Convert.ChangeType(step[2], m.GetParameters()[0].ParameterType) });
+                    return;
+                }
+        Debug.Log("Host: nothing to press " + string.Join(":", step));
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for Unity's engine (UnityEngine): Resources (data files from the Resources folder beside the
-// program; blank placeholders for art and prefabs) and TextAsset.
+// program; blank placeholders for art and prefabs, a prefab holding the component it is named after) and TextAsset.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -40,6 +40,25 @@ namespace UnityEngine
 
 		static string LastPart(string path) { return path.Substring(path.LastIndexOf('/') + 1); }
 
+		// A prefab named after one of the game's components holds it, as its prefab does: the path
+		// names the namespace ("Windows/HO/WLevelComplete" is Windows.HO.WLevelComplete), else the
+		// one component of that name ("Windows/Decor/WSetting" is Windows.HO.WSetting).
+		static Type ComponentNamed(string path)
+		{
+			var named = new List<Type>();
+			foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
+			{
+				if (asm != typeof(Object).Assembly && Array.Find(asm.GetReferencedAssemblies(), a => a.Name == typeof(Object).Assembly.GetName().Name) == null) continue;
+				foreach (var t in asm.GetTypes())
+					if (t.Name == LastPart(path) && typeof(MonoBehaviour).IsAssignableFrom(t) && Placeholders.CanAdd(t))
+					{
+						if (t.FullName == path.Replace('/', '.')) return t;
+						named.Add(t);
+					}
+			}
+			return named.Count == 1 ? named[0] : null;
+		}
+
 		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 
 		// Without a type the asset's kind comes from the files, else from the path: a material under
@@ -69,6 +88,8 @@ namespace UnityEngine
 			if (!cache.TryGetValue(key, out var asset) || asset == null)
 			{
 				asset = prefab ? GameObject.NewPlaceholder(LastPart(path), null, true) : Object.CreatePlaceholder(type, LastPart(path));
+				var named = prefab ? ComponentNamed(path) : null;
+				if (named != null) ((GameObject)asset).AddComponent(named);
 				cache[key] = asset;
 			}
 			if (prefab && type != typeof(GameObject)) return ((GameObject)asset).GetComponent(type);
