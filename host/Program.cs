@@ -3,8 +3,9 @@
 // run (0: until the game quits), click:NAME, a finger's tap on the active button named NAME,
 // tap:NAME, a finger's tap on the object named NAME (its TapGesture), or press:NAME:Method[:ARG],
 // a tap on a control that the scene's or prefab's wiring (not here) sends to Method(ARG) of a
-// component on the object named NAME (e.g. press:WPackages:OnButtonClicked:close). Before each step
-// it logs the window that has come on top. With no steps it runs 1800 frames.
+// component on the object named NAME (e.g. press:WPackages:OnButtonClicked:close), or
+// type:NAME:TEXT, TEXT typed into the input field named NAME. Before each step it logs the window
+// that has come on top, after it the links the game opened. With no steps it runs 1800 frames.
 using System;
 using UnityEngine;
 using UnityEngine.UI;
@@ -17,6 +18,7 @@ public static class Program
         PlayerHost.SetScenes(Scenes.All());
         PlayerHost.LoadScene(0);
         string shown = null;
+        int opened = 0;
         foreach (string step in args.Length > 0 ? args : new[] { "1800" })
         {
             WindowManager windows = UnityEngine.Object.FindObjectOfType<WindowManager>();
@@ -26,8 +28,10 @@ public static class Program
             if (step.StartsWith("click:")) Click(step.Substring(6));
             else if (step.StartsWith("tap:")) Tap(step.Substring(4));
             else if (step.StartsWith("press:")) Press(step.Substring(6).Split(':'));
+            else if (step.StartsWith("type:")) Type(step.Substring(5).Split(':', 2));
             else if (int.Parse(step) > 0) PlayerHost.RunFrames(int.Parse(step));
             else while (PlayerHost.RunFrames(60)) { }
+            for (; opened < Application.OpenedURLs.Count; opened++) Debug.Log("Host: opened " + Application.OpenedURLs[opened]);
         }
         Debug.Log("Host: stopped after " + PlayerHost.FrameCount + " frames in scene " + UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
         return 0;
@@ -61,5 +65,13 @@ public static class Program
                     return;
                 }
         Debug.Log("Host: nothing to press " + string.Join(":", step));
+    }
+
+    public static void Type(params string[] step)
+    {
+        GameObject go = GameObject.Find(step[0]);
+        TMPro.TMP_InputField field = go == null ? null : go.GetComponent<TMPro.TMP_InputField>();
+        if (field == null) Debug.Log("Host: no input field " + step[0]);
+        else { Debug.Log("Host: type " + step[1] + " into " + step[0]); field.text = step[1]; }
     }
 }

@@ -37,7 +37,8 @@ public static class Scenes
         { SceneID.WordSearchScene, () => PlayerHost.CreateRoot("WordSearchController", "GameController", typeof(WordSearch.WordSearchController)) },
     };
 
-    // The content of the prefabs that the game relies on: the counters shown over windows, a
+    // The content of the prefabs that the game relies on: the counters shown over windows, the
+    // title menu over the decor scene, the data consent dialog, the rating's five stars, a
     // package's row (its buy button holds the price), the opened package's reward slots (six and the bonus), the craft window's two tabs (craft, decor
     // collection) and a craft tile's slots for a recipe's four materials.
     static void Prefab(string path, GameObject prefab)
@@ -45,6 +46,13 @@ public static class Scenes
         if (path == "AllScene/Coins Panel") prefab.AddComponent<CoinsPanelController>().type = GlobalPanelType.Coin;
         if (path == "AllScene/Experience Panel") prefab.AddComponent<ExperiencePanelController>().type = GlobalPanelType.Experience;
         if (path == "AllScene/Gems Panel") prefab.AddComponent<GemsPanelController>().type = GlobalPanelType.Gem;
+        if (path == "DecorScene/Loading Title") prefab.AddComponent<OverlayMenuController>();
+        if (path == "InitScene/Meldazo GDPR") prefab.AddComponent<GDPRUIController>();
+        if (path == "Windows/Decor/WReviewApp")
+        {
+            WReviewApp review = prefab.GetComponent<WReviewApp>();
+            for (int i = 1; i <= 5; i++) review.stars.Add(review.transform.Find("Star " + i).GetComponent<Image>());
+        }
         if (path == "Windows/Decor/WPackages")
             PlayerHost.SetChildren(prefab.GetComponent<WPackages>().listGOTemplate, "Buy Button/Current Price Text", "Buy Button/Strike Price Container",
                 "Title", "Stripe/Text", "Icon", "Cheat Quad", "Info Button", "Ribbon/Text", "Free Text", "Amount Text");

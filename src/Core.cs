@@ -540,6 +540,7 @@ public class Core : Singleton<Core> {
 		} else {
 			SaveManager.Init();
 		}
+		PackageList.UpdatePlayerData();
 		
 		Core.Instance.iapManager.CheckPurchasedNonConsumableProduct();
 		Core.Instance.dailyQuestManager.Initialize();

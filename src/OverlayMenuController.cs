@@ -5,7 +5,8 @@ using UnityEngine.UI;
 /// <summary>
 /// The title menu laid over the decor scene (prefab "DecorScene/Loading Title"); while it exists the
 /// decor scene holds back its pop-ups. "play" closes it, except that a player without a profile
-/// name is first asked for one (WChangeName, then WConnectInfo, which closes the menu itself).
+/// name is first asked for one (WChangeName, then WConnectInfo, which closes the menu itself);
+/// "credits" shows the credits (WCredits).
 /// </summary>
 public class OverlayMenuController : MonoBehaviour
 {
@@ -38,6 +39,9 @@ public class OverlayMenuController : MonoBehaviour
                     Core.Instance.windowManager.ShowWindow("AllScene/WChangeName");
                 else
                     CloseMenu();
+                break;
+            case "credits":
+                Core.Instance.windowManager.ShowWindow("Decor/WCredits");
                 break;
         }
     }

@@ -1,6 +1,7 @@
 // Stand-in for the Enhance ads SDK (FGLEnhance, Enhance): no ad is ever ready; showing a rewarded ad
-// answers "unavailable" at once.
+// answers "unavailable" at once; data consent is asked for only where the setting GAME_GDPR=1 says so.
 using System;
+using UnityEngine;
 
 public static class FGLEnhance
 {
@@ -35,15 +36,23 @@ public static class FGLEnhance
 public static class Enhance
 {
 	/// <summary>
-	/// No ad network collects data here, so no consent is needed.
+	/// Consent is asked for on a device where the law wants it (the setting GAME_GDPR=1) until the
+	/// player has opted in there; elsewhere no ad network collects data, so none is needed.
 	/// </summary>
 	public static void RequiresDataConsentOptIn(Action onRequired, Action onNotRequired)
 	{
-		if (onNotRequired != null)
-			onNotRequired();
+		bool required = Environment.GetEnvironmentVariable("GAME_GDPR") == "1" && !PlayerPrefs.HasKey("enhance_data_consent");
+		Action answer = required ? onRequired : onNotRequired;
+		if (answer != null)
+			answer();
 	}
 
+	/// <summary>
+	/// The opt-in is kept on the device.
+	/// </summary>
 	public static void ServiceTermsOptIn()
 	{
+		PlayerPrefs.SetInt("enhance_data_consent", 1);
+		PlayerPrefs.Save();
 	}
 }
