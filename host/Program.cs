@@ -1,7 +1,8 @@
 // The Unity player's part: gives the engine stand-in the build's scenes, loads scene 0 and runs
 // frames. Usage: dotnet run --project host [-- steps], where each step is a number of frames to
 // run (0: until the game quits), click:NAME, a finger's tap on the active button named NAME,
-// tap:NAME, a finger's tap on the object named NAME (its TapGesture), or press:NAME:Method[:ARG],
+// tap:NAME, a finger's tap on the object named NAME (TouchScript's touch on it, as the hidden-object
+// scene follows, and its TapGesture), or press:NAME:Method[:ARG],
 // a tap on a control that the scene's or prefab's wiring (not here) sends to Method(ARG) of a
 // component on the object named NAME (e.g. press:WPackages:OnButtonClicked:close), or
 // type:NAME:TEXT, TEXT typed into the input field named NAME. Before each step it logs the window
@@ -48,9 +49,12 @@ public static class Program
     public static void Tap(string name)
     {
         GameObject go = GameObject.Find(name);
-        TouchScript.Gestures.TapGesture tap = go == null ? null : go.GetComponent<TouchScript.Gestures.TapGesture>();
-        if (tap == null || !tap.SimulateTap(go, new Vector2(Screen.width / 2, Screen.height / 2))) Debug.Log("Host: nothing to tap at " + name);
-        else Debug.Log("Host: tap " + name);
+        if (go == null) { Debug.Log("Host: nothing to tap at " + name); return; }
+        Debug.Log("Host: tap " + name);
+        Vector2 at = Camera.main.WorldToScreenPoint(go.transform.position);
+        TouchScript.TouchManagerInstance.Instance.SimulateTouchEnded(TouchScript.TouchManagerInstance.Instance.SimulateTouchBegan(go, at));
+        TouchScript.Gestures.TapGesture tap = go.GetComponent<TouchScript.Gestures.TapGesture>();
+        if (tap != null) tap.SimulateTap(go, at);
     }
 
     public static void Press(params string[] step)
