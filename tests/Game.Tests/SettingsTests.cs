@@ -36,14 +36,23 @@ public class SettingsTests
     }
 
     // The decor scene entered again (not from the title), by a player who has seen the tutorials
-    // so that none holds the scene and its saves up; gives back what the player had seen.
-    static List<bool> ReloadDecorScene()
+    // so that none holds the scene and its saves up, its pop-ups closed until the one named shows;
+    // gives back what the player had seen.
+    static List<bool> ReloadDecorScene(string until = null)
     {
-        UnityEngine.Object.Destroy(GameRun.ToDecorScene().loadingTitle);   // a title menu left open goes, as on a reset
+        GameRun.ToDecorScene();
+        foreach (var menu in Core.Instance.overlayCanvas.GetComponentsInChildren<OverlayMenuController>(true))
+            UnityEngine.Object.Destroy(menu.gameObject);   // a title menu left open goes, as on a reset
         var seen = new List<bool>(SaveManager.playerData.dialogueShowed);
         for (int i = 0; i < seen.Count; i++) SaveManager.playerData.dialogueShowed[i] = true;
         Core.Instance.LoadScene(SceneID.DecorScene, null, null, true, false);
         Assert.True(PlayerHost.RunUntil(() => !Core.Instance.isLoadingScene, 600));
+        for (int i = 0; i < 20 && PlayerHost.RunUntil(() => Core.Instance.windowManager.currentActiveWindow != null, 120)
+            && !Core.Instance.windowManager.IsWindowCurrentlyActive(until); i++)
+        {
+            Core.Instance.windowManager.CloseActiveWindow();
+            PlayerHost.RunFrames(30);
+        }
         return seen;
     }
 
@@ -187,8 +196,7 @@ public class SettingsTests
         int level = SaveManager.playerData.currentLevelPlayed;
         SaveManager.playerData.currentLevelPlayed = 31;   // the rating is asked for once, past level 30
         SaveManager.playerData.alreadyShowReviewAppWindow = false;
-        List<bool> seen = ReloadDecorScene();
-        Assert.True(PlayerHost.RunUntil(() => Core.Instance.windowManager.IsWindowCurrentlyActive("WReviewApp"), 1200));
+        List<bool> seen = ReloadDecorScene("WReviewApp");
         WReviewApp review = Window<WReviewApp>("WReviewApp");
         review.stars[1].GetComponent<TapGesture>().SimulateTap(review.stars[1].gameObject, Vector2.zero);
         review.OnRateButtonClick("rate");
