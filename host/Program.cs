@@ -6,11 +6,12 @@
 // the object's turn), turn:NAME, taps on the object named NAME until it stands upright (a square
 // puzzle piece), drag:NAME, a finger dragging the jigsaw piece named NAME onto its place, level:N,
 // the saved level counter set to N as the game's save holds it (to start at a later level of the
-// sequence), or press:NAME:Method[:ARG],
+// sequence), press:NAME:Method[:ARG],
 // a tap on a control that the scene's or prefab's wiring (not here) sends to Method(ARG) of a
-// component on the object named NAME (e.g. press:WPackages:OnButtonClicked:close). Before each step
-// it logs the window that has come on top and the tutorial dialogue's line. With no steps it runs
-// 1800 frames.
+// component on the object named NAME (e.g. press:WPackages:OnButtonClicked:close), or
+// type:NAME:TEXT, TEXT typed into the input field named NAME. Before each step it logs the window
+// that has come on top and the tutorial dialogue's line, after it the links the game opened. With
+// no steps it runs 1800 frames.
 using System;
 using UnityEngine;
 using UnityEngine.UI;
@@ -23,6 +24,7 @@ public static class Program
         PlayerHost.SetScenes(Scenes.All());
         PlayerHost.LoadScene(0);
         string shown = null, said = null;
+        int opened = 0;
         foreach (string step in args.Length > 0 ? args : new[] { "1800" })
         {
             WindowManager windows = UnityEngine.Object.FindObjectOfType<WindowManager>();
@@ -39,8 +41,10 @@ public static class Program
             else if (step.StartsWith("drag:")) Drag(step.Substring(5));
             else if (step.StartsWith("level:")) { SaveManager.playerData.currentLevelPlayed = int.Parse(step.Substring(6)); SaveManager.SaveGame(); }
             else if (step.StartsWith("press:")) Press(step.Substring(6).Split(':'));
+            else if (step.StartsWith("type:")) Type(step.Substring(5).Split(':', 2));
             else if (int.Parse(step) > 0) PlayerHost.RunFrames(int.Parse(step));
             else while (PlayerHost.RunFrames(60)) { }
+            for (; opened < Application.OpenedURLs.Count; opened++) Debug.Log("Host: opened " + Application.OpenedURLs[opened]);
         }
         Debug.Log("Host: stopped after " + PlayerHost.FrameCount + " frames in scene " + UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
         return 0;
@@ -95,5 +99,13 @@ public static class Program
                     return;
                 }
         Debug.Log("Host: nothing to press " + string.Join(":", step));
+    }
+
+    public static void Type(params string[] step)
+    {
+        GameObject go = GameObject.Find(step[0]);
+        TMPro.TMP_InputField field = go == null ? null : go.GetComponent<TMPro.TMP_InputField>();
+        if (field == null) Debug.Log("Host: no input field " + step[0]);
+        else { Debug.Log("Host: type " + step[1] + " into " + step[0]); field.text = step[1]; }
     }
 }
