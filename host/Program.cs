@@ -1,10 +1,16 @@
 // The Unity player's part: gives the engine stand-in the build's scenes, loads scene 0 and runs
 // frames. Usage: dotnet run --project host [-- steps], where each step is a number of frames to
 // run (0: until the game quits), click:NAME, a finger's tap on the active button named NAME,
-// tap:NAME, a finger's tap on the object named NAME (its TapGesture), or press:NAME:Method[:ARG],
-// a tap on a control that the scene's or prefab's wiring (not here) sends to Method(ARG) of a
-// component on the object named NAME (e.g. press:WPackages:OnButtonClicked:close). Before each step
-// it logs the window that has come on top. With no steps it runs 1800 frames.
+// tap:NAME, a finger's tap on the object named NAME (through the TapGesture or MetaGesture on it or
+// above it), press:NAME:Method[:ARG], a tap on a control that the scene's or prefab's wiring (not
+// here) sends to Method(ARG) of a component on the object named NAME (e.g.
+// press:WPackages:OnButtonClicked:close; a dialogue's button: press:DialogueManager:OnButtonClick:button1),
+// look:NAME, which logs what the screen shows of the objects under NAME (each one's name, sprite and
+// own children, e.g. a hint's glow), or level:N, which sets the saved level counter to N as the
+// game's save holds it, to start at a later level of the sequence. A step "-" reads the next steps
+// from standard input, one a line, as they are typed, so a player can answer what the log shows.
+// Before each step it logs the window that has come on top and the dialogue line that has come up
+// (with its button's label when it has one). With no steps it runs 1800 frames.
 using System;
 using UnityEngine;
 using UnityEngine.UI;
@@ -16,15 +22,25 @@ public static class Program
         UnityEngine.SceneManagement.SceneManager.activeSceneChanged += (from, to) => Debug.Log("Host: scene " + to.name);
         PlayerHost.SetScenes(Scenes.All());
         PlayerHost.LoadScene(0);
-        string shown = null;
-        foreach (string step in args.Length > 0 ? args : new[] { "1800" })
+        string shown = null, spoken = null;
+        var steps = new System.Collections.Generic.List<string>(args.Length > 0 ? args : new[] { "1800" });
+        for (int i = 0; i < steps.Count; i++)
         {
+            string step = steps[i];
+            if (step == "-" && Console.ReadLine() is string line) steps.InsertRange(i + 1, new[] { line.Trim(), "-" });
+            if (step == "-" || step == "") continue;
             WindowManager windows = UnityEngine.Object.FindObjectOfType<WindowManager>();
             string window = windows == null || windows.currentActiveWindow == null ? null : windows.currentActiveWindow.name;
             if (window != shown) Debug.Log("Host: window " + (window ?? "closed"));
             shown = window;
+            DialogueManager talk = UnityEngine.Object.FindObjectOfType<DialogueManager>();
+            string said = talk != null && talk.transform.Find("Container").gameObject.activeSelf ? talk.textboxText.text + (talk.firstButton.gameObject.activeSelf ? " [" + talk.firstButtonText.text + "]" : "") : null;
+            if (said != null && said != spoken) Debug.Log("Host: dialogue " + said);
+            spoken = said;
             if (step.StartsWith("click:")) Click(step.Substring(6));
             else if (step.StartsWith("tap:")) Tap(step.Substring(4));
+            else if (step.StartsWith("look:")) Look(step.Substring(5));
+            else if (step.StartsWith("level:")) { SaveManager.playerData.currentLevelPlayed = int.Parse(step.Substring(6)); SaveManager.SaveGame(); }
             else if (step.StartsWith("press:")) Press(step.Substring(6).Split(':'));
             else if (int.Parse(step) > 0) PlayerHost.RunFrames(int.Parse(step));
             else while (PlayerHost.RunFrames(60)) { }
@@ -44,9 +60,26 @@ public static class Program
     public static void Tap(string name)
     {
         GameObject go = GameObject.Find(name);
-        TouchScript.Gestures.TapGesture tap = go == null ? null : go.GetComponent<TouchScript.Gestures.TapGesture>();
-        if (tap == null || !tap.SimulateTap(go, new Vector2(Screen.width / 2, Screen.height / 2))) Debug.Log("Host: nothing to tap at " + name);
-        else Debug.Log("Host: tap " + name);
+        TouchScript.Gestures.Gesture gesture = go == null ? null : go.GetComponentInParent<TouchScript.Gestures.Gesture>();
+        if (gesture == null || !gesture.isActiveAndEnabled) { Debug.Log("Host: nothing to tap at " + name); return; }
+        Debug.Log("Host: tap " + name);
+        Vector2 at = Camera.main.WorldToScreenPoint(go.transform.position);
+        if (gesture is TouchScript.Gestures.MetaGesture meta) meta.SimulateTouchEnded(meta.SimulateTouchBegan(go, at));
+        else (gesture as TouchScript.Gestures.TapGesture)?.SimulateTap(go, at);
+    }
+
+    public static void Look(string name)
+    {
+        GameObject go = GameObject.Find(name);
+        var seen = new System.Collections.Generic.List<string>();
+        foreach (Transform child in go == null ? new Transform[0] : (System.Collections.IEnumerable)go.transform)
+        {
+            SpriteRenderer shown = child.GetComponent<SpriteRenderer>();
+            string look = child.name + (shown != null && shown.sprite != null ? "=" + shown.sprite.name : "");
+            foreach (Transform part in child) look += "+" + part.name;
+            seen.Add(look);
+        }
+        Debug.Log("Host: look " + name + ": " + string.Join(" ", seen));
     }
 
     public static void Press(params string[] step)

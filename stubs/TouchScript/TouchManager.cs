@@ -86,14 +86,15 @@ namespace TouchScript.Utils
 {
 	internal static class HitUtils
 	{
-		/// <summary>A hit on the object's 2D collider at the world point under the screen position.</summary>
+		/// <summary>A hit on the object's 2D collider at the world point under the screen position (a placeholder,
+		/// standing for content that is touched, gets a blank box collider).</summary>
 		internal static TouchHit Make(GameObject hit, Vector2 screenPosition)
 		{
 			if (hit == null)
 				return new TouchHit();
 			Camera camera = Camera.main;
 			Vector2 point = camera != null ? (Vector2)camera.ScreenToWorldPoint(screenPosition) : (Vector2)hit.transform.position;
-			return new TouchHit { Transform = hit.transform, RaycastHit2D = new RaycastHit2D { collider = hit.GetComponent<Collider2D>(), point = point } };
+			return new TouchHit { Transform = hit.transform, RaycastHit2D = new RaycastHit2D { collider = hit.GetComponent<Collider2D>() ?? hit.GetComponent<BoxCollider2D>(), point = point } };
 		}
 	}
 }

@@ -29,7 +29,10 @@ public static class GameRun
             PlayerHost.LoadScene(0);
         }
         else if (SceneManager.GetActiveScene().name != "DecorScene")
+        {
+            DecorSceneController.showMainMenu = true;    // as from the title: the menu, not the pop-ups after a level
             Singleton<Core>.Instance.LoadScene(SceneID.DecorScene, null, null, true, false);
+        }
         Assert.True(PlayerHost.RunUntil(() => SceneManager.GetActiveScene().name == "DecorScene", 3000));
         PlayerHost.RunFrames(120);
         return GameObject.FindGameObjectWithTag("GameController").GetComponent<DecorSceneController>();
