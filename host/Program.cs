@@ -1,16 +1,18 @@
 // The Unity player's part: gives the engine stand-in the build's scenes, loads scene 0 and runs
 // frames. Usage: dotnet run --project host [-- steps], where each step is a number of frames to
 // run (0: until the game quits), click:NAME, a finger's tap on the active button named NAME,
-// tap:NAME, a finger's tap on the object named NAME (through the TapGesture or MetaGesture on it or
-// above it), press:NAME:Method[:ARG], a tap on a control that the scene's or prefab's wiring (not
-// here) sends to Method(ARG) of a component on the object named NAME (e.g.
-// press:WPackages:OnButtonClicked:close; a dialogue's button: press:DialogueManager:OnButtonClick:button1),
-// look:NAME, which logs what the screen shows of the objects under NAME (each one's name, sprite and
-// own children, e.g. a hint's glow), or level:N, which sets the saved level counter to N as the
-// game's save holds it, to start at a later level of the sequence. A step "-" reads the next steps
-// from standard input, one a line, as they are typed, so a player can answer what the log shows.
-// Before each step it logs the window that has come on top and the dialogue line that has come up
-// (with its button's label when it has one). With no steps it runs 1800 frames.
+// tap:NAME, a finger's tap on the object named NAME (TouchScript's touch on it, as the hidden-object
+// scene follows, and the TapGesture or MetaGesture on it or above it), press:NAME:Method[:ARG], a
+// tap on a control that the scene's or prefab's wiring (not here) sends to Method(ARG) of a
+// component on the object named NAME (e.g. press:WPackages:OnButtonClicked:close; a dialogue's
+// button: press:DialogueManager:OnButtonClick:button1), type:NAME:TEXT, TEXT typed into the input
+// field named NAME, look:NAME, which logs what the screen shows of the objects under NAME (each
+// one's name, sprite and own children, e.g. a hint's glow), or level:N, which sets the saved level
+// counter to N as the game's save holds it, to start at a later level of the sequence. A step "-"
+// reads the next steps from standard input, one a line, as they are typed, so a player can answer
+// what the log shows. Before each step it logs the window that has come on top and the dialogue
+// line that has come up (with its button's label when it has one), after it the links the game
+// opened. With no steps it runs 1800 frames.
 using System;
 using UnityEngine;
 using UnityEngine.UI;
@@ -23,6 +25,7 @@ public static class Program
         PlayerHost.SetScenes(Scenes.All());
         PlayerHost.LoadScene(0);
         string shown = null, spoken = null;
+        int opened = 0;
         var steps = new System.Collections.Generic.List<string>(args.Length > 0 ? args : new[] { "1800" });
         for (int i = 0; i < steps.Count; i++)
         {
@@ -42,8 +45,10 @@ public static class Program
             else if (step.StartsWith("look:")) Look(step.Substring(5));
             else if (step.StartsWith("level:")) { SaveManager.playerData.currentLevelPlayed = int.Parse(step.Substring(6)); SaveManager.SaveGame(); }
             else if (step.StartsWith("press:")) Press(step.Substring(6).Split(':'));
+            else if (step.StartsWith("type:")) Type(step.Substring(5).Split(':', 2));
             else if (int.Parse(step) > 0) PlayerHost.RunFrames(int.Parse(step));
             else while (PlayerHost.RunFrames(60)) { }
+            for (; opened < Application.OpenedURLs.Count; opened++) Debug.Log("Host: opened " + Application.OpenedURLs[opened]);
         }
         Debug.Log("Host: stopped after " + PlayerHost.FrameCount + " frames in scene " + UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
         return 0;
@@ -60,11 +65,12 @@ public static class Program
     public static void Tap(string name)
     {
         GameObject go = GameObject.Find(name);
-        TouchScript.Gestures.Gesture gesture = go == null ? null : go.GetComponentInParent<TouchScript.Gestures.Gesture>();
-        if (gesture == null || !gesture.isActiveAndEnabled) { Debug.Log("Host: nothing to tap at " + name); return; }
+        if (go == null) { Debug.Log("Host: nothing to tap at " + name); return; }
         Debug.Log("Host: tap " + name);
         Vector2 at = Camera.main.WorldToScreenPoint(go.transform.position);
-        if (gesture is TouchScript.Gestures.MetaGesture meta) meta.SimulateTouchEnded(meta.SimulateTouchBegan(go, at));
+        TouchScript.TouchManagerInstance.Instance.SimulateTouchEnded(TouchScript.TouchManagerInstance.Instance.SimulateTouchBegan(go, at));
+        TouchScript.Gestures.Gesture gesture = go.GetComponentInParent<TouchScript.Gestures.Gesture>();
+        if (gesture is TouchScript.Gestures.MetaGesture meta && meta.SimulateTouchBegan(go, at) is TouchScript.TouchPoint touch) meta.SimulateTouchEnded(touch);
         else (gesture as TouchScript.Gestures.TapGesture)?.SimulateTap(go, at);
     }
 
@@ -94,5 +100,13 @@ public static class Program
                     return;
                 }
         Debug.Log("Host: nothing to press " + string.Join(":", step));
+    }
+
+    public static void Type(params string[] step)
+    {
+        GameObject go = GameObject.Find(step[0]);
+        TMPro.TMP_InputField field = go == null ? null : go.GetComponent<TMPro.TMP_InputField>();
+        if (field == null) Debug.Log("Host: no input field " + step[0]);
+        else { Debug.Log("Host: type " + step[1] + " into " + step[0]); field.text = step[1]; }
     }
 }

@@ -42,7 +42,8 @@ namespace UnityEngine
 
 		// A prefab named after one of the game's components holds it, as its prefab does: the path
 		// names the namespace ("Windows/HO/WLevelComplete" is Windows.HO.WLevelComplete) or, for a
-		// component of the global namespace, its last part ("Windows/Decor/WPackages" is WPackages).
+		// component of the global namespace, its last part ("Windows/Decor/WPackages" is WPackages),
+		// else the one component of that name ("Windows/Decor/WSetting" is Windows.HO.WSetting).
 		static Type ComponentNamed(string path)
 		{
 			foreach (var name in new[] { path.Replace('/', '.'), LastPart(path) })
@@ -51,7 +52,12 @@ namespace UnityEngine
 					var t = asm.GetType(name);
 					if (t != null && typeof(MonoBehaviour).IsAssignableFrom(t) && Placeholders.CanAdd(t)) return t;
 				}
-			return null;
+			var named = new List<Type>();
+			foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
+				if (Array.Exists(asm.GetReferencedAssemblies(), a => a.Name == typeof(Object).Assembly.GetName().Name))
+					foreach (var t in asm.GetTypes())
+						if (t.Name == LastPart(path) && typeof(MonoBehaviour).IsAssignableFrom(t) && Placeholders.CanAdd(t)) named.Add(t);
+			return named.Count == 1 ? named[0] : null;
 		}
 
 		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
