@@ -68,6 +68,14 @@ public class DailyTests : IDisposable
         return false;
     }
 
+    // The achievement teaser once the achievements that earlier play teased have slid out.
+    static AchievementTeaserItem[] Teaser()
+    {
+        AchievementTeaserItem[] items = Core.Instance.achievementTeaserController.itemList;
+        Assert.True(PlayerHost.RunUntil(() => items.All(t => !t.isStarting), 600));
+        return items;
+    }
+
     static PlayerData Saved()
     {
         PlayerHost.RunFrames(60);
@@ -109,8 +117,8 @@ public class DailyTests : IDisposable
         Data.achievementState[2] = 0;
         Data.achievementCounter[2] = 900;                             // Gold Digger: earn 1,000 coins
 
+        AchievementTeaserItem teaser = Teaser()[0];
         Core.Instance.coinsManager.Add(100);
-        AchievementTeaserItem teaser = Core.Instance.achievementTeaserController.itemList[0];
         Assert.True(teaser.gameObject.activeSelf);
         Assert.Equal("Gold Digger", teaser.achivementName.text);
         Assert.Equal("Complete!", teaser.progressText.text);
@@ -353,8 +361,9 @@ public class DailyTests : IDisposable
         Assert.Equal(0, Data.achievementCounter[0]);
         Data.currentLevelPlayed = 2;
 
+        AchievementTeaserItem teaser = Teaser()[0];
         achievements.IncreaseCounter(AchievementID.TrustedSeller, 4);   // 0% to 40%
-        Assert.Contains(Core.Instance.achievementTeaserController.itemList, t => t.idx == 0 && t.progressText.text == "5 %");
+        Assert.Equal("5 %", teaser.progressText.text);
         Click("achievementButton");
         Press("itemTemplate", "onButtonClick", "claim");
         Assert.Equal(0, Data.achievementState[0]);
