@@ -16,22 +16,27 @@ public class DailyTests : IDisposable
     static string Window { get { return Core.Instance.windowManager.currentActiveWindow?.name; } }
     static string InfoTitle { get { return Core.Instance.windowManager.currentActiveWindow.GetComponent<WInfo>().txtTitle.text; } }
 
-    // What a test sets to reach a job (a level, the tutorials seen, online time, a paying store) is
-    // put back after it.
-    readonly int level;
+    // What a test sets to reach a job (a level, the tutorials seen, online time and the days it
+    // counts, a paying store) is put back after it.
+    readonly int level, days;
     readonly bool[] shown;
+    readonly DateTime played;
 
     public DailyTests()
     {
         GameRun.ToDecorScene();
         level = Data.currentLevelPlayed;
         shown = Data.dialogueShowed.ToArray();
+        days = Data.totalActiveDaysPlayed;
+        played = Data.lastTimePlayed;
     }
 
     public void Dispose()
     {
         Data.currentLevelPlayed = level;
         Data.dialogueShowed = shown.ToList();
+        Data.totalActiveDaysPlayed = days;
+        Data.lastTimePlayed = played;
         Settings.showTutorials = true;
         StandardPurchasingModule.TestStorePays = false;
         Core.Instance.timeManager.serverStatus = ServerTimeStatus.NotAvailable;
@@ -236,10 +241,12 @@ public class DailyTests : IDisposable
         Press("DialogueManager", "OnButtonClick", "button1");
         Press("DialogueManager", "OnButtonClick", "button1");        // "tween_play_button": the play panel comes in
         Assert.Equal(4, dialogue.currentDialogueCounter);             // and the last step points at it
-        dialogue.DialogueEvent.Invoke("click_play");                  // what the play button sends first
+        Click("playButton");                                          // the next level starts
 
         Assert.False(dialogue.IsShowing);
         Assert.True(Saved().dialogueShowed[1]);
+        Program.Tap("Loading Screen");                                // "click to continue"
+        PlayerHost.RunFrames(300);
     }
 
     [Fact]
@@ -252,11 +259,12 @@ public class DailyTests : IDisposable
 
         Reload(new DateTime(2018, 11, 23, 12, 0, 0));                 // Black Friday
         Assert.True(Next("WSpecialOffer"));
-        Assert.Equal("Newbie Bundle", Core.Instance.specialOfferManager.currentActiveOffers.Single()._Name);
+        var active = Core.Instance.specialOfferManager.currentActiveOffers;
+        Assert.Contains(active, offer => offer._Name == "Newbie Bundle");   // and any other whose requirements hold
         Press("Normal Special Offer(Clone)", "Buy");
         Assert.Equal("Purchase Failed", InfoTitle);
         Press("WInfo", "OnButtonClick", "close");
-        Press("WSpecialOffer", "OnButtonClick", "close");
+        for (int page = active.Count; page > 0; page--) Press("WSpecialOffer", "OnButtonClick", "close");
         Assert.True(Next("WBlackFriday"));
         Press("Offer 0", "Buy");                                      // the modest bundle
         Assert.Equal("Purchase Failed", InfoTitle);
@@ -274,7 +282,7 @@ public class DailyTests : IDisposable
 
         PlayerData saved = Saved();
         Assert.True(saved.specialOfferShowed && saved.blackFridayShowed && saved.christmasIAPShowed);
-        Assert.Equal(0, saved.specialOffers.Single().boughtCount);
+        Assert.All(saved.specialOffers, offer => Assert.Equal(0, offer.boughtCount));
         Assert.Empty(saved.IAPPurchased);
         Data.specialOffers.Clear();
     }

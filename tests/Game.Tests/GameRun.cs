@@ -17,6 +17,7 @@ public static class GameRun
     public static void Init()
     {
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N")));
+        PlayerHost.SetScenes(Scenes.All());   // prefabs get their content even if a test reaches the game first
     }
 
     // Back at the decor scene's main menu, where a player starts each job.
