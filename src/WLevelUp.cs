@@ -29,15 +29,7 @@ public class WLevelUp : MonoBehaviour
         if (data.bonusGem > 0)
             rewards.Add(new RegularData { type = RegularType.Gem, amount = data.bonusGem, name = "Gem", texture = "gem" });
 
-        for (int i = 0; i < rewards.Count; i++)
-        {
-            GameObject tile = i == 0 ? rewardTemplate : Instantiate(rewardTemplate, rewardTemplate.transform.parent);
-            Image icon = tile.transform.Find("Icon").GetComponent<Image>();
-            icon.sprite = Singleton<Core>.Instance.windowAtlas[rewards[i].texture];
-            Utilities.FitImageIntoRect(icon, 80, 80);
-            tile.transform.Find("Amount").GetComponent<TextMeshProUGUI>().SetText(Utilities.AddCommas(rewards[i].amount));
-        }
-        rewardTemplate.SetActive(rewards.Count > 0);
+        WRewardInfo.ShowRewards(rewardTemplate, rewards);
     }
 
     public void OnButtonClick(string btnName)

@@ -36,7 +36,14 @@ public class WRewardInfo : MonoBehaviour
     /// </summary>
     public void SetRegularItems(List<string> items)
     {
-        List<RegularData> rewards = Utilities.ParseRegular(items, ParseRegularFormat.NormalWithAmount);
+        ShowRewards(rewardTemplate, Utilities.ParseRegular(items, ParseRegularFormat.NormalWithAmount));
+    }
+
+    /// <summary>
+    /// One tile a reward: the template and copies of it beside it, each with its "Icon" and "Amount".
+    /// </summary>
+    public static void ShowRewards(GameObject rewardTemplate, List<RegularData> rewards)
+    {
         for (int i = 0; i < rewards.Count; i++)
         {
             GameObject tile = i == 0 ? rewardTemplate : Instantiate(rewardTemplate, rewardTemplate.transform.parent);
