@@ -1,6 +1,7 @@
 // Stand-in for the Enhance ads SDK (FGLEnhance, Enhance): no ad is ever ready; showing a rewarded ad
-// answers "unavailable" at once.
+// answers "unavailable" on the next frame, after the call has returned, as the SDK answers.
 using System;
+using UnityEngine;
 
 public static class FGLEnhance
 {
@@ -23,8 +24,14 @@ public static class FGLEnhance
 
 	public static void ShowRewardedAd(string placement, Action<RewardType, int> onRewardGranted, Action onRewardDeclined, Action onRewardUnavailable)
 	{
-		if (onRewardUnavailable != null)
-			onRewardUnavailable();
+		Action answer = null;
+		answer = () =>
+		{
+			PlayerHost.FrameTick -= answer;
+			if (onRewardUnavailable != null)
+				onRewardUnavailable();
+		};
+		PlayerHost.FrameTick += answer;
 	}
 
 	public static void ShowInterstitialAd(string placement)

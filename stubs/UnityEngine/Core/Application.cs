@@ -1,4 +1,5 @@
-// Stand-in for Unity's engine (UnityEngine): Application (a Linux player with no network) and Debug.
+// Stand-in for Unity's engine (UnityEngine): Application (a Linux player whose network reaches no
+// outside host) and Debug.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -7,7 +8,7 @@ namespace UnityEngine
 {
 	public enum RuntimePlatform { OSXPlayer = 1, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
 
-	public enum NetworkReachability { NotReachable }
+	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
 	public enum LogType { Error, Assert, Warning, Log, Exception }
 
@@ -26,7 +27,8 @@ namespace UnityEngine
 		public static string version { get { return "1.0.0"; } }
 		public static string identifier { get { return "com.example.homedesigner"; } }
 		public static string productName { get { return "Home Designer"; } }
-		public static NetworkReachability internetReachability { get { return NetworkReachability.NotReachable; } }
+		// The device has a network (PlayFab's stand-in answers on it); hosts beyond it fail as offline.
+		public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
 		public static int targetFrameRate { get; set; } = -1;
 
 		// The folder named by GAME_DATA_DIR, default "save" in the current folder.
