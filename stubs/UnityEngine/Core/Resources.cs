@@ -41,17 +41,22 @@ namespace UnityEngine
 		static string LastPart(string path) { return path.Substring(path.LastIndexOf('/') + 1); }
 
 		// A prefab named after one of the game's components holds it, as its prefab does: the path
-		// names the namespace ("Windows/HO/WLevelComplete" is Windows.HO.WLevelComplete) or, for a
-		// component of the global namespace, its last part ("Windows/Decor/WPackages" is WPackages).
+		// names the namespace ("Windows/HO/WLevelComplete" is Windows.HO.WLevelComplete), else the
+		// one component of that name ("Windows/Decor/WSetting" is Windows.HO.WSetting).
 		static Type ComponentNamed(string path)
 		{
-			foreach (var name in new[] { path.Replace('/', '.'), LastPart(path) })
-				foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
-				{
-					var t = asm.GetType(name);
-					if (t != null && typeof(MonoBehaviour).IsAssignableFrom(t) && Placeholders.CanAdd(t)) return t;
-				}
-			return null;
+			var named = new List<Type>();
+			foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
+			{
+				if (asm != typeof(Object).Assembly && Array.Find(asm.GetReferencedAssemblies(), a => a.Name == typeof(Object).Assembly.GetName().Name) == null) continue;
+				foreach (var t in asm.GetTypes())
+					if (t.Name == LastPart(path) && typeof(MonoBehaviour).IsAssignableFrom(t) && Placeholders.CanAdd(t))
+					{
+						if (t.FullName == path.Replace('/', '.')) return t;
+						named.Add(t);
+					}
+			}
+			return named.Count == 1 ? named[0] : null;
 		}
 
 		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
