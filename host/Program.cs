@@ -3,8 +3,10 @@
 // run (0: until the game quits), click:NAME, a finger's tap on the active button named NAME,
 // tap:NAME, a finger's tap on the object named NAME (its TapGesture), or press:NAME:Method[:ARG],
 // a tap on a control that the scene's or prefab's wiring (not here) sends to Method(ARG) of a
-// component on the object named NAME (e.g. press:WPackages:OnButtonClicked:close). Before each step
-// it logs the window that has come on top. With no steps it runs 1800 frames.
+// component on the object named NAME (e.g. press:WPackages:OnButtonClicked:close), or
+// type:NAME:TEXT, TEXT typed into the text field named NAME (OBJECT/CHILD: the child of the object
+// named OBJECT). Before each step it logs the window that has come on top (a message window with
+// its title | message). With no steps it runs 1800 frames.
 using System;
 using UnityEngine;
 using UnityEngine.UI;
@@ -21,11 +23,13 @@ public static class Program
         {
             WindowManager windows = UnityEngine.Object.FindObjectOfType<WindowManager>();
             string window = windows == null || windows.currentActiveWindow == null ? null : windows.currentActiveWindow.name;
-            if (window != shown) Debug.Log("Host: window " + (window ?? "closed"));
+            WInfo info = window == null ? null : windows.currentActiveWindow.GetComponentInChildren<WInfo>();
+            if (window != shown) Debug.Log("Host: window " + (window ?? "closed") + (info == null ? "" : ": " + info.txtTitle.text + " | " + info.txtMessage.text));
             shown = window;
             if (step.StartsWith("click:")) Click(step.Substring(6));
             else if (step.StartsWith("tap:")) Tap(step.Substring(4));
             else if (step.StartsWith("press:")) Press(step.Substring(6).Split(':'));
+            else if (step.StartsWith("type:")) Type(step.Substring(5).Split(':', 2));
             else if (int.Parse(step) > 0) PlayerHost.RunFrames(int.Parse(step));
             else while (PlayerHost.RunFrames(60)) { }
         }
@@ -61,5 +65,15 @@ public static class Program
                     return;
                 }
         Debug.Log("Host: nothing to press " + string.Join(":", step));
+    }
+
+    public static void Type(params string[] step)
+    {
+        string[] path = step[0].Split('/', 2);
+        GameObject go = GameObject.Find(path[0]);
+        if (go != null && path.Length > 1) go = go.transform.Find(path[1])?.gameObject;
+        TMPro.TMP_Text text = go == null ? null : go.GetComponent<TMPro.TMP_Text>();
+        if (text == null) Debug.Log("Host: no text field " + step[0]);
+        else { Debug.Log("Host: type " + step[1] + " into " + step[0]); text.text = step[1]; }
     }
 }
