@@ -1,0 +1,220 @@
+using System;
+using System.Collections.Generic;
+using AlveZo.Assets.Scripts.Model;
+using Lean.Localization;
+using Newtonsoft.Json;
+using PlayFab;
+using PlayFab.ClientModels;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Windows.HO;
+using Xunit;
+
+// The online jobs as a player meets them, answered by the stand-ins: PlayFab (in memory, no cloud
+// scripts), Facebook (every login cancelled) and the ads (none ready).
+public class OnlineTests
+{
+    static PlayerData Data { get { return SaveManager.playerData; } }
+    static GameObject Window { get { return Core.Instance.windowManager.currentActiveWindow; } }
+
+    static void Press(params string[] step) { Program.Press(step); PlayerHost.RunFrames(60); }
+
+    static string Text(string key) { return LeanLocalization.GetTranslationText(key); }
+
+    static Dictionary<string, UserDataRecord> UserData()
+    {
+        Dictionary<string, UserDataRecord> data = null;
+        PlayFabClientAPI.GetUserData(new GetUserDataRequest(), result => data = result.Data, null);
+        return data;
+    }
+
+    static void CloseWindows()
+    {
+        Core.Instance.windowManager.CloseAllWindow();
+        PlayerHost.RunFrames(60);
+    }
+
+    [Fact]
+    public void StartLogsInWithTheDeviceAndFindsNoAnnouncementOrEventInTheRefusedScripts()
+    {
+        DecorSceneController decor = GameRun.ToDecorScene();
+        Assert.True(PlayfabManager.IsLoggedIn);
+        Assert.False(string.IsNullOrEmpty(Core.Instance.playfabManager.PlayfabId));
+        Assert.Equal(1, Core.Instance.playfabManager.alreadyGetTitleData);
+
+        GameObject shown = Window;
+        Assert.False(Core.Instance.announcementManager.AnnouncementAvailableToShow());
+        decor.CheckForAnnouncement();
+        Assert.Equal(shown, Window);
+        Assert.Null(WEvent.gameEvent);
+        Assert.False(WEvent.isEventActive());
+    }
+
+    [Fact]
+    public void AnAnnouncementWithoutItsBundleIsNotShown()
+    {
+        DecorSceneController decor = GameRun.ToDecorScene();
+        AnnouncementData none = Core.Instance.announcementManager.Data;
+        GameObject shown = Window;
+        Core.Instance.announcementManager.SetAnnouncementData(new AnnouncementData { id = 7, minVersion = "1.0.0", closeable = true });
+        try
+        {
+            Assert.False(Core.Instance.announcementManager.AnnouncementAvailableToShow());
+            decor.CheckForAnnouncement();
+            Assert.Equal(shown, Window);
+        }
+        finally { Core.Instance.announcementManager.SetAnnouncementData(none); }
+    }
+
+    [Fact]
+    public void FacebookLoginIsCancelledAndLinksNothing()
+    {
+        GameRun.ToDecorScene();
+        string playfabId = Core.Instance.playfabManager.PlayfabId;
+        Program.Click("settingButton");
+        PlayerHost.RunFrames(60);
+        Press("WSetting", "OnButtonClick", "facebook");
+        Assert.Equal(Text("fb_login"), Window.GetComponent<WSetting>().fbBtnText.text);
+        CloseWindows();
+
+        Core.Instance.windowManager.ShowWindow("AllScene/WConnectInfo");
+        PlayerHost.RunFrames(60);
+        Press("WConnectInfo", "OnButtonClicked", "connect");
+        Assert.Null(Window);
+
+        Assert.False(Core.Instance.facebookManager.IsLoggedIn);
+        Assert.True(string.IsNullOrEmpty(Data.facebookID));
+        Assert.True(PlayfabManager.IsLoggedIn);
+        Assert.Equal(playfabId, Core.Instance.playfabManager.PlayfabId);
+    }
+
+    [Fact]
+    public void RedeemCodeAsksForACodeAndShowsTheServersRefusal()
+    {
+        GameRun.ToDecorScene();
+        Program.Click("settingButton");
+        PlayerHost.RunFrames(60);
+        Press("WSetting", "OnButtonClick", "input_code");
+        WInputCode input = Window.GetComponent<WInputCode>();
+
+        Press("WInputCode", "OnButtonClick", "redeem");
+        Assert.Equal(Text("redeem_failed"), Window.GetComponent<WInfo>().txtTitle.text);
+        Assert.Equal(Text("input_code_please_enter"), Window.GetComponent<WInfo>().txtMessage.text);
+        Press("WInfo", "OnButtonClick", "close");
+
+        input.inputCode.text = " SPRING2024 ";
+        Press("WInputCode", "OnButtonClick", "redeem");
+        WInfo info = Window.GetComponent<WInfo>();
+        Assert.Equal(Text("playfab_connecting_server_fail"), info.txtMessage.text);
+        Assert.False(info.spinner.isLoading);
+        CloseWindows();
+    }
+
+    [Fact]
+    public void AutoSaveSendsNothingWithoutFacebook()
+    {
+        GameRun.ToDecorScene();
+        SaveManager.SaveGame();
+        Assert.False(UserData().ContainsKey(PlayfabManager.PLAYERDATA_LATEST_KEY));
+    }
+
+    // The cloud copy as the server's saveGame script keeps it, then the check that a login makes.
+    static WCloudSave ShowCloudCopy(PlayerData cloud, Action choosesLocal, Action choosesCloud)
+    {
+        PlayFabClientAPI.UpdateUserData(new UpdateUserDataRequest { Data = new Dictionary<string, string> {
+            { PlayfabManager.PLAYERDATA_LATEST_KEY, SaveManager.CompressAndEncodeString(JsonConvert.SerializeObject(cloud)) },
+            { PlayfabManager.PLAYERDATA_LATESTDATE_KEY, DateTime.UtcNow.ToString("o") } } }, result => { }, null);
+        PlayfabManager.StoreServerCloudSaveTimeLocally(string.Empty);
+        Core.Instance.playfabManager.CompareLocalToCloudAndActWithUI(null, choosesLocal, choosesCloud, null);
+        Assert.True(PlayerHost.RunUntil(() => Window != null && Window.name == "WCloudSave(Clone)", 300));
+        PlayerHost.RunFrames(10);
+        return Window.GetComponent<WCloudSave>();
+    }
+
+    [Fact]
+    public void CloudSaveShowsTheCloudCopyAndChoosingItLoadsIt()
+    {
+        GameRun.ToDecorScene();
+        PlayerData cloud = JsonConvert.DeserializeObject<PlayerData>(JsonConvert.SerializeObject(Data));
+        string name = Data.playerName;
+        cloud.playerName = "Cloud Copy";
+        cloud.totalCoins = Data.totalCoins + 321;
+        bool chose = false;
+
+        WCloudSave window = ShowCloudCopy(cloud, null, () => chose = true);
+        Assert.Equal("Cloud Copy", window.cloudView.nameText.text);
+        Assert.Equal(name, window.localView.nameText.text);
+        window.cloudView.chooseButton.onClick.Invoke();
+        Assert.True(PlayerHost.RunUntil(() => SceneManager.GetActiveScene().name == "InitScene", 300));
+        GameRun.ToDecorScene();
+
+        Assert.True(chose);
+        Assert.Equal("Cloud Copy", Data.playerName);
+        Assert.Equal(cloud.totalCoins, Data.totalCoins);
+        Data.playerName = name;
+        SaveManager.SaveGame();
+    }
+
+    [Fact]
+    public void CloudSaveChoosingTheLocalCopyIsRefusedByTheServer()
+    {
+        GameRun.ToDecorScene();
+        PlayerData cloud = JsonConvert.DeserializeObject<PlayerData>(JsonConvert.SerializeObject(Data));
+        cloud.playerName = "Older Cloud Copy";
+        bool chose = false;
+
+        WCloudSave window = ShowCloudCopy(cloud, () => chose = true, null);
+        window.localView.chooseButton.onClick.Invoke();
+        PlayerHost.RunFrames(60);
+
+        Assert.True(chose);
+        Assert.Null(Window);
+        string kept = UserData()[PlayfabManager.PLAYERDATA_LATEST_KEY].Value;
+        Assert.Equal("Older Cloud Copy", JsonConvert.DeserializeObject<PlayerData>(SaveManager.DecodeAndUncompressString(kept)).playerName);
+        Assert.NotEqual("Older Cloud Copy", Data.playerName);
+    }
+
+    [Fact]
+    public void AdsFreeCampaignAcceptedStoresTheNoAdsDateInThePlayersStatus()
+    {
+        GameRun.ToDecorScene();
+        int campaign = Data.adsFreeCampaign;
+        Data.adsFreeCampaign = (int)ADS_FREE_STATUS.NOT_STARTED;
+        Assert.True(WrapperClass.WillShowAdsFreeCampaign());
+        WrapperClass.beginAdsFreeCampaign((int)AdsFreeTag.ADS_FREE_CLICK_WINDOW);
+        PlayerHost.RunFrames(60);
+        Press("WAdsFreeCampaign", "OnButtonClick", "ok");
+        PlayerHost.RunFrames(60);
+
+        Assert.Null(Window);
+        PlayerPlayfabStatus stored = null;
+        Core.Instance.playfabManager.GetPlayerStatusData((status, error) => stored = status);
+        Assert.Equal(PlayerStatus.Instance.playfabStatus.noAdsEndDate, stored.noAdsEndDate);
+        Assert.Equal(Core.Instance.timeManager.serverTime.Date.AddDays(1), stored.noAdsEndDate.Date);
+        PlayerStatus.Instance.playfabStatus = new PlayerPlayfabStatus();
+        Data.adsFreeCampaign = campaign;
+    }
+
+    [Fact]
+    public void NoAdIsReadyAndAnAdAskedForSaysSo()
+    {
+        GameRun.ToDecorScene();
+        int level = Data.currentLevelPlayed;
+        Data.currentLevelPlayed = WrapperClass.ADS_STARTING_LEVEL;
+        try
+        {
+            foreach (AdsTarget target in Enum.GetValues(typeof(AdsTarget)))
+                Assert.False(WrapperClass.IsAdReady(AdsID.Neutral, target));
+            WrapperClass.ShowAd(AdsID.Neutral, AdsTarget.MinigameTicket);
+            PlayerHost.RunFrames(60);
+            Assert.Equal("There are currently no ads available.", Window.GetComponent<WInfo>().txtMessage.text);
+            Assert.False(WrapperClass.isWatchingAds);
+            Assert.Equal(0, WrapperClass.AdsShowedCount(AdsTarget.MinigameTicket));
+        }
+        finally
+        {
+            Data.currentLevelPlayed = level;
+            CloseWindows();
+        }
+    }
+}
