@@ -1,12 +1,22 @@
 // The Unity player's part: gives the engine stand-in the build's scenes, loads scene 0 and runs
 // frames. Usage: dotnet run --project host [-- steps], where each step is a number of frames to
 // run (0: until the game quits), click:NAME, a finger's tap on the active button named NAME,
-// tap:NAME, a finger's tap on the object named NAME (its TapGesture), or press:NAME:Method[:ARG],
-// a tap on a control that the scene's or prefab's wiring (not here) sends to Method(ARG) of a
-// component on the object named NAME (e.g. press:WPackages:OnButtonClicked:close), or
-// type:NAME:TEXT, TEXT typed into the text field named NAME (OBJECT/CHILD: the child of the object
-// named OBJECT). Before each step it logs the window that has come on top (a message window with
-// its title | message). With no steps it runs 1800 frames.
+// tap:NAME, a finger's tap on the object named NAME (TouchScript's touch on it, as the hidden-object
+// scene follows, and the TapGesture or MetaGesture on it or above it, then the ReleaseGesture
+// above it; the log gives the object's turn), turn:NAME, taps on the object named NAME until it
+// stands upright (a square puzzle piece), drag:NAME, a finger dragging the jigsaw piece named NAME
+// onto its place, press:NAME:Method[:ARG], a tap on a control that the scene's or prefab's wiring
+// (not here) sends to Method(ARG) of a component on the object named NAME (e.g.
+// press:WPackages:OnButtonClicked:close; a dialogue's button:
+// press:DialogueManager:OnButtonClick:button1), type:NAME:TEXT, TEXT typed into the input field
+// or text named NAME (OBJECT/CHILD: the child of the object named OBJECT), look:NAME, which logs
+// what the screen shows of the objects under NAME (each one's name, sprite and own children, e.g.
+// a hint's glow), or level:N, which sets the saved level counter to N as the game's save holds it,
+// to start at a later level of the sequence. A step "-" reads the next steps from standard input,
+// one a line, as they are typed, so a player can answer what the log shows. Before each step it
+// logs the window that has come on top (a message window with its title | message) and the
+// dialogue line that has come up (with its button's label when it has one), after it the links
+// the game opened. With no steps it runs 1800 frames.
 using System;
 using UnityEngine;
 using UnityEngine.UI;
@@ -18,20 +28,34 @@ public static class Program
         UnityEngine.SceneManagement.SceneManager.activeSceneChanged += (from, to) => Debug.Log("Host: scene " + to.name);
         PlayerHost.SetScenes(Scenes.All());
         PlayerHost.LoadScene(0);
-        string shown = null;
-        foreach (string step in args.Length > 0 ? args : new[] { "1800" })
+        string shown = null, spoken = null;
+        int opened = 0;
+        var steps = new System.Collections.Generic.List<string>(args.Length > 0 ? args : new[] { "1800" });
+        for (int i = 0; i < steps.Count; i++)
         {
+            string step = steps[i];
+            if (step == "-" && Console.ReadLine() is string line) steps.InsertRange(i + 1, new[] { line.Trim(), "-" });
+            if (step == "-" || step == "") continue;
             WindowManager windows = UnityEngine.Object.FindObjectOfType<WindowManager>();
             string window = windows == null || windows.currentActiveWindow == null ? null : windows.currentActiveWindow.name;
             WInfo info = window == null ? null : windows.currentActiveWindow.GetComponentInChildren<WInfo>();
             if (window != shown) Debug.Log("Host: window " + (window ?? "closed") + (info == null ? "" : ": " + info.txtTitle.text + " | " + info.txtMessage.text));
             shown = window;
+            DialogueManager talk = UnityEngine.Object.FindObjectOfType<DialogueManager>();
+            string said = talk != null && talk.transform.Find("Container").gameObject.activeSelf ? talk.textboxText.text + (talk.firstButton.gameObject.activeSelf ? " [" + talk.firstButtonText.text + "]" : "") : null;
+            if (said != null && said != spoken) Debug.Log("Host: dialogue " + said);
+            spoken = said;
             if (step.StartsWith("click:")) Click(step.Substring(6));
             else if (step.StartsWith("tap:")) Tap(step.Substring(4));
+            else if (step.StartsWith("look:")) Look(step.Substring(5));
+            else if (step.StartsWith("turn:")) { for (int k = 0; k < 3 && Turn(step.Substring(5)) != 0; k++) Tap(step.Substring(5)); }
+            else if (step.StartsWith("drag:")) Drag(step.Substring(5));
+            else if (step.StartsWith("level:")) { SaveManager.playerData.currentLevelPlayed = int.Parse(step.Substring(6)); SaveManager.SaveGame(); }
             else if (step.StartsWith("press:")) Press(step.Substring(6).Split(':'));
             else if (step.StartsWith("type:")) Type(step.Substring(5).Split(':', 2));
             else if (int.Parse(step) > 0) PlayerHost.RunFrames(int.Parse(step));
             else while (PlayerHost.RunFrames(60)) { }
+            for (; opened < Application.OpenedURLs.Count; opened++) Debug.Log("Host: opened " + Application.OpenedURLs[opened]);
         }
         Debug.Log("Host: stopped after " + PlayerHost.FrameCount + " frames in scene " + UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
         return 0;
@@ -48,9 +72,49 @@ public static class Program
     public static void Tap(string name)
     {
         GameObject go = GameObject.Find(name);
-        TouchScript.Gestures.TapGesture tap = go == null ? null : go.GetComponent<TouchScript.Gestures.TapGesture>();
-        if (tap == null || !tap.SimulateTap(go, new Vector2(Screen.width / 2, Screen.height / 2))) Debug.Log("Host: nothing to tap at " + name);
-        else Debug.Log("Host: tap " + name);
+        if (go == null) { Debug.Log("Host: nothing to tap at " + name); return; }
+        Vector2 at = Camera.main.WorldToScreenPoint(go.transform.position);
+        TouchScript.TouchManagerInstance.Instance.SimulateTouchEnded(TouchScript.TouchManagerInstance.Instance.SimulateTouchBegan(go, at));
+        bool tapped = false, released = false;
+        for (Transform t = go.transform; t != null; t = t.parent)
+            foreach (TouchScript.Gestures.Gesture gesture in t.GetComponents<TouchScript.Gestures.Gesture>())
+            {
+                if (!tapped && gesture is TouchScript.Gestures.MetaGesture meta && meta.SimulateTouchBegan(go, at) is TouchScript.TouchPoint touch) { meta.SimulateTouchEnded(touch); tapped = true; }
+                else if (!tapped && gesture is TouchScript.Gestures.TapGesture tap) tapped = tap.SimulateTap(go, at);
+                else if (!released && gesture is TouchScript.Gestures.ReleaseGesture release) released = release.SimulateRelease(go, at);
+            }
+        Debug.Log("Host: tap " + name + " (turned " + Turn(name) + ")");
+    }
+
+    static int Turn(string name)
+    {
+        GameObject go = GameObject.Find(name);
+        return go == null ? 0 : (int)Math.Round(go.transform.eulerAngles.z) % 360;
+    }
+
+    public static void Drag(string name)
+    {
+        GameObject go = GameObject.Find(name);
+        Elvevan.Puzzles.JigsawPuzzle puzzle = go == null ? null : go.GetComponentInParent<Elvevan.Puzzles.JigsawPuzzle>();
+        if (puzzle == null) { Debug.Log("Host: nothing to drag at " + name); return; }
+        puzzle.BeginDrag(go);
+        puzzle.Drag(puzzle.GetHomePosition(go));
+        puzzle.Drop();
+        Debug.Log("Host: drag " + name + " (" + puzzle.piecesPlaced + "/" + puzzle.pieceCount + " placed)");
+    }
+
+    public static void Look(string name)
+    {
+        GameObject go = GameObject.Find(name);
+        var seen = new System.Collections.Generic.List<string>();
+        foreach (Transform child in go == null ? new Transform[0] : (System.Collections.IEnumerable)go.transform)
+        {
+            SpriteRenderer shown = child.GetComponent<SpriteRenderer>();
+            string look = child.name + (shown != null && shown.sprite != null ? "=" + shown.sprite.name : "");
+            foreach (Transform part in child) look += "+" + part.name;
+            seen.Add(look);
+        }
+        Debug.Log("Host: look " + name + ": " + string.Join(" ", seen));
     }
 
     public static void Press(params string[] step)
@@ -73,7 +137,9 @@ public static class Program
         GameObject go = GameObject.Find(path[0]);
         if (go != null && path.Length > 1) go = go.transform.Find(path[1])?.gameObject;
         TMPro.TMP_Text text = go == null ? null : go.GetComponent<TMPro.TMP_Text>();
-        if (text == null) Debug.Log("Host: no text field " + step[0]);
-        else { Debug.Log("Host: type " + step[1] + " into " + step[0]); text.text = step[1]; }
+        TMPro.TMP_InputField field = go == null || text != null ? null : go.GetComponent<TMPro.TMP_InputField>();
+        if (text == null && field == null) Debug.Log("Host: no input field " + step[0]);
+        else if (text != null) { Debug.Log("Host: type " + step[1] + " into " + step[0]); text.text = step[1]; }
+        else { Debug.Log("Host: type " + step[1] + " into " + step[0]); field.text = step[1]; }
     }
 }

@@ -26,18 +26,41 @@ public static class Scenes
                 new GameObject("ScrollItem", typeof(Image), typeof(ScrollItem)).transform.SetParent(wheel.transform, false);
         } },
         { SceneID.HiddenObjectScene, () => {
-            PlayerHost.CreateRoot("HOSystem", "HOSystem", typeof(HOSystem));
-            PlayerHost.CreateRoot("HiddenObjectSceneController", "GameController", typeof(HiddenObjectSceneController));
+            // The items' container holds the background (its first child, on the items' layer 8: a
+            // tap on it is a miss), particle pools that grow, and no memory-flash start text (that
+            // mode makes its own: the field holds a destroyed object, which is null to the game).
+            // The controller tallies the round's coins (paid at its end); the hint buttons are
+            // named as the dialogues name them.
+            GameObject items = PlayerHost.CreateRoot("HOSystem", "HOSystem", typeof(HOSystem));
+            HiddenObjectSceneController ho = PlayerHost.CreateRoot("HiddenObjectSceneController", "GameController", typeof(CoinsManager), typeof(HiddenObjectSceneController))
+                .GetComponent<HiddenObjectSceneController>();
+            ho.GetComponent<CoinsManager>().isGlobal = false;
+            HOSystem hoSystem = items.GetComponent<HOSystem>();
+            hoSystem.backgroundSR.gameObject.layer = 8;
+            hoSystem.foundParticlePool.AutoResize = hoSystem.hintParticlePool.AutoResize = true;
+            UnityEngine.Object.DestroyImmediate(hoSystem.memoryFlashStartTextGO);
+            foreach (Transform child in items.transform) PlayerHost.SetChildren(child.gameObject);
+            ho.hintButtons = new[] { "Magnifier Hint", "Binoculars Hint", "Magnet Hint" }.Select(n => ho.uiCanvas.transform.Find(n).gameObject).ToArray();
         } },
         { SceneID.Match3Scene, () => PlayerHost.CreateRoot("FieldAssistant", null, typeof(FieldAssistant), typeof(SessionAssistant)) },
-        { SceneID.JigsawScene, () => PlayerHost.CreateRoot("JigsawSceneController", "GameController", typeof(JigsawSceneController)) },
+        { SceneID.JigsawScene, () => {
+            // The controller's object is the puzzle too: the results window looks the jigsaw up there.
+            GameObject jigsaw = PlayerHost.CreateRoot("JigsawSceneController", "GameController", typeof(JigsawSceneController), typeof(CustomJigsawPuzzle));
+            jigsaw.GetComponent<JigsawSceneController>().puzzle = jigsaw;
+        } },
         { SceneID.OnetScene, () => PlayerHost.CreateRoot("OnetGameController", "GameController", typeof(OnetGameDataController), typeof(OnetGameController)) },
         { SceneID.PairsScene, () => PlayerHost.CreateRoot("PairsSceneController", "GameController", typeof(PairsSceneController)) },
-        { SceneID.SquarePuzzleScene, () => PlayerHost.CreateRoot("SquarePuzzleController", "GameController", typeof(SquarePuzzleController)) },
+        { SceneID.SquarePuzzleScene, () => {
+            // The board that cuts the scene's picture (the first of the puzzle pictures) into pieces.
+            PlayerHost.CreateRoot("SquarePuzzleController", "GameController", typeof(SquarePuzzleController));
+            PlayerHost.CreateRoot("SquarePuzzleSystem", null, typeof(SquarePuzzleSystem))
+                .GetComponent<SquarePuzzleSystem>().puzzleImgSR.sprite = Resources.Load<Sprite>("JigsawScene/01");
+        } },
         { SceneID.WordSearchScene, () => PlayerHost.CreateRoot("WordSearchController", "GameController", typeof(WordSearch.WordSearchController)) },
     };
 
-    // The content of the prefabs that the game relies on: the counters shown over windows, a
+    // The content of the prefabs that the game relies on: the counters shown over windows, the
+    // title menu over the decor scene, the data consent dialog, the rating's five stars, a
     // package's row (its buy button holds the price), the opened package's reward slots (six and the bonus), the craft window's two tabs (craft, decor
     // collection) and a craft tile's slots for a recipe's four materials.
     static void Prefab(string path, GameObject prefab)
@@ -45,6 +68,13 @@ public static class Scenes
         if (path == "AllScene/Coins Panel") prefab.AddComponent<CoinsPanelController>().type = GlobalPanelType.Coin;
         if (path == "AllScene/Experience Panel") prefab.AddComponent<ExperiencePanelController>().type = GlobalPanelType.Experience;
         if (path == "AllScene/Gems Panel") prefab.AddComponent<GemsPanelController>().type = GlobalPanelType.Gem;
+        if (path == "DecorScene/Loading Title") prefab.AddComponent<OverlayMenuController>();
+        if (path == "InitScene/Meldazo GDPR") prefab.AddComponent<GDPRUIController>();
+        if (path == "Windows/Decor/WReviewApp")
+        {
+            WReviewApp review = prefab.GetComponent<WReviewApp>();
+            for (int i = 1; i <= 5; i++) review.stars.Add(review.transform.Find("Star " + i).GetComponent<Image>());
+        }
         if (path == "Windows/Decor/WPackages")
             PlayerHost.SetChildren(prefab.GetComponent<WPackages>().listGOTemplate, "Buy Button/Current Price Text", "Buy Button/Strike Price Container",
                 "Title", "Stripe/Text", "Icon", "Cheat Quad", "Info Button", "Ribbon/Text", "Free Text", "Amount Text");
