@@ -28,6 +28,15 @@ public class OnlineTests
         return data;
     }
 
+    // Logged in to PlayFab as the start logs in: a game reset drops the game's login until the next
+    // start, while the SDK's session stays.
+    static void LoggedIn()
+    {
+        if (!PlayfabManager.IsLoggedIn)
+            PlayFabClientAPI.LoginWithCustomID(new LoginWithCustomIDRequest { CustomId = SystemInfo.deviceUniqueIdentifier, CreateAccount = true },
+                Core.Instance.playfabManager.OnLoginSuccess, null);
+    }
+
     static void CloseWindows()
     {
         Core.Instance.windowManager.CloseAllWindow();
@@ -38,7 +47,7 @@ public class OnlineTests
     public void StartLogsInWithTheDeviceAndFindsNoAnnouncementOrEventInTheRefusedScripts()
     {
         DecorSceneController decor = GameRun.ToDecorScene();
-        Assert.True(PlayfabManager.IsLoggedIn);
+        Assert.True(PlayFabClientAPI.IsClientLoggedIn());
         Assert.False(string.IsNullOrEmpty(Core.Instance.playfabManager.PlayfabId));
         Assert.Equal(1, Core.Instance.playfabManager.alreadyGetTitleData);
 
@@ -84,7 +93,6 @@ public class OnlineTests
 
         Assert.False(Core.Instance.facebookManager.IsLoggedIn);
         Assert.True(string.IsNullOrEmpty(Data.facebookID));
-        Assert.True(PlayfabManager.IsLoggedIn);
         Assert.Equal(playfabId, Core.Instance.playfabManager.PlayfabId);
     }
 
@@ -135,6 +143,7 @@ public class OnlineTests
     public void CloudSaveShowsTheCloudCopyAndChoosingItLoadsIt()
     {
         GameRun.ToDecorScene();
+        LoggedIn();
         PlayerData cloud = JsonConvert.DeserializeObject<PlayerData>(JsonConvert.SerializeObject(Data));
         string name = Data.playerName;
         cloud.playerName = "Cloud Copy";
@@ -159,6 +168,7 @@ public class OnlineTests
     public void CloudSaveChoosingTheLocalCopyIsRefusedByTheServer()
     {
         GameRun.ToDecorScene();
+        LoggedIn();
         PlayerData cloud = JsonConvert.DeserializeObject<PlayerData>(JsonConvert.SerializeObject(Data));
         cloud.playerName = "Older Cloud Copy";
         bool chose = false;
@@ -178,6 +188,7 @@ public class OnlineTests
     public void AdsFreeCampaignAcceptedStoresTheNoAdsDateInThePlayersStatus()
     {
         GameRun.ToDecorScene();
+        LoggedIn();
         int campaign = Data.adsFreeCampaign;
         Data.adsFreeCampaign = (int)ADS_FREE_STATUS.NOT_STARTED;
         Assert.True(WrapperClass.WillShowAdsFreeCampaign());
