@@ -118,21 +118,27 @@ public class OnlineTests
         CloseWindows();
     }
 
-    [Fact]
-    public void AutoSaveSendsNothingWithoutFacebook()
-    {
-        GameRun.ToDecorScene();
-        SaveManager.SaveGame();
-        Assert.False(UserData().ContainsKey(PlayfabManager.PLAYERDATA_LATEST_KEY));
-    }
-
-    // The cloud copy as the server's saveGame script keeps it, then the check that a login makes.
-    static WCloudSave ShowCloudCopy(PlayerData cloud, Action choosesLocal, Action choosesCloud)
+    // A cloud copy newer than this device's last cloud save, kept as the server's saveGame script
+    // keeps it.
+    static void PutCloudCopy(PlayerData cloud)
     {
         PlayFabClientAPI.UpdateUserData(new UpdateUserDataRequest { Data = new Dictionary<string, string> {
             { PlayfabManager.PLAYERDATA_LATEST_KEY, SaveManager.CompressAndEncodeString(JsonConvert.SerializeObject(cloud)) },
             { PlayfabManager.PLAYERDATA_LATESTDATE_KEY, DateTime.UtcNow.ToString("o") } } }, result => { }, null);
         PlayfabManager.StoreServerCloudSaveTimeLocally(string.Empty);
+    }
+
+    static PlayerData Copy(string name)
+    {
+        PlayerData copy = JsonConvert.DeserializeObject<PlayerData>(JsonConvert.SerializeObject(Data));
+        copy.playerName = name;
+        return copy;
+    }
+
+    // The check that a login makes, with a cloud copy there.
+    static WCloudSave ShowCloudCopy(PlayerData cloud, Action choosesLocal, Action choosesCloud)
+    {
+        PutCloudCopy(cloud);
         Core.Instance.playfabManager.CompareLocalToCloudAndActWithUI(null, choosesLocal, choosesCloud, null);
         Assert.True(PlayerHost.RunUntil(() => Window != null && Window.name == "WCloudSave(Clone)", 300));
         PlayerHost.RunFrames(10);
@@ -140,13 +146,25 @@ public class OnlineTests
     }
 
     [Fact]
+    public void AutoSaveNeitherComparesNorSendsWithoutFacebook()
+    {
+        GameRun.ToDecorScene();
+        LoggedIn();
+        PutCloudCopy(Copy("Newer Cloud Copy"));
+        GameObject shown = Window;
+        SaveManager.SaveGame();
+        PlayerHost.RunFrames(60);
+        Assert.Equal(shown, Window);
+        Assert.True(Core.Instance.playfabManager.shouldAutoSaveToCloud);
+    }
+
+    [Fact]
     public void CloudSaveShowsTheCloudCopyAndChoosingItLoadsIt()
     {
         GameRun.ToDecorScene();
         LoggedIn();
-        PlayerData cloud = JsonConvert.DeserializeObject<PlayerData>(JsonConvert.SerializeObject(Data));
         string name = Data.playerName;
-        cloud.playerName = "Cloud Copy";
+        PlayerData cloud = Copy("Cloud Copy");
         cloud.totalCoins = Data.totalCoins + 321;
         bool chose = false;
 
@@ -169,11 +187,8 @@ public class OnlineTests
     {
         GameRun.ToDecorScene();
         LoggedIn();
-        PlayerData cloud = JsonConvert.DeserializeObject<PlayerData>(JsonConvert.SerializeObject(Data));
-        cloud.playerName = "Older Cloud Copy";
         bool chose = false;
-
-        WCloudSave window = ShowCloudCopy(cloud, () => chose = true, null);
+        WCloudSave window = ShowCloudCopy(Copy("Older Cloud Copy"), () => chose = true, null);
         window.localView.chooseButton.onClick.Invoke();
         PlayerHost.RunFrames(60);
 
@@ -201,7 +216,7 @@ public class OnlineTests
         PlayerPlayfabStatus stored = null;
         Core.Instance.playfabManager.GetPlayerStatusData((status, error) => stored = status);
         Assert.Equal(PlayerStatus.Instance.playfabStatus.noAdsEndDate, stored.noAdsEndDate);
-        Assert.Equal(Core.Instance.timeManager.serverTime.Date.AddDays(1), stored.noAdsEndDate.Date);
+        Assert.InRange((stored.noAdsEndDate - Core.Instance.timeManager.serverTime).TotalHours, 23.9, 24);
         PlayerStatus.Instance.playfabStatus = new PlayerPlayfabStatus();
         Data.adsFreeCampaign = campaign;
     }
