@@ -9,13 +9,14 @@
 // (not here) sends to Method(ARG) of a component on the object named NAME (e.g.
 // press:WPackages:OnButtonClicked:close; a dialogue's button:
 // press:DialogueManager:OnButtonClick:button1), type:NAME:TEXT, TEXT typed into the input field
-// named NAME, look:NAME, which logs what the screen shows of the objects under NAME (each one's
-// name, sprite and own children, e.g. a hint's glow), or level:N, which sets the saved level
-// counter to N as the game's save holds it, to start at a later level of the sequence. A step "-"
-// reads the next steps from standard input, one a line, as they are typed, so a player can answer
-// what the log shows. Before each step it logs the window that has come on top and the dialogue
-// line that has come up (with its button's label when it has one), after it the links the game
-// opened. With no steps it runs 1800 frames.
+// or text named NAME (OBJECT/CHILD: the child of the object named OBJECT), look:NAME, which logs
+// what the screen shows of the objects under NAME (each one's name, sprite and own children, e.g.
+// a hint's glow), or level:N, which sets the saved level counter to N as the game's save holds it,
+// to start at a later level of the sequence. A step "-" reads the next steps from standard input,
+// one a line, as they are typed, so a player can answer what the log shows. Before each step it
+// logs the window that has come on top (a message window with its title | message) and the
+// dialogue line that has come up (with its button's label when it has one), after it the links
+// the game opened. With no steps it runs 1800 frames.
 using System;
 using UnityEngine;
 using UnityEngine.UI;
@@ -37,7 +38,8 @@ public static class Program
             if (step == "-" || step == "") continue;
             WindowManager windows = UnityEngine.Object.FindObjectOfType<WindowManager>();
             string window = windows == null || windows.currentActiveWindow == null ? null : windows.currentActiveWindow.name;
-            if (window != shown) Debug.Log("Host: window " + (window ?? "closed"));
+            WInfo info = window == null ? null : windows.currentActiveWindow.GetComponentInChildren<WInfo>();
+            if (window != shown) Debug.Log("Host: window " + (window ?? "closed") + (info == null ? "" : ": " + info.txtTitle.text + " | " + info.txtMessage.text));
             shown = window;
             DialogueManager talk = UnityEngine.Object.FindObjectOfType<DialogueManager>();
             string said = talk != null && talk.transform.Find("Container").gameObject.activeSelf ? talk.textboxText.text + (talk.firstButton.gameObject.activeSelf ? " [" + talk.firstButtonText.text + "]" : "") : null;
@@ -131,9 +133,13 @@ public static class Program
 
     public static void Type(params string[] step)
     {
-        GameObject go = GameObject.Find(step[0]);
-        TMPro.TMP_InputField field = go == null ? null : go.GetComponent<TMPro.TMP_InputField>();
-        if (field == null) Debug.Log("Host: no input field " + step[0]);
+        string[] path = step[0].Split('/', 2);
+        GameObject go = GameObject.Find(path[0]);
+        if (go != null && path.Length > 1) go = go.transform.Find(path[1])?.gameObject;
+        TMPro.TMP_Text text = go == null ? null : go.GetComponent<TMPro.TMP_Text>();
+        TMPro.TMP_InputField field = go == null || text != null ? null : go.GetComponent<TMPro.TMP_InputField>();
+        if (text == null && field == null) Debug.Log("Host: no input field " + step[0]);
+        else if (text != null) { Debug.Log("Host: type " + step[1] + " into " + step[0]); text.text = step[1]; }
         else { Debug.Log("Host: type " + step[1] + " into " + step[0]); field.text = step[1]; }
     }
 }
