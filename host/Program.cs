@@ -45,6 +45,8 @@ public static class Program
             string said = talk != null && talk.transform.Find("Container").gameObject.activeSelf ? talk.textboxText.text + (talk.firstButton.gameObject.activeSelf ? " [" + talk.firstButtonText.text + "]" : "") : null;
             if (said != null && said != spoken) Debug.Log("Host: dialogue " + said);
             spoken = said;
+            // As in the player, a handler's exception is logged and play goes on.
+            try {
             if (step.StartsWith("click:")) Click(step.Substring(6));
             else if (step.StartsWith("tap:")) Tap(step.Substring(4));
             else if (step.StartsWith("look:")) Look(step.Substring(5));
@@ -55,6 +57,7 @@ public static class Program
             else if (step.StartsWith("type:")) Type(step.Substring(5).Split(':', 2));
             else if (int.Parse(step) > 0) PlayerHost.RunFrames(int.Parse(step));
             else while (PlayerHost.RunFrames(60)) { }
+            } catch (Exception e) { Debug.LogException(e is System.Reflection.TargetInvocationException ? e.InnerException : e); }
             for (; opened < Application.OpenedURLs.Count; opened++) Debug.Log("Host: opened " + Application.OpenedURLs[opened]);
         }
         Debug.Log("Host: stopped after " + PlayerHost.FrameCount + " frames in scene " + UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
