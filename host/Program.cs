@@ -9,15 +9,16 @@
 // (not here) sends to Method(ARG) of a component on the object named NAME (e.g.
 // press:WPackages:OnButtonClicked:close; a dialogue's button:
 // press:DialogueManager:OnButtonClick:button1), type:NAME:TEXT, TEXT typed into the input field
-// named NAME, look:NAME, which logs what the screen shows of the objects under NAME (each one's
-// name, sprite and own children, e.g. a hint's glow), level:N, which sets the saved level
-// counter to N as the game's save holds it, to start at a later level of the sequence, pause or
-// resume, the app sent to the background and back, or time:UTC, the network time server answering
-// with that time (e.g. time:2030-01-01T09:00; offline here nothing answers). A step "-"
-// reads the next steps from standard input, one a line, as they are typed, so a player can answer
-// what the log shows. Before each step it logs the window that has come on top and the dialogue
-// line that has come up (with its button's label when it has one), after it the links the game
-// opened. With no steps it runs 1800 frames.
+// or text named NAME (OBJECT/CHILD: the child of the object named OBJECT), look:NAME, which logs
+// what the screen shows of the objects under NAME (each one's name, sprite and own children, e.g.
+// a hint's glow), level:N, which sets the saved level counter to N as the game's save holds it,
+// to start at a later level of the sequence, pause or resume, the app sent to the background and
+// back, or time:UTC, the network time server answering with that time (e.g.
+// time:2030-01-01T09:00; offline here nothing answers). A step "-" reads the next steps from
+// standard input, one a line, as they are typed, so a player can answer what the log shows. Before each step it
+// logs the window that has come on top (a message window with its title | message) and the
+// dialogue line that has come up (with its button's label when it has one), after it the links
+// the game opened. With no steps it runs 1800 frames.
 using System;
 using UnityEngine;
 using UnityEngine.UI;
@@ -39,12 +40,15 @@ public static class Program
             if (step == "-" || step == "") continue;
             WindowManager windows = UnityEngine.Object.FindObjectOfType<WindowManager>();
             string window = windows == null || windows.currentActiveWindow == null ? null : windows.currentActiveWindow.name;
-            if (window != shown) Debug.Log("Host: window " + (window ?? "closed"));
+            WInfo info = window == null ? null : windows.currentActiveWindow.GetComponentInChildren<WInfo>();
+            if (window != shown) Debug.Log("Host: window " + (window ?? "closed") + (info == null ? "" : ": " + info.txtTitle.text + " | " + info.txtMessage.text));
             shown = window;
             DialogueManager talk = UnityEngine.Object.FindObjectOfType<DialogueManager>();
             string said = talk != null && talk.transform.Find("Container").gameObject.activeSelf ? talk.textboxText.text + (talk.firstButton.gameObject.activeSelf ? " [" + talk.firstButtonText.text + "]" : "") : null;
             if (said != null && said != spoken) Debug.Log("Host: dialogue " + said);
             spoken = said;
+            // As in the player, a handler's exception is logged and play goes on.
+            try {
             if (step.StartsWith("click:")) Click(step.Substring(6));
             else if (step.StartsWith("tap:")) Tap(step.Substring(4));
             else if (step.StartsWith("look:")) Look(step.Substring(5));
@@ -57,6 +61,7 @@ public static class Program
             else if (step.StartsWith("type:")) Type(step.Substring(5).Split(':', 2));
             else if (int.Parse(step) > 0) PlayerHost.RunFrames(int.Parse(step));
             else while (PlayerHost.RunFrames(60)) { }
+            } catch (Exception e) { Debug.LogException(e is System.Reflection.TargetInvocationException ? e.InnerException : e); }
             for (; opened < Application.OpenedURLs.Count; opened++) Debug.Log("Host: opened " + Application.OpenedURLs[opened]);
         }
         Debug.Log("Host: stopped after " + PlayerHost.FrameCount + " frames in scene " + UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
@@ -145,9 +150,13 @@ public static class Program
 
     public static void Type(params string[] step)
     {
-        GameObject go = GameObject.Find(step[0]);
-        TMPro.TMP_InputField field = go == null ? null : go.GetComponent<TMPro.TMP_InputField>();
-        if (field == null) Debug.Log("Host: no input field " + step[0]);
+        string[] path = step[0].Split('/', 2);
+        GameObject go = GameObject.Find(path[0]);
+        if (go != null && path.Length > 1) go = go.transform.Find(path[1])?.gameObject;
+        TMPro.TMP_Text text = go == null ? null : go.GetComponent<TMPro.TMP_Text>();
+        TMPro.TMP_InputField field = go == null || text != null ? null : go.GetComponent<TMPro.TMP_InputField>();
+        if (text == null && field == null) Debug.Log("Host: no input field " + step[0]);
+        else if (text != null) { Debug.Log("Host: type " + step[1] + " into " + step[0]); text.text = step[1]; }
         else { Debug.Log("Host: type " + step[1] + " into " + step[0]); field.text = step[1]; }
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the Enhance ads SDK (FGLEnhance, Enhance): no ad is ever ready; showing a rewarded ad
-// answers "unavailable" at once; data consent is asked for only where the setting GAME_GDPR=1 says so.
+// answers "unavailable" on the next frame, after the call has returned, as the SDK answers; data
+// consent is asked for only where the setting GAME_GDPR=1 says so.
 using System;
 using UnityEngine;
 
@@ -24,8 +25,14 @@ public static class FGLEnhance
 
 	public static void ShowRewardedAd(string placement, Action<RewardType, int> onRewardGranted, Action onRewardDeclined, Action onRewardUnavailable)
 	{
-		if (onRewardUnavailable != null)
-			onRewardUnavailable();
+		Action answer = null;
+		answer = () =>
+		{
+			PlayerHost.FrameTick -= answer;
+			if (onRewardUnavailable != null)
+				onRewardUnavailable();
+		};
+		PlayerHost.FrameTick += answer;
 	}
 
 	public static void ShowInterstitialAd(string placement)
