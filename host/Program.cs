@@ -15,10 +15,10 @@
 // to start at a later level of the sequence, pause or resume, the app sent to the background and
 // back, or time:UTC, the network time server answering with that time (e.g.
 // time:2030-01-01T09:00; offline here nothing answers). A step "-" reads the next steps from
-// standard input, one a line, as they are typed, so a player can answer what the log shows. Before each step it
-// logs the window that has come on top (a message window with its title | message) and the
-// dialogue line that has come up (with its button's label when it has one), after it the links
-// the game opened. With no steps it runs 1800 frames.
+// standard input, one a line, as they are typed, so a player can answer what the log shows.
+// Before each step it logs the window that has come on top (a message window with its title |
+// message) and the dialogue line that has come up (with its button's label when it has one),
+// after it the links the game opened. With no steps it runs 1800 frames.
 using System;
 using UnityEngine;
 using UnityEngine.UI;
