@@ -432,4 +432,24 @@ public class DailyTests : IDisposable
         tips.buyDecorTipsFactCount = 0;
         Assert.StartsWith("Hidden Object tips: ", tips.GetTips(TipsLocation.SummaryHO));
     }
+
+    [Fact]
+    public void ShopAndQuestsStayLockedUntilTheirTutorialAndALockedButtonSaysWhy()
+    {
+        FeaturesManager features = Core.Instance.featuresManager;
+        Data.dialogueShowed[12] = Data.dialogueShowed[13] = false;
+        Assert.False(features.IsUnlocked(FeaturesID.Shop) || features.IsUnlocked(FeaturesID.DailyQuest));
+        GameObject shop = new GameObject("Shop Button", typeof(UnityEngine.UI.Button));
+        shop.AddComponent<FeaturesButtonController>().id = FeaturesID.Shop;
+        PlayerHost.RunFrames(1);
+        shop.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+        Transform tooltip = Core.Instance.tooltipManager.tooltipWidget.transform;
+        Assert.Equal("shop", tooltip.Find("Tooltip Title Text").GetComponent<TMPro.TextMeshProUGUI>().text);
+        Assert.Equal("feature_desc_9", tooltip.Find("Tooltip Text").GetComponent<TMPro.TextMeshProUGUI>().text);
+        UnityEngine.Object.Destroy(shop);
+
+        Data.dialogueShowed[12] = true;
+        Assert.True(features.IsUnlocked(FeaturesID.Shop) && features.IsUnlocked(FeaturesID.DailyQuest));
+        Assert.False(features.IsUnlocked(FeaturesID.Chest));          // after the crafting tutorial
+    }
 }
