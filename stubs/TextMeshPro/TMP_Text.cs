@@ -87,7 +87,6 @@ namespace TMPro
 				}
 				var info = new TMP_CharacterInfo
 				{
-					character = element == TMP_TextElementType.Sprite ? '\u25a0' : c,
 					elementType = element,
 					isVisible = element == TMP_TextElementType.Sprite || !char.IsWhiteSpace(c),
 					materialReferenceIndex = element == TMP_TextElementType.Sprite ? 1 : 0,
@@ -148,7 +147,6 @@ namespace TMPro
 
 	public struct TMP_CharacterInfo
 	{
-		public char character;
 		public TMP_TextElementType elementType;
 		public bool isVisible;
 		public int materialReferenceIndex;
