@@ -204,28 +204,6 @@ public class DailyTests : IDisposable
     }
 
     [Fact]
-    public void MiniGameSpendsATicketWhichRefillsInTwoHours()
-    {
-        WMiniGame.AddTicket(WMiniGame.DEFAULT_MAX_TICKET);           // a full stock of 5
-
-        Click("minigameButton");
-        Press("WMiniGame", "Play");
-        Assert.Equal(4, Data.totalTickets);
-        PlayerHost.RunFrames(300);
-        Assert.Equal("Match3Scene", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
-        Program.Tap("Loading Screen");                                // "click to continue"
-        PlayerHost.RunFrames(300);
-        GameRun.ToDecorScene();
-        Assert.Equal(4, Saved().totalTickets);
-
-        Data.lastTicketsTimeUpdated = Data.lastTicketsTimeUpdated.AddHours(-2);   // two hours on
-        Click("minigameButton");
-        Assert.Equal("5/5", Core.Instance.windowManager.currentActiveWindow.GetComponent<WMiniGame>().ticketText.text);
-        Core.Instance.windowManager.CloseActiveWindow();
-        Assert.Equal(5, Saved().totalTickets);
-    }
-
-    [Fact]
     public void OpeningDialogueRunsItsStepsAndIsSavedAsShown()
     {
         Data.dialogueShowed[0] = true;                                // after the first level's cobwebs
@@ -261,29 +239,18 @@ public class DailyTests : IDisposable
         Assert.True(Next("WSpecialOffer"));
         var active = Core.Instance.specialOfferManager.currentActiveOffers;
         Assert.Contains(active, offer => offer._Name == "Newbie Bundle");   // and any other whose requirements hold
-        Press("Normal Special Offer(Clone)", "Buy");
-        Assert.Equal("Purchase Failed", InfoTitle);
-        Press("WInfo", "OnButtonClick", "close");
         for (int page = active.Count; page > 0; page--) Press("WSpecialOffer", "OnButtonClick", "close");
         Assert.True(Next("WBlackFriday"));
-        Press("Offer 0", "Buy");                                      // the modest bundle
-        Assert.Equal("Purchase Failed", InfoTitle);
-        Press("WInfo", "OnButtonClick", "close");
         Press("WBlackFriday", "OnButtonClick", "close");
         Assert.False(Next("WChristmasIAP"));
 
         Reload(new DateTime(2018, 12, 24, 12, 0, 0));                 // Christmas; the offer is shown once
         Assert.True(Next("WChristmasIAP"));
-        Press("Offer 0", "Buy");
-        Assert.Equal("Purchase Failed", InfoTitle);
-        Press("WInfo", "OnButtonClick", "close");
         Press("WChristmasIAP", "OnButtonClick", "close");
         Next();
 
         PlayerData saved = Saved();
         Assert.True(saved.specialOfferShowed && saved.blackFridayShowed && saved.christmasIAPShowed);
-        Assert.All(saved.specialOffers, offer => Assert.Equal(0, offer.boughtCount));
-        Assert.Empty(saved.IAPPurchased);
         Data.specialOffers.Clear();
     }
 

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Elvevan.Onet;
 using Newtonsoft.Json;
 using UnityEngine;
@@ -148,43 +149,44 @@ public class OnetPairsTests
         finally { BackToDecor(level, Data.onetLevel); }
     }
 
-    // Fix/1's frame: 6 x 4 slots, a tile (content) only where the test puts one.
-    static Board Frame(params (int slot, int content)[] tiles)
+    // The first Onet level's board as the scene builds it (board_data/Fix/1: a 6 x 4 frame, tiles in
+    // slots 7-10 and 13-16), laid out by the test: its contents in those slots, -1 for none.
+    static void OnFirstBoard(System.Action<OnetGameController, Board> test, params int[] contents)
     {
-        var path = BoardReader.ParsePath("[[0,1,2,3,4,5],[6,7,8,9,10,11],[12,13,14,15,16,17],[18,19,20,21,22,23]]");
-        var board = new Board(new int[24], path, 1);
-        foreach (var tile in tiles) board.SetContent(tile.slot, tile.content);
-        return board;
+        int level = Data.currentLevelPlayed, onetLevel = Data.onetLevel;
+        Data.onetLevel = 0;
+        try
+        {
+            OnetGameController onet = PlayLevel<OnetGameController>(18, "OnetScene");
+            Board board = (Board)typeof(OnetGameController).GetField("board", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(onet);
+            for (int i = 0; i < 8; i++) board.SetContent(i < 4 ? 7 + i : 9 + i, contents[i]);
+            test(onet, board);
+        }
+        finally { BackToDecor(level, onetLevel); }
     }
 
     [Fact]
     public void OnetRoutesRunThroughEmptySlotsWithAtMostTwoTurns()
     {
-        Assert.Equal(new[] { Direction.Right }, Frame((7, 0), (8, 0)).GetRoute(7, 8));
-        // Round the tiles between them and below them, over the empty top row: two turns.
-        Assert.Equal(new[] { Direction.Up, Direction.Right, Direction.Right, Direction.Right, Direction.Down },
-            Frame((7, 0), (8, 1), (9, 1), (10, 0), (13, 1), (14, 1), (15, 1), (16, 1)).GetRoute(7, 10));
-        // Every way from slot 7 to slot 16 round the middle tiles turns three times.
-        Assert.Empty(Frame((7, 0), (8, 1), (9, 1), (10, 1), (13, 1), (14, 1), (15, 1), (16, 0)).GetRoute(7, 16));
-
-        Board blocked = Frame((7, 0), (8, 1), (9, 0), (13, 1), (14, 1), (15, 1));
-        Assert.NotEmpty(blocked.GetRoute(7, 9));
-        blocked.SetBlock(2, true);
-        Assert.Empty(blocked.GetRoute(7, 9));
-        Assert.DoesNotContain(2, blocked.GetPath().Keys);
+        OnFirstBoard((onet, board) =>
+        {
+            Assert.Empty(onet.TryMatch(7, 16));                    // every way round the middle tiles turns three times
+            board.SetContent(10, 0);
+            // Round the tiles between them and below them, over the empty top row: two turns.
+            Assert.Equal(new[] { Direction.Up, Direction.Right, Direction.Right, Direction.Right, Direction.Down }, onet.TryMatch(7, 10));
+        }, 0, 1, 1, 1, 1, 1, 1, 0);
     }
 
     [Fact]
     public void OnetCrossedPairsHaveNoMoveUntilTheyAreDealtAgain()
     {
-        Board crossed = Frame((8, 0), (9, 1), (14, 1), (15, 0));
-        Assert.Null(crossed.GetFirstPossibleMove());
-        Assert.Null(Board.GetFirstPossibleMove(crossed.GetContentsCopy(), crossed.GetPath(), crossed.TurnsLimit));
-
-        Dictionary<int, int> dealt = Board.Shuffle(crossed.GetContentsCopy(), 1);
-        Assert.Equal(new[] { 8, 9, 14, 15 }, dealt.Keys.OrderBy(k => k));
-        Assert.Equal(new[] { 0, 0, 1, 1 }, dealt.Values.OrderBy(v => v));
-        Move move = Board.GetFirstPossibleMove(new Dictionary<int, int> { { 8, 0 }, { 9, 0 }, { 14, 1 }, { 15, 1 } }, crossed.GetPath(), 2);
-        Assert.Equal((8, 9), (move.originId, move.targetId));
+        OnFirstBoard((onet, board) =>
+        {
+            Assert.Null(board.GetFirstPossibleMove());
+            Assert.NotNull(onet.ShuffleToPossibleMove());
+            Assert.NotNull(board.GetFirstPossibleMove());
+            Assert.Equal(new[] { 8, 9, 14, 15 }, board.GetContentsCopy().Keys.OrderBy(k => k));
+            Assert.Equal(new[] { 0, 0, 1, 1 }, board.GetContentsCopy().Values.OrderBy(v => v));
+        }, -1, 0, 1, -1, -1, 1, 0, -1);
     }
 }

@@ -152,9 +152,11 @@ public class OnlineTests
         LoggedIn();
         PutCloudCopy(Copy("Newer Cloud Copy"));
         GameObject shown = Window;
+        string cloud = UserData()[PlayfabManager.PLAYERDATA_LATEST_KEY].Value;
         SaveManager.SaveGame();
         PlayerHost.RunFrames(60);
         Assert.Equal(shown, Window);
+        Assert.Equal(cloud, UserData()[PlayfabManager.PLAYERDATA_LATEST_KEY].Value);
         Assert.True(Core.Instance.playfabManager.shouldAutoSaveToCloud);
     }
 

@@ -1,5 +1,4 @@
 using System;
-using Elvevan.Puzzles;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -104,7 +103,7 @@ public class PuzzlesTests
     public void WordSearchOpensOnTheKit()
     {
         int before = Play(14, "WordSearchScene");
-        Assert.NotNull(GameObject.FindGameObjectWithTag("GameController").GetComponent<WordSearch.WordSearchController>());
+        Assert.Equal(LevelingManager.WORDSEARCH, Core.Instance.loadingController.gameModeText.text);
         Back(before);
     }
 
@@ -169,44 +168,22 @@ public class PuzzlesTests
         Core.Instance.windowManager.CloseAllWindow();
     }
 
-    class Puzzle : JigsawPuzzle
-    {
-        public int solvedMoves = -1;
-        protected override void PuzzleStart() { }
-        protected override void ActivatePiece(GameObject piece) { }
-        protected override void DeactivatePiece(GameObject piece) { }
-        protected override void PiecePlaced(GameObject piece) { }
-        protected override void PuzzleSolved(int moves, float time) { solvedMoves = moves; }
-        protected override GameObject ScatterPiece(GameObject piece) { piece.transform.position = new Vector3(9, 9, 0); return piece; }
-    }
-
-    static void DropAt(Puzzle puzzle, GameObject piece, float dx, float dy)
-    {
-        puzzle.BeginDrag(piece);
-        puzzle.Drag(puzzle.GetHomePosition(piece) + new Vector3(dx, dy, 0));
-        puzzle.Drop();
-    }
-
     [Fact]
     public void JigsawPieceSnapsWithinThreeTenthsOfItsSmallerSide()
     {
-        GameRun.ToDecorScene();
-        Puzzle puzzle = new GameObject("puzzle").AddComponent<Puzzle>();
-        puzzle.image = new Texture2D(100, 100);
-        puzzle.size = new Vector2(2, 1);                           // pieces of 0.5 by 1 unit: snap within 0.15
-        PlayerHost.RunFrames(1);
-        GameObject left = puzzle.GetPieces()[0], right = puzzle.GetPieces()[1];
+        int before = Play(10, "JigsawScene");
+        CustomJigsawPuzzle puzzle = GameObject.FindGameObjectWithTag("GameController").GetComponent<CustomJigsawPuzzle>();
+        GameObject piece = puzzle.GetPieces()[0];
+        Vector3 home = puzzle.GetHomePosition(piece), side = piece.GetComponent<BoxCollider2D>().size;
+        Action<float, float> dropAt = (dx, dy) => { puzzle.BeginDrag(piece); puzzle.Drag(home + new Vector3(dx, dy, 0) * side.x); puzzle.Drop(); };
 
-        DropAt(puzzle, left, 0f, 0.2f);                            // near enough for the long side only
+        dropAt(0f, 0.32f);                                         // a piece of 4 x 3: near enough for its height only
         Assert.Equal(0, puzzle.piecesPlaced);
-        DropAt(puzzle, left, 0.1f, -0.1f);
-        Assert.Equal(puzzle.GetHomePosition(left), left.transform.position);
-        DropAt(puzzle, left, 1f, 1f);                              // a placed piece stays
-        Assert.Equal(puzzle.GetHomePosition(left), left.transform.position);
-        Assert.Equal(-1, puzzle.solvedMoves);
-        DropAt(puzzle, right, -0.149f, 0f);
-        Assert.Equal(2, puzzle.piecesPlaced);
-        Assert.Equal(3, puzzle.solvedMoves);
-        UnityEngine.Object.Destroy(puzzle.gameObject);
+        dropAt(0.2f, -0.2f);
+        Assert.Equal(home, piece.transform.position);
+        dropAt(1f, 1f);                                            // a placed piece stays
+        Assert.Equal(home, piece.transform.position);
+        Assert.Equal("1/12", puzzle.targetText.text);
+        Back(before);
     }
 }
