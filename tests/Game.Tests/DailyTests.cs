@@ -228,7 +228,7 @@ public class DailyTests : IDisposable
     }
 
     [Fact]
-    public void OffersAndSalesShowWhileTheirRequirementsAndDatesHoldAndGoToTheStore()
+    public void OffersAndSalesShowWhileTheirRequirementsAndDatesHold()
     {
         Data.currentLevelPlayed = Math.Max(level, 30);                // the newbie bundle's level
         Data.specialOfferShowed = Data.blackFridayShowed = Data.christmasIAPShowed = false;
