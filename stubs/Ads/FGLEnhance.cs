@@ -1,26 +1,28 @@
-// Stand-in for the Enhance ads SDK (FGLEnhance, Enhance): no ad is ever ready; showing a rewarded ad
-// answers "unavailable" on the next frame, after the call has returned, as the SDK answers; data
-// consent is asked for only where the setting GAME_GDPR=1 says so.
+// Stand-in for the Enhance ads SDK (FGLEnhance, Enhance): rewarded ads and interstitials are always
+// ready; a rewarded ad is watched to its end and grants its reward on the next frame, after the call
+// has returned, as the SDK answers; data consent is asked for only where the setting GAME_GDPR=1
+// says so.
 using System;
 using UnityEngine;
 
 public static class FGLEnhance
 {
 	/// <summary>
-	/// No member: no reward is ever granted here.
+	/// The placements grant an item; the game gives its own reward for it.
 	/// </summary>
 	public enum RewardType
 	{
+		ITEM
 	}
 
 	public static bool IsRewardedAdReady(string placement)
 	{
-		return false;
+		return true;
 	}
 
 	public static bool IsInterstitialReady(string placement)
 	{
-		return false;
+		return true;
 	}
 
 	public static void ShowRewardedAd(string placement, Action<RewardType, int> onRewardGranted, Action onRewardDeclined, Action onRewardUnavailable)
@@ -29,14 +31,16 @@ public static class FGLEnhance
 		answer = () =>
 		{
 			PlayerHost.FrameTick -= answer;
-			if (onRewardUnavailable != null)
-				onRewardUnavailable();
+			Debug.Log("Enhance: rewarded ad " + placement + " watched");
+			if (onRewardGranted != null)
+				onRewardGranted(RewardType.ITEM, 1);
 		};
 		PlayerHost.FrameTick += answer;
 	}
 
 	public static void ShowInterstitialAd(string placement)
 	{
+		Debug.Log("Enhance: interstitial ad " + placement + " shown");
 	}
 }
 

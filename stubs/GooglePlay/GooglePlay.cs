@@ -1,8 +1,9 @@
 // Stand-in for Stan's Assets Android Native Google Play (GooglePlayConnection, GooglePlayManager,
-// GooglePlusAPI, SA.Common.Pattern.Singleton): there is no Google Play here; a connection attempt
-// fails at once, and there are no achievements.
+// GooglePlusAPI, SA.Common.Pattern.Singleton): a connection attempt succeeds at once; submitted
+// scores and unlocked achievements are kept in memory.
 using System;
 using System.Collections.Generic;
+using UnityEngine;
 
 namespace SA.Common.Pattern
 {
@@ -30,18 +31,19 @@ public enum GPConnectionState
 
 public enum GPAchievementState
 {
+	STATE_UNLOCKED,
 	STATE_REVEALED
 }
 
 public enum GP_ConnectionResultCode
 {
-	SERVICE_MISSING
+	SUCCESS
 }
 
 public class GPAchievement
 {
-	public string Name { get; }
-	public GPAchievementState State { get; }
+	public string Name { get; internal set; }
+	public GPAchievementState State { get; internal set; }
 }
 
 public class GooglePlayConnectionResult
@@ -54,17 +56,21 @@ public class GooglePlayConnection : SA.Common.Pattern.Singleton<GooglePlayConnec
 {
 	public static event Action<GooglePlayConnectionResult> ActionConnectionResultReceived;
 
-	public static GPConnectionState State { get { return GPConnectionState.STATE_DISCONNECTED; } }
+	public static GPConnectionState State { get; private set; }
 
 	public void Connect()
 	{
+		State = GPConnectionState.STATE_CONNECTED;
 		if (ActionConnectionResultReceived != null)
-			ActionConnectionResultReceived(new GooglePlayConnectionResult { IsSuccess = false, code = GP_ConnectionResultCode.SERVICE_MISSING });
+			ActionConnectionResultReceived(new GooglePlayConnectionResult { IsSuccess = true, code = GP_ConnectionResultCode.SUCCESS });
 	}
 }
 
 public class GooglePlusAPI : SA.Common.Pattern.Singleton<GooglePlusAPI>
 {
+	/// <summary>
+	/// No account is picked here, so there is none to forget; the connection stays.
+	/// </summary>
 	public void ClearDefaultAccount()
 	{
 	}
@@ -72,13 +78,27 @@ public class GooglePlusAPI : SA.Common.Pattern.Singleton<GooglePlusAPI>
 
 public class GooglePlayManager : SA.Common.Pattern.Singleton<GooglePlayManager>
 {
+	// The player's best score on each leaderboard.
+	readonly Dictionary<string, long> best = new Dictionary<string, long>();
+
+	/// <summary>
+	/// The achievements the player has unlocked.
+	/// </summary>
 	public List<GPAchievement> Achievements { get; } = new List<GPAchievement>();
 
 	public void SubmitScore(string leaderboardName, long score)
 	{
+		long kept;
+		if (!best.TryGetValue(leaderboardName, out kept) || score > kept)
+			best[leaderboardName] = kept = score;
+		Debug.Log("Google Play: score " + score + " submitted to " + leaderboardName + ", best " + kept);
 	}
 
 	public void UnlockAchievement(string achievementName)
 	{
+		if (Achievements.Exists(achievement => achievement.Name == achievementName))
+			return;
+		Achievements.Add(new GPAchievement { Name = achievementName, State = GPAchievementState.STATE_UNLOCKED });
+		Debug.Log("Google Play: achievement " + achievementName + " unlocked");
 	}
 }

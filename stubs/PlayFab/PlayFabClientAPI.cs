@@ -1,8 +1,10 @@
 // Stand-in for the PlayFab client SDK (PlayFab): an in-memory game server. Logins succeed with an id
-// made from the device or custom id; user data, display name, statistics and tags are kept per
-// account for as long as the process lives; server code (cloud scripts, coupons) is not here.
+// made from the device or custom id, or with the Facebook user linked to an account; user data,
+// display name, statistics and tags are kept per account for as long as the process lives; server
+// code (cloud scripts, coupons) is not here.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 using PlayFab.ClientModels;
@@ -79,13 +81,30 @@ namespace PlayFab
 
 		public static void LoginWithFacebook(LoginWithFacebookRequest request, Action<LoginResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null, Dictionary<string, string> extraHeaders = null)
 		{
-			Fail(errorCallback, PlayFabErrorCode.InvalidFacebookToken, "Nobody is logged in on Facebook");
+			string key = FacebookKey(request.AccessToken, errorCallback);
+			if (key != null)
+				Login(key, request.CreateAccount, resultCallback, errorCallback);
 		}
 
+		/// <summary>
+		/// The Facebook user becomes a login of the current account, unless an account has that user
+		/// or this one has another (the game never forces a link).
+		/// </summary>
 		public static void LinkFacebookAccount(LinkFacebookAccountRequest request, Action<LinkFacebookAccountResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null, Dictionary<string, string> extraHeaders = null)
 		{
-			if (LoggedIn(errorCallback))
-				Fail(errorCallback, PlayFabErrorCode.InvalidFacebookToken, "Nobody is logged in on Facebook");
+			string key = LoggedIn(errorCallback) ? FacebookKey(request.AccessToken, errorCallback) : null;
+			if (key == null)
+				return;
+			Account claimed;
+			if (accounts.TryGetValue(key, out claimed) && claimed != current)
+				Fail(errorCallback, PlayFabErrorCode.LinkedAccountAlreadyClaimed, "This Facebook account is linked to another player");
+			else if (claimed != null || accounts.Any(pair => pair.Value == current && pair.Key.StartsWith("Facebook:")))
+				Fail(errorCallback, PlayFabErrorCode.AccountAlreadyLinked, "This player is already linked to a Facebook account");
+			else
+			{
+				accounts[key] = current;
+				resultCallback(new LinkFacebookAccountResult());
+			}
 		}
 
 		public static void GetTitleData(GetTitleDataRequest request, Action<GetTitleDataResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null, Dictionary<string, string> extraHeaders = null)
@@ -192,6 +211,15 @@ namespace PlayFab
 			}
 			current = account;
 			resultCallback(new LoginResult { PlayFabId = account.PlayFabId, NewlyCreated = created });
+		}
+
+		// The login key of the Facebook user a token was given to, as Facebook answers the server.
+		static string FacebookKey(string accessToken, Action<PlayFabError> errorCallback)
+		{
+			string userId = Facebook.Unity.AccessToken.UserIdOf(accessToken);
+			if (userId == null)
+				Fail(errorCallback, PlayFabErrorCode.InvalidFacebookToken, "Invalid Facebook access token");
+			return userId == null ? null : "Facebook:" + userId;
 		}
 
 		// 16 upper-case hex digits, the same for the same login every time.

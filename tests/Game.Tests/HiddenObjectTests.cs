@@ -141,4 +141,22 @@ public class HiddenObjectTests : IDisposable
         ServeAll(ho);
         Assert.Equal(coins + MoneyWorth.COMPLETION_BONUS, Saved().totalCoins);
     }
+
+    [Fact]
+    public void WhenTheTimeRunsOutWithCustomersStillToComeAnAdBringsThemAndHalfTheTime()
+    {
+        HiddenObjectSceneController ho = Play(40);                          // Bedroom_1, seventy seconds, past the ads' starting level
+        Assert.True(PlayerHost.RunUntil(() => ho.timerManager.timesUp, 80 * 60));
+        foreach (string item in ho.customers.Where(c => c.active).SelectMany(c => c.itemsWanted).ToList()) Tap(item);
+        Assert.True(PlayerHost.RunUntil(() => Window == "WHelper", 600));
+        Assert.True(ho.customersLeft > 0);
+
+        Press("WHelper", "OnButtonClick", "yes");
+        Assert.Null(Window);
+        Assert.True(ho.helperCalled);
+        Assert.False(ho.timerManager.timesUp);
+        Assert.InRange(ho.timerManager.timeLeft, 30, 35);                   // half of seventy seconds
+        Assert.Contains(ho.customers, c => c.active);
+        Assert.False(ho.gameOver);
+    }
 }

@@ -5,13 +5,14 @@ using Lean.Localization;
 using Newtonsoft.Json;
 using PlayFab;
 using PlayFab.ClientModels;
+using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Windows.HO;
 using Xunit;
 
 // The online jobs as a player meets them, answered by the stand-ins: PlayFab (in memory, no cloud
-// scripts), Facebook (every login cancelled) and the ads (none ready).
+// scripts), Facebook (its own user) and the ads (always ready).
 public class OnlineTests
 {
     static PlayerData Data { get { return SaveManager.playerData; } }
@@ -76,24 +77,33 @@ public class OnlineTests
     }
 
     [Fact]
-    public void FacebookLoginIsCancelledAndLinksNothing()
+    public void FacebookConnectFromTheSettingsLinksThePlayFabAccountAndSavesTheUser()
     {
         GameRun.ToDecorScene();
         string playfabId = Core.Instance.playfabManager.PlayfabId;
         Program.Click("settingButton");
         PlayerHost.RunFrames(60);
-        Press("WSetting", "OnButtonClick", "facebook");
-        Assert.Equal(Text("fb_login"), Window.GetComponent<WSetting>().fbBtnText.text);
-        CloseWindows();
+        try
+        {
+            Press("WSetting", "OnButtonClick", "facebook");
+            PlayerHost.RunFrames(120);
+            Assert.True(Core.Instance.facebookManager.IsLoggedIn);
+            Assert.Equal(Text("fb_logout"), Window.GetComponent<WSetting>().fbBtnText.text);
+            Assert.Equal(Core.Instance.facebookManager.FbId, Data.facebookID);
+            Assert.False(string.IsNullOrEmpty(Core.Instance.facebookManager.FbName));
+            // The game's login with Facebook, which creates no account, found the linked one.
+            Assert.True(PlayfabManager.IsLoggedIn);
+            Assert.Equal(playfabId, Core.Instance.playfabManager.PlayfabId);
 
-        Core.Instance.windowManager.ShowWindow("AllScene/WConnectInfo");
-        PlayerHost.RunFrames(60);
-        Press("WConnectInfo", "OnButtonClicked", "connect");
-        Assert.Null(Window);
-
-        Assert.False(Core.Instance.facebookManager.IsLoggedIn);
-        Assert.True(string.IsNullOrEmpty(Data.facebookID));
-        Assert.Equal(playfabId, Core.Instance.playfabManager.PlayfabId);
+            Press("WSetting", "OnButtonClick", "facebook");
+            Assert.False(Core.Instance.facebookManager.IsLoggedIn);
+            Assert.Equal(Text("fb_login"), Window.GetComponent<WSetting>().fbBtnText.text);
+        }
+        finally
+        {
+            Data.facebookID = null;
+            CloseWindows();
+        }
     }
 
     [Fact]
@@ -221,25 +231,40 @@ public class OnlineTests
         Data.adsFreeCampaign = campaign;
     }
 
+    static string PlayLabel() { return Window.GetComponent<WMiniGame>().playBtn.GetComponentInChildren<TextMeshProUGUI>().text; }
+
     [Fact]
-    public void NoAdIsReadyAndAnAdAskedForSaysSo()
+    public void WithNoTicketLeftAnAdGivesOneUntilTheDaysLimit()
     {
         GameRun.ToDecorScene();
-        int level = Data.currentLevelPlayed;
+        int level = Data.currentLevelPlayed, tickets = Data.totalTickets;
         Data.currentLevelPlayed = WrapperClass.ADS_STARTING_LEVEL;
+        Data.totalTickets = 0;
+        Data.lastTicketsTimeUpdated = DateTime.UtcNow;
         try
         {
-            foreach (AdsTarget target in Enum.GetValues(typeof(AdsTarget)))
-                Assert.False(WrapperClass.IsAdReady(AdsID.Neutral, target));
-            WrapperClass.ShowAd(AdsID.Neutral, AdsTarget.MinigameTicket);
+            for (int watched = 1; watched <= 3; watched++)
+            {
+                Program.Click("minigameButton");
+                PlayerHost.RunFrames(60);
+                Assert.Equal(Text("watch"), PlayLabel());
+                Press("WMiniGame", "Play");
+                Assert.Equal(1, Data.totalTickets);
+                Assert.Equal(watched, WrapperClass.AdsShowedCount(AdsTarget.MinigameTicket));
+                WMiniGame.ReduceTicket(1);                                  // spent on a game
+                CloseWindows();
+            }
+            Program.Click("minigameButton");
             PlayerHost.RunFrames(60);
-            Assert.Equal("There are currently no ads available.", Window.GetComponent<WInfo>().txtMessage.text);
-            Assert.False(WrapperClass.isWatchingAds);
-            Assert.Equal(0, WrapperClass.AdsShowedCount(AdsTarget.MinigameTicket));
+            Press("WMiniGame", "Play");                                     // the day's three are watched
+            Assert.Equal(0, Data.totalTickets);
+            Assert.Equal(Text("play"), PlayLabel());
         }
         finally
         {
             Data.currentLevelPlayed = level;
+            Data.totalTickets = tickets;
+            Data.limitAdsBonusCounter[(int)AdsTarget.MinigameTicket] = 0;
             CloseWindows();
         }
     }
