@@ -75,9 +75,10 @@ namespace UnityEngine
 				if (!CanAdd(t)) return null;
 				// A reference to a controller that a root of the scene holds points at that one.
 				// So does one to a game component that a placeholder of the scene made for a field of
-				// the same name holds: several fields naming one controller are one object.
+				// the same name holds: several fields naming one controller are one object. A
+				// Transform is any object's, so that field gets a child, as a GameObject field does.
 				foreach (var go in PlayerLoop.LiveObjects())
-					if ((go.isSceneRoot || (go.isPlaceholder && go.name == name && !owner.isAsset && t.Assembly != typeof(Object).Assembly))
+					if (!typeof(Transform).IsAssignableFrom(t) && (go.isSceneRoot || (go.isPlaceholder && go.name == name && !owner.isAsset && t.Assembly != typeof(Object).Assembly))
 						&& go.GetComponentRaw(t) != null) return go.GetComponentRaw(t);
 				return GameObject.NewPlaceholder(name, prefab ? null : owner.tr, prefab).GetComponent(t);
 			}
