@@ -40,7 +40,6 @@ namespace PlayFab.ClientModels
 	public class LoginResult
 	{
 		public string PlayFabId;
-		public bool NewlyCreated;
 	}
 
 	public class LinkFacebookAccountRequest
@@ -66,7 +65,6 @@ namespace PlayFab.ClientModels
 	public class UserDataRecord
 	{
 		public string Value;
-		public DateTime LastUpdated;
 	}
 
 	public class UpdateUserDataRequest

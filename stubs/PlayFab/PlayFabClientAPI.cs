@@ -1,10 +1,13 @@
 // Stand-in for the PlayFab client SDK (PlayFab): an in-memory game server. Logins succeed with an id
 // made from the device or custom id; user data, display name, statistics and tags are kept per
-// account for as long as the process lives; server code (cloud scripts, coupons) is not here.
+// account for as long as the process lives; the title's data is read from TitleData.json; server
+// code (cloud scripts, coupons) is not here.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Security.Cryptography;
 using System.Text;
+using Newtonsoft.Json;
 using PlayFab.ClientModels;
 
 namespace PlayFab
@@ -53,8 +56,8 @@ namespace PlayFab
 
 		// Keyed by the kind of login and its id, e.g. "CustomId:abc".
 		static readonly Dictionary<string, Account> accounts = new Dictionary<string, Account>();
-		// Nothing on the client writes title data, so the title has none.
-		static readonly Dictionary<string, string> titleData = new Dictionary<string, string>();
+		// The title's data (the server's content), from the data file beside this stand-in.
+		static readonly Dictionary<string, string> titleData = JsonConvert.DeserializeObject<Dictionary<string, string>>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "PlayFab", "TitleData.json")));
 		static Account current;
 
 		public static bool IsClientLoggedIn()
@@ -104,7 +107,7 @@ namespace PlayFab
 			if (!LoggedIn(errorCallback))
 				return;
 			foreach (var pair in request.Data)
-				current.Data[pair.Key] = new UserDataRecord { Value = pair.Value, LastUpdated = DateTime.UtcNow };
+				current.Data[pair.Key] = new UserDataRecord { Value = pair.Value };
 			resultCallback(new UpdateUserDataResult());
 		}
 
@@ -178,7 +181,6 @@ namespace PlayFab
 		static void Login(string key, bool createAccount, Action<LoginResult> resultCallback, Action<PlayFabError> errorCallback)
 		{
 			Account account;
-			bool created = false;
 			if (!accounts.TryGetValue(key, out account))
 			{
 				if (!createAccount)
@@ -188,10 +190,9 @@ namespace PlayFab
 				}
 				account = new Account { PlayFabId = MakeId(key) };
 				accounts.Add(key, account);
-				created = true;
 			}
 			current = account;
-			resultCallback(new LoginResult { PlayFabId = account.PlayFabId, NewlyCreated = created });
+			resultCallback(new LoginResult { PlayFabId = account.PlayFabId });
 		}
 
 		// 16 upper-case hex digits, the same for the same login every time.

@@ -1,6 +1,8 @@
 // Stand-in for Unity's engine (UnityEngine): textures and sprites; a texture holds a real pixel array, a sprite is a
-// rectangle of a texture (blank placeholders when loaded from Resources).
+// rectangle of a texture (blank placeholders when loaded from Resources). PNG and JPEG are written by StbImageWriteSharp.
 using System;
+using System.IO;
+using StbImageWriteSharp;
 
 namespace UnityEngine
 {
@@ -35,8 +37,23 @@ namespace UnityEngine
 		// The pixels are kept in memory; there is no graphics card to upload them to.
 		public void Apply() { }
 
-		public byte[] EncodeToPNG() { return ImageEncoding.Png(pixels, width, height); }
-		public byte[] EncodeToJPG() { return ImageEncoding.Jpeg(pixels, width, height); }
+		public byte[] EncodeToPNG() { return Encode(false); }
+		public byte[] EncodeToJPG() { return Encode(true); }
+
+		// The pixels as RGBA bytes, top row first (rows are kept bottom-up, as in Unity); JPEG at Unity's quality, 75.
+		byte[] Encode(bool jpeg)
+		{
+			var data = new byte[pixels.Length * 4];
+			for (int i = 0; i < pixels.Length; i++)
+			{
+				Color32 c = pixels[(height - 1 - i / width) * width + i % width];
+				data[i * 4] = c.r; data[i * 4 + 1] = c.g; data[i * 4 + 2] = c.b; data[i * 4 + 3] = c.a;
+			}
+			var stream = new MemoryStream();
+			if (jpeg) new ImageWriter().WriteJpg(data, width, height, ColorComponents.RedGreenBlueAlpha, stream, 75);
+			else new ImageWriter().WritePng(data, width, height, ColorComponents.RedGreenBlueAlpha, stream);
+			return stream.ToArray();
+		}
 	}
 
 	public class Sprite : Object
