@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 namespace TMPro
 {
-	public enum TextAlignmentOptions { TopLeft, Left, Center, Midline }
+	public enum TextAlignmentOptions { Left, Center, Midline }
 	public enum TMP_TextElementType { Character, Sprite }
 	public enum TMP_VertexDataUpdateFlags { All = 255 }
 

@@ -78,7 +78,7 @@ namespace TouchScript.Gestures
 		public MetaGestureEventArgs(TouchPoint touch) { Touch = touch; }
 	}
 
-	/// <summary>Reports each touch on its object: SimulateTouchBegan gives the touch that SimulateTouchMoved and SimulateTouchEnded take.</summary>
+	/// <summary>Reports each touch on its object: SimulateTouchBegan gives the touch that SimulateTouchEnded takes.</summary>
 	public class MetaGesture : Gesture
 	{
 		public event EventHandler<MetaGestureEventArgs> TouchBegan;
@@ -94,15 +94,6 @@ namespace TouchScript.Gestures
 			touch.Hit = touchHit;
 			TouchBegan?.Invoke(this, new MetaGestureEventArgs(touch));
 			return touch;
-		}
-
-		public void SimulateTouchMoved(TouchPoint touch, Vector2 screenPosition)
-		{
-			if (!Touch(touch.Target != null ? touch.Target.gameObject : null, screenPosition))
-				return;
-			touch.PreviousPosition = touch.Position;
-			touch.Position = screenPosition;
-			TouchMoved?.Invoke(this, new MetaGestureEventArgs(touch));
 		}
 
 		public void SimulateTouchEnded(TouchPoint touch)

@@ -16,8 +16,8 @@ namespace TouchScript
 	}
 
 	/// <summary>
-	/// The touches on the screen. There is no device: SimulateTouchBegan, SimulateTouchMoved and
-	/// SimulateTouchEnded put a finger down on an object, move it and lift it, as the device would.
+	/// The touches on the screen. There is no device: SimulateTouchBegan and SimulateTouchEnded put
+	/// a finger down on an object and lift it, as the device would.
 	/// </summary>
 	public sealed class TouchManagerInstance
 	{
@@ -46,13 +46,6 @@ namespace TouchScript
 			activeTouches.Add(touch);
 			TouchesBegan?.Invoke(this, EventArgs.Empty);
 			return touch;
-		}
-
-		public void SimulateTouchMoved(TouchPoint touch, Vector2 screenPosition)
-		{
-			touch.PreviousPosition = touch.Position;
-			touch.Position = screenPosition;
-			TouchesMoved?.Invoke(this, EventArgs.Empty);
 		}
 
 		/// <summary>The finger is lifted; it is still among the active touches while TouchesEnded is raised.</summary>

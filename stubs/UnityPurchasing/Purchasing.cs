@@ -8,9 +8,7 @@ namespace UnityEngine.Purchasing
 {
 	public enum ProductType
 	{
-		Consumable,
-		NonConsumable,
-		Subscription
+		Consumable
 	}
 
 	public enum PurchaseFailureReason
@@ -70,7 +68,6 @@ namespace UnityEngine.Purchasing
 	public class ProductDefinition
 	{
 		public string id { get; internal set; }
-		public ProductType type { get; internal set; }
 	}
 
 	/// <summary>
@@ -136,7 +133,7 @@ namespace UnityEngine.Purchasing
 		public ConfigurationBuilder AddProduct(string id, ProductType type)
 		{
 			if (!definitions.Exists(d => d.id == id))
-				definitions.Add(new ProductDefinition { id = id, type = type });
+				definitions.Add(new ProductDefinition { id = id });
 			return this;
 		}
 

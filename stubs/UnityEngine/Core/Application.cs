@@ -16,7 +16,6 @@ namespace UnityEngine
 	{
 		public delegate void LogCallback(string condition, string stackTrace, LogType type);
 
-		public static event LogCallback logMessageReceived;
 		public static event LogCallback logMessageReceivedThreaded;
 
 		// The URLs that the game asked to open, in order (nothing is opened here).
@@ -54,16 +53,7 @@ namespace UnityEngine
 
 		internal static void Log(string condition, string stackTrace, LogType type)
 		{
-			logMessageReceived?.Invoke(condition, stackTrace, type);
 			logMessageReceivedThreaded?.Invoke(condition, stackTrace, type);
-		}
-
-		internal static void Clear()
-		{
-			logMessageReceived = null;
-			logMessageReceivedThreaded = null;
-			OpenedURLs.Clear();
-			targetFrameRate = -1;
 		}
 	}
 

@@ -20,8 +20,6 @@ namespace UnityEngine
 
 		public GameObject gameObject { get { return go; } }
 		public Transform transform { get { return go?.tr; } }
-		public string tag { get { return go.tag; } set { go.tag = value; } }
-		public bool CompareTag(string tag) { return go.CompareTag(tag); }
 
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return go.GetComponent(type); }
@@ -36,7 +34,6 @@ namespace UnityEngine
 		public void SendMessage(string methodName) { go.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
 		public void SendMessage(string methodName, SendMessageOptions options) { go.SendMessage(methodName, options); }
-		public void BroadcastMessage(string methodName) { go.BroadcastMessage(methodName); }
 	}
 
 	public class Behaviour : Component
@@ -62,8 +59,6 @@ namespace UnityEngine
 	{
 		[NonSerialized] internal readonly List<Coroutine> coroutines = new List<Coroutine>();
 		[NonSerialized] internal readonly List<Invocation> invocations = new List<Invocation>();
-
-		public static void print(object message) { Debug.Log(message); }
 
 		// Coroutines --------------------------------------------------------------------------
 
@@ -129,8 +124,6 @@ namespace UnityEngine
 
 		public void CancelInvoke() { invocations.Clear(); }
 		public void CancelInvoke(string methodName) { invocations.RemoveAll(i => i.methodName == methodName); }
-		public bool IsInvoking() { return invocations.Count > 0; }
-		public bool IsInvoking(string methodName) { return invocations.Exists(i => i.methodName == methodName); }
 
 		internal static MethodInfo FindMethod(Type type, string name)
 		{

@@ -9,52 +9,10 @@ namespace UnityEngine
 
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
 
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
-
 	public sealed class WaitForSeconds : YieldInstruction
 	{
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
-	}
-
-	public abstract class CustomYieldInstruction : IEnumerator
-	{
-		public abstract bool keepWaiting { get; }
-		public object Current { get { return null; } }
-		public bool MoveNext() { return keepWaiting; }
-		public virtual void Reset() { }
-	}
-
-	public class WaitForSecondsRealtime : CustomYieldInstruction
-	{
-		float deadline = -1f;
-		public float waitTime { get; set; }
-		public WaitForSecondsRealtime(float time) { waitTime = time; }
-
-		public override bool keepWaiting
-		{
-			get
-			{
-				if (deadline < 0f) deadline = Time.realtimeSinceStartup + waitTime;
-				if (Time.realtimeSinceStartup < deadline) return true;
-				deadline = -1f;
-				return false;
-			}
-		}
-	}
-
-	public sealed class WaitUntil : CustomYieldInstruction
-	{
-		readonly Func<bool> predicate;
-		public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
-		public override bool keepWaiting { get { return !predicate(); } }
-	}
-
-	public sealed class WaitWhile : CustomYieldInstruction
-	{
-		readonly Func<bool> predicate;
-		public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-		public override bool keepWaiting { get { return predicate(); } }
 	}
 
 	public sealed class Coroutine : YieldInstruction
@@ -100,7 +58,7 @@ namespace UnityEngine
 				if (done) return;
 				if (!more) { stack.Pop(); continue; }
 				var y = e.Current;
-				if (y is IEnumerator nested && !(y is CustomYieldInstruction))
+				if (y is IEnumerator nested)
 				{
 					stack.Push(nested);
 					continue;
@@ -108,7 +66,6 @@ namespace UnityEngine
 				waitFor = y;
 				yieldFrame = Time.frameCount;
 				if (y is WaitForSeconds w) resumeAt = Time.time + w.seconds;
-				else if (y is CustomYieldInstruction c && !c.keepWaiting) waitFor = null;
 				return;
 			}
 		}
@@ -123,7 +80,6 @@ namespace UnityEngine
 			else if (endOfFrame) ready = false;
 			else if (Time.frameCount <= yieldFrame) ready = false;
 			else if (waitFor is WaitForSeconds) ready = Time.time >= resumeAt;
-			else if (waitFor is CustomYieldInstruction c) ready = !c.keepWaiting;
 			else if (waitFor is Coroutine other) ready = other.done;
 			else if (waitFor is AsyncOperation op) ready = op.isDone;
 			else ready = true;

@@ -62,8 +62,6 @@ namespace UnityEngine
 		}
 		public string tag { get { return tagName; } set { tagName = value ?? "Untagged"; } }
 		public int layer { get { return layerValue; } set { layerValue = value; } }
-		public Scene scene { get { return new Scene(tr.root.gameObject.sceneData); } }
-		public bool CompareTag(string tag) { return tagName == tag; }
 
 		public void SetActive(bool value)
 		{
@@ -86,7 +84,7 @@ namespace UnityEngine
 				return tr;
 			}
 			foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (var need in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
+				foreach (var need in new[] { req.m_Type0, req.m_Type1 })
 					if (need != null && GetComponentRaw(need) == null) AddComponent(need);
 			Component.constructingFor = this;
 			var c = (Component)Activator.CreateInstance(type, true);

@@ -58,7 +58,6 @@ namespace UnityEngine
 		}
 
 		public static void LoadScene(int index) { SceneManager.LoadScene(index); }
-		public static void LoadScene(string name) { SceneManager.LoadScene(name); }
 
 		// Runs n frames; false once Application.Quit was called.
 		public static bool RunFrames(int n)
@@ -87,14 +86,7 @@ namespace UnityEngine
 		}
 
 		public static int FrameCount { get { return Time.frameCount; } }
-		public static bool QuitRequested { get; internal set; }
-
-		// For tests: a fresh start (every object gone, time 0, no scene, PlayerPrefs read again).
-		public static void Reset()
-		{
-			PlayerLoop.Clear();
-			QuitRequested = false;
-		}
+		internal static bool QuitRequested;
 
 		internal static void RaiseFrameTick() { FrameTick?.Invoke(); }
 	}
@@ -242,20 +234,6 @@ namespace UnityEngine
 			PlayerHost.QuitRequested = true;
 			foreach (var b in behaviours.ToArray())
 				if (!b.destroyed && b.awoken) Lifecycle.Call(b, "OnApplicationQuit");
-		}
-
-		internal static void Clear()
-		{
-			for (int i = 0; i < 3; i++)
-				foreach (var go in Roots()) DestroyNow(go);
-			objects.Clear();
-			behaviours.Clear();
-			destroys.Clear();
-			SceneManager.Clear();
-			Time.Clear();
-			Resources.Clear();
-			Application.Clear();
-			PlayerPrefs.Load();
 		}
 	}
 }

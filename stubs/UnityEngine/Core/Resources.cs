@@ -16,7 +16,6 @@ namespace UnityEngine
 		internal TextAsset(string name, byte[] data) { this.name = name; this.data = data; }
 
 		public string text { get { return Encoding.UTF8.GetString(data); } }
-		public byte[] bytes { get { return data; } }
 		public override string ToString() { return text; }
 	}
 
@@ -151,7 +150,5 @@ namespace UnityEngine
 			op.Complete();
 			return op;
 		}
-
-		internal static void Clear() { cache.Clear(); }
 	}
 }

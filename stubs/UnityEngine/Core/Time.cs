@@ -8,9 +8,7 @@ namespace UnityEngine
 
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
-		public static float unscaledTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
-		public static float realtimeSinceStartup { get { return unscaledTime; } }
 		public static int frameCount { get; private set; }
 		public static float timeScale
 		{
@@ -22,16 +20,8 @@ namespace UnityEngine
 		{
 			frameCount++;
 			unscaledDeltaTime = Step;
-			unscaledTime += Step;
 			deltaTime = Step * scale;
 			time += deltaTime;
-		}
-
-		internal static void Clear()
-		{
-			time = deltaTime = unscaledTime = unscaledDeltaTime = 0f;
-			frameCount = 0;
-			scale = 1f;
 		}
 	}
 }

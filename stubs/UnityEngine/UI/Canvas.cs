@@ -10,7 +10,7 @@ namespace UnityEngine.UI
 
 	public class GraphicRaycaster : UIBehaviour
 	{
-		public enum BlockingObjects { None, TwoD, ThreeD, All }
+		public enum BlockingObjects { None }
 
 		public BlockingObjects blockingObjects { get; set; }
 	}

@@ -1,22 +1,16 @@
 // Stand-in for Unity's engine (UnityEngine.UI): ScrollRect; setting a normalized position moves the content inside the
-// viewport as Unity does, and onValueChanged is raised.
-using System;
-using UnityEngine.Events;
+// viewport as Unity does.
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
 	public class ScrollRect : UIBehaviour
 	{
-		[Serializable]
-		public class ScrollRectEvent : UnityEvent<Vector2> { }
-
 		RectTransform m_Content;
 		RectTransform m_Viewport;
 
 		public bool horizontal { get; set; } = true;
 		public bool vertical { get; set; } = true;
-		public ScrollRectEvent onValueChanged { get; set; } = new ScrollRectEvent();
 
 		// A scroll view of content we do not have (a placeholder) has Unity's usual Viewport/Content children.
 		public RectTransform content
@@ -37,7 +31,6 @@ namespace UnityEngine.UI
 
 		public float horizontalNormalizedPosition { get { return Get(0); } set { Set(0, value); } }
 		public float verticalNormalizedPosition { get { return Get(1); } set { Set(1, value); } }
-		public Vector2 normalizedPosition { get { return new Vector2(Get(0), Get(1)); } }
 
 		// The content's edges in the view's space (the content sits directly in the view, unrotated and unscaled).
 		void Edges(int axis, out float viewMin, out float viewSize, out float contentMin, out float contentSize)
@@ -67,7 +60,6 @@ namespace UnityEngine.UI
 			Vector3 p = content.localPosition;
 			if (axis == 0) p.x += delta; else p.y += delta;
 			content.localPosition = p;
-			onValueChanged.Invoke(normalizedPosition);
 		}
 	}
 }

@@ -1,5 +1,5 @@
 // Stand-in for Unity's engine (UnityEngine.UI): Selectable and the controls (Button, Toggle, Slider); values are kept and
-// clamped and their events raised as Unity raises them.
+// clamped as Unity does.
 using System;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -33,28 +33,14 @@ namespace UnityEngine.UI
 
 	public class Toggle : Selectable
 	{
-		[Serializable]
-		public class ToggleEvent : UnityEvent<bool> { }
-
-		bool m_IsOn;
-		public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
-
-		public bool isOn
-		{
-			get { return m_IsOn; }
-			set { if (m_IsOn == value) return; m_IsOn = value; onValueChanged.Invoke(value); }
-		}
+		public bool isOn { get; set; }
 	}
 
 	public class Slider : Selectable
 	{
-		[Serializable]
-		public class SliderEvent : UnityEvent<float> { }
-
 		float m_MinValue;
 		float m_MaxValue = 1f;
 		float m_Value;
-		public SliderEvent onValueChanged { get; set; } = new SliderEvent();
 
 		public float minValue { get { return m_MinValue; } set { m_MinValue = value; Set(m_Value); } }
 		public float maxValue { get { return m_MaxValue; } set { m_MaxValue = value; Set(m_Value); } }
@@ -66,12 +52,6 @@ namespace UnityEngine.UI
 			set { this.value = Mathf.Lerp(m_MinValue, m_MaxValue, value); }
 		}
 
-		void Set(float v)
-		{
-			v = Mathf.Clamp(v, m_MinValue, m_MaxValue);
-			if (m_Value == v) return;
-			m_Value = v;
-			onValueChanged.Invoke(v);
-		}
+		void Set(float v) { m_Value = Mathf.Clamp(v, m_MinValue, m_MaxValue); }
 	}
 }
