@@ -92,7 +92,7 @@ public class HiddenObjectTests : IDisposable
         Assert.Equal(HOObjectType.Coin, items.hoItems["coin"].type);        // "coin_1,nm,coin" .. "coin_10,nm,coin"
         Assert.Equal(10, items.hoItems["coin"].items.Count);
         Assert.Equal(HOObjectType.Logo, items.hoItems["elvevanlogo"].type);
-        Assert.Equal(8, items.itemNormal.Count);                            // only normal items are asked for
+        Assert.Equal(20, items.itemNormal.Count);                           // only normal items are asked for
     }
 
     [Fact]
@@ -140,5 +140,20 @@ public class HiddenObjectTests : IDisposable
         double coins = Data.totalCoins;
         ServeAll(ho);
         Assert.Equal(coins + MoneyWorth.COMPLETION_BONUS, Saved().totalCoins);
+    }
+
+    // The room that HOSystem loads for each hidden-object row ("HO n" is SCENE_NAME[n - 1], level
+    // 0's "Decor" is its own name): its items, each with its picture.
+    [Fact]
+    public void EveryRoomOfTheLevelSheetLoadsItsItemsAndTheirPictures()
+    {
+        foreach (string background in Google2u.LevelGame.Instance.Rows.Where(r => r._Game == "HOG").Select(r => r._Background).Distinct())
+        {
+            string scene = background == "Decor" ? background : HOUtilities.SCENE_NAME[int.Parse(background.Substring(3)) - 1];
+            XML_HOItemsData items = XML_HOItemsData.Load("HO/" + scene + "_data");
+            List<string> pictures = Resources.LoadAll<Sprite>("HiddenObjectScene/HO Item/" + scene.Replace(' ', '_')).Select(s => s.name).ToList();
+            Assert.NotEmpty(items.item);
+            Assert.All(items.item, item => Assert.Contains(item.name, pictures));
+        }
     }
 }
