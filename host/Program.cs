@@ -1,6 +1,6 @@
 // The Unity player's part: gives the engine stand-in the build's scenes, loads scene 0 and runs
 // frames. Usage: dotnet run --project host [-- steps], where each step is a number of frames to
-// run (0: until the game quits), click:NAME, a finger's tap on the active button named NAME,
+// run (0: until the game quits), click:NAME, a finger's tap on the active button named NAME (or in the controller's field NAME),
 // tap:NAME, a finger's tap on the object named NAME (TouchScript's touch on it, as the hidden-object
 // scene follows, and the TapGesture or MetaGesture on it or above it, then the ReleaseGesture
 // above it; the log gives the object's turn), turn:NAME, taps on the object named NAME until it
@@ -70,10 +70,20 @@ public static class Program
 
     public static void Click(string name)
     {
-        GameObject go = GameObject.Find(name);
+        GameObject go = GameObject.Find(name) ?? Held(name);
         Button button = go == null ? null : go.GetComponent<Button>();
         if (button == null || !button.interactable) Debug.Log("Host: no button " + name + " to click");
         else { Debug.Log("Host: click " + name); button.onClick.Invoke(); }
+    }
+
+    // A shown button that the scene's controller holds, by its field's name (click:questButton is
+    // the "Daily Quest Button").
+    static GameObject Held(string name)
+    {
+        GameObject controller = GameObject.FindWithTag("GameController");
+        foreach (MonoBehaviour c in controller == null ? new MonoBehaviour[0] : controller.GetComponents<MonoBehaviour>())
+            if (c.GetType().GetField(name)?.GetValue(c) is Component held && held.gameObject.activeInHierarchy) return held.gameObject;
+        return null;
     }
 
     public static void Tap(string name)

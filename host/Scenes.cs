@@ -25,6 +25,23 @@ public static class Scenes
             decor.menuPanel.name = "Menu Button Panel";
             decor.shopPanel.name = "Shop Button Panel";
             decor.extraPanel.name = "Extra Panel";
+            // The buttons the controller holds are the panels' children that the panels show and hide
+            // and the dialogues point at, by their names; the locked features' buttons say why.
+            foreach (var (panel, button, name) in new[] { (decor.playPanel, decor.playButton, "Play Button"),
+                (decor.menuPanel, decor.packageButton, "Chest Button"), (decor.menuPanel, decor.iapButton, "IAP Button"),
+                (decor.menuPanel, decor.questButton, "Daily Quest Button"), (decor.menuPanel, decor.roomButton, "Rooms Button"),
+                (decor.menuPanel, decor.eventButton, "Event Button"), (decor.menuPanel, decor.minigameButton, "Minigame Button"),
+                (decor.shopPanel, decor.buildDecorButton, "Shop Button"), (decor.craftPanel, decor.craftButton, "Craft Button"),
+                (decor.backPanel, decor.backDecorButton, "Back Button") })
+            {
+                button.name = name;
+                button.transform.SetParent(panel.transform, false);
+            }
+            decor.feedbackButton.transform.SetParent(decor.extraPanel.transform.Find("Feedback Container"), false);
+            foreach (var (button, id) in new[] { (decor.questButton, FeaturesID.DailyQuest), (decor.iapButton, FeaturesID.Shop),
+                (decor.packageButton, FeaturesID.Chest), (decor.achievementButton, FeaturesID.Achievement), (decor.observeButton, FeaturesID.ObserveMode) })
+                button.gameObject.AddComponent<FeaturesButtonController>().id = id;
+            decor.decorShopManager.buyButtonImage.name = "BuyButton";
             ScrollContainer wheel = decor.decorShopManager.scrollContainer;
             wheel.unitPos = new Vector2(0, 100);
             for (int i = 0; i < 3; i++)
@@ -54,7 +71,11 @@ public static class Scenes
             jigsaw.GetComponent<JigsawSceneController>().puzzle = jigsaw;
         } },
         { SceneID.OnetScene, () => PlayerHost.CreateRoot("OnetGameController", "GameController", typeof(OnetGameDataController), typeof(OnetGameController)) },
-        { SceneID.PairsScene, () => PlayerHost.CreateRoot("PairsSceneController", "GameController", typeof(PairsSceneController)) },
+        { SceneID.PairsScene, () => {
+            // The button that skips the mini-game, which the tutorial points at.
+            PlayerHost.CreateRoot("PairsSceneController", "GameController", typeof(PairsSceneController));
+            PlayerHost.CreateRoot("Skip Button", null, typeof(SkipController));
+        } },
         { SceneID.SquarePuzzleScene, () => {
             // The board that cuts the scene's picture (the first of the puzzle pictures) into pieces.
             PlayerHost.CreateRoot("SquarePuzzleController", "GameController", typeof(SquarePuzzleController));
@@ -67,7 +88,8 @@ public static class Scenes
     // The content of the prefabs that the game relies on: the counters shown over windows, the
     // title menu over the decor scene, the data consent dialog, the rating's five stars, a
     // package's row (its buy button holds the price), the opened package's reward slots (six and the bonus), the craft window's two tabs (craft, decor
-    // collection) and a craft tile's slots for a recipe's four materials; the shop's three tabs and
+    // collection, by their names) and a craft tile's slots for a recipe's four materials; the mini-game
+    // window's play button by its name; the shop's three tabs and
     // its item row, the daily login's five days, the daily quests' two quests, the
     // special offers, the sale windows' three bundles, an achievement's three stars and the
     // achievement teaser's two slots.
@@ -97,8 +119,9 @@ public static class Scenes
             WCraft craft = prefab.GetComponent<WCraft>();
             CraftItemTileController tile = craft.itemCollectionTemplate.GetComponent<CraftItemTileController>();
             for (int i = 0; i < 4; i++) tile.CraftMaterialsGO.Add(tile.transform.Find("Material " + i).gameObject);
-            for (int i = 0; i < 2; i++) craft.tabs.Add(craft.tabContainer.transform.Find("Tab " + i).GetComponent<Button>());
+            foreach (string tab in new[] { "Craft Tab", "Decor Collection Tab" }) craft.tabs.Add(craft.tabContainer.transform.Find(tab).GetComponent<Button>());
         }
+        if (path == "Windows/Decor/WMiniGame") prefab.GetComponent<WMiniGame>().playBtn.name = "Play Btn";
         if (path == "Windows/Decor/WIAP")
             foreach (string tab in new[] { "Hint", "Gem", "Special" })
                 prefab.GetComponent<WIAP>().IAPTabs.Add(prefab.transform.Find("Tabs/" + tab).gameObject);

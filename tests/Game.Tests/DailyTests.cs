@@ -24,11 +24,13 @@ public class DailyTests : IDisposable
 
     public DailyTests()
     {
-        GameRun.ToDecorScene();
+        DecorSceneController decor = GameRun.ToDecorScene();
         level = Data.currentLevelPlayed;
         shown = Data.dialogueShowed.ToArray();
         days = Data.totalActiveDaysPlayed;
         played = Data.lastTimePlayed;
+        Data.dialogueShowed[12] = Data.dialogueShowed[14] = true;   // their tutorials opened the quests, shop and mini-games
+        decor.UpdateAllButtons();
     }
 
     public void Dispose()
@@ -434,22 +436,21 @@ public class DailyTests : IDisposable
     }
 
     [Fact]
-    public void ShopAndQuestsStayLockedUntilTheirTutorialAndALockedButtonSaysWhy()
+    public void QuestButtonStaysHiddenUntilItsTutorialThenOpensTheQuests()
     {
-        FeaturesManager features = Core.Instance.featuresManager;
-        Data.dialogueShowed[12] = Data.dialogueShowed[13] = false;
-        Assert.False(features.IsUnlocked(FeaturesID.Shop) || features.IsUnlocked(FeaturesID.DailyQuest));
-        GameObject shop = new GameObject("Shop Button", typeof(UnityEngine.UI.Button));
-        shop.AddComponent<FeaturesButtonController>().id = FeaturesID.Shop;
-        PlayerHost.RunFrames(1);
-        shop.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
-        Transform tooltip = Core.Instance.tooltipManager.tooltipWidget.transform;
-        Assert.Equal("shop", tooltip.Find("Tooltip Title Text").GetComponent<TMPro.TextMeshProUGUI>().text);
-        Assert.Equal("feature_desc_9", tooltip.Find("Tooltip Text").GetComponent<TMPro.TextMeshProUGUI>().text);
-        UnityEngine.Object.Destroy(shop);
+        Data.currentLevelPlayed = Math.Max(level, 4);                 // the quest-and-shop tutorial's level
+        Data.dialogueShowed[12] = false;
+        GameRun.ToDecorScene().UpdateAllButtons();
+        Click("questButton");
+        Assert.Null(Window);
 
-        Data.dialogueShowed[12] = true;
-        Assert.True(features.IsUnlocked(FeaturesID.Shop) && features.IsUnlocked(FeaturesID.DailyQuest));
-        Assert.False(features.IsUnlocked(FeaturesID.Chest));          // after the crafting tutorial
+        Reload(DateTime.UtcNow);
+        Assert.Equal((int)DialogueID.Quest_and_Shop_Tutorial, Core.Instance.dialogueManager.currentDialogueId);
+        for (int i = 0; i < 3; i++) Press("DialogueManager", "OnButtonClick", "button1");
+        Assert.True(Saved().dialogueShowed[12]);
+        Next();
+        Click("questButton");
+        Assert.Equal("WDailyQuest", Window);
+        Press("WDailyQuest", "OnButtonClicked", "close");
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using Google2u;
@@ -8,10 +9,21 @@ using Xunit;
 
 // The decor menu's jobs as a player does them: taps on the scene's buttons (click) and on controls
 // that the scene's or a prefab's wiring sends to a handler (press), as the host's steps do.
-public class DecorTests
+public class DecorTests : IDisposable
 {
     static PlayerData Data { get { return SaveManager.playerData; } }
     static string Window { get { return Core.Instance.windowManager.currentActiveWindow?.name; } }
+
+    // The tutorials that a test marks as seen to reach its job are put back after it.
+    readonly bool[] shown;
+
+    public DecorTests()
+    {
+        GameRun.ToDecorScene();
+        shown = Data.dialogueShowed.ToArray();
+    }
+
+    public void Dispose() { Data.dialogueShowed = shown.ToList(); }
 
     static void Click(string name, int frames = 60) { Program.Click(name); PlayerHost.RunFrames(frames); }
     static void Press(params string[] step) { Program.Press(step); PlayerHost.RunFrames(60); }
@@ -46,6 +58,16 @@ public class DecorTests
             }
         }
         return GameRun.ToDecorScene();
+    }
+
+    // The craft window from the decor shop, where the crafting tutorial put its button.
+    static void OpenCraft()
+    {
+        Data.dialogueShowed[4] = Data.dialogueShowed[13] = true;   // past the decor shop's and the crafting tutorials
+        Core.Instance.LoadScene(SceneID.DecorScene, null, null, true, false);
+        Loaded();
+        Click("buildDecorButton");
+        Click("craftButton");
     }
 
     [Fact]
@@ -123,9 +145,10 @@ public class DecorTests
             Data.itemCollection[int.Parse(material.Split(':')[0])] += int.Parse(material.Split(':')[1]);
         int[] items = Data.itemCollection.ToArray();
 
-        Click("craftButton");
+        OpenCraft();
         Click("Wall Lamp #8 Craft", 300);
         Core.Instance.windowManager.CloseAllWindow();
+        Click("backDecorButton");
 
         PlayerData saved = Saved();
         Assert.NotEqual(0, saved.decorItemBought[0][0] & 128);
@@ -144,13 +167,14 @@ public class DecorTests
         for (int i = 0; i < set._CategoryIdx.Count; i++)
             Core.Instance.decorManager.Build(0, set._CategoryIdx[i], set._OptionsIdx[i]);
 
-        Click("craftButton");
+        OpenCraft();
         Press("WCraft", "OnTabClick", "1");
         double coins = Data.totalCoins;
         Program.Press("decorCollectionTemplate(Clone)", "Claim");
         Assert.Equal(coins + 500, Data.totalCoins);
         PlayerHost.RunFrames(120);
         Press("WCraft", "OnButtonClick", "close");
+        Click("backDecorButton");
 
         Assert.True(Saved().claimedDecorCollection[0]);
     }
@@ -159,6 +183,7 @@ public class DecorTests
     public void DecorRaisesTheRoomLevelWhichUnlocksTheNextRoomToSwitchTo()
     {
         GameRun.ToDecorScene();
+        Data.dialogueShowed[12] = true;                      // the quest-and-shop tutorial opens the rooms
         Core.Instance.LoadScene(SceneID.DecorScene, null, null, true, false);
         Loaded();
         Data.playerLevel[0] = 11;                            // 30 short of level 12, as after ten level-ups
@@ -215,7 +240,8 @@ public class DecorTests
     [Fact]
     public void PackagesOpenForGemsAndTheFreeOneRefillsOnServerTime()
     {
-        GameRun.ToDecorScene();
+        Data.dialogueShowed[13] = true;                      // the crafting tutorial opens the chests
+        GameRun.ToDecorScene().UpdateAllButtons();
         TimeManager time = Core.Instance.timeManager;
         ServerTimeStatus status = time.serverStatus;
         time.serverStatus = ServerTimeStatus.Available;     // online: the time server answers
