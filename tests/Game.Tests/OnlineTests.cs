@@ -238,8 +238,11 @@ public class OnlineTests
     [Fact]
     public void WithNoTicketLeftAnAdGivesOneUntilTheDaysLimit()
     {
-        GameRun.ToDecorScene();
+        DecorSceneController decor = GameRun.ToDecorScene();
         int level = Data.currentLevelPlayed, tickets = Data.totalTickets;
+        bool seen = Data.dialogueShowed[14];
+        Data.dialogueShowed[14] = true;                                     // the tutorial that opens the mini-games
+        decor.UpdateAllButtons();
         Data.currentLevelPlayed = WrapperClass.ADS_STARTING_LEVEL;
         Data.totalTickets = 0;
         Data.lastTicketsTimeUpdated = DateTime.UtcNow;
@@ -267,6 +270,7 @@ public class OnlineTests
             Data.currentLevelPlayed = level;
             Data.totalTickets = tickets;
             Data.limitAdsBonusCounter[(int)AdsTarget.MinigameTicket] = 0;
+            Data.dialogueShowed[14] = seen;
             CloseWindows();
         }
     }
