@@ -42,6 +42,7 @@ public static class Scenes
                 (decor.packageButton, FeaturesID.Chest), (decor.achievementButton, FeaturesID.Achievement), (decor.observeButton, FeaturesID.ObserveMode) })
                 button.gameObject.AddComponent<FeaturesButtonController>().id = id;
             decor.decorShopManager.buyButtonImage.name = "BuyButton";
+            decor.decorShopManager.firstDecorateButtonGO.name = "Decor Category";   // the Wall Lamp's, the first; its copies are numbered
             ScrollContainer wheel = decor.decorShopManager.scrollContainer;
             wheel.unitPos = new Vector2(0, 100);
             for (int i = 0; i < 3; i++)

@@ -31,7 +31,7 @@ public class DecorTests : IDisposable
     // A decor category's button in the shop (category 0 is the first one).
     static string Category(int i)
     {
-        return "DecorSceneController/decorShopManager/" + (i == 0 ? "firstDecorateButtonGO" : "Decor Category Button " + (i + 1)) + "/Item";
+        return "DecorSceneController/decorShopManager/" + (i == 0 ? "Decor Category" : "Decor Category Button " + (i + 1)) + "/Item";
     }
 
     static PlayerData Saved()
