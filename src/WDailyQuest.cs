@@ -76,6 +76,9 @@ public class WDailyQuest : MonoBehaviour {
 	}
 	
 	void Start () {
+		// Row arrays are sized once, and UpdateView fills one slot per shown quest.
+		dQuestRowAr = new Google2u.DailyQuestRow[DailyQuestManager.QUEST_TO_SHOW];
+		dFQuestRowAr = new Google2u.FirstDailyQuestRow[DailyQuestManager.QUEST_TO_SHOW];
 		bool questAvailable = Google2u.QuestData.Instance.Rows.Find(x => x._RoomIdx == SaveManager.playerData.currentRoom) != null;
 		//if quest in the current room is not available, or tutorial is not yet done, show daily quest
 		if(!questAvailable || (!SaveManager.playerData.dialogueShowed[17] && Singleton<Core>.Instance.dialogueManager.currentDialogueId != 17)){
@@ -86,9 +89,6 @@ public class WDailyQuest : MonoBehaviour {
 			currentTab = 1;
 		}
 		windowTitleText.text = Utilities.ToTitleCase(Utilities.PascalCaseToSnakeCase(((RoomID)SaveManager.playerData.currentRoom).ToString()).Replace("_", " ")) + " Quest";
-		// Row arrays are sized once, and UpdateView fills one slot per shown quest.
-		dQuestRowAr = new Google2u.DailyQuestRow[DailyQuestManager.QUEST_TO_SHOW];
-		dFQuestRowAr = new Google2u.FirstDailyQuestRow[DailyQuestManager.QUEST_TO_SHOW];
 		UpdateView();
 	}
 			
