@@ -449,8 +449,11 @@ public enum ItemCollectionID {
 	MelamineResin
 }
 
-// No event item is named by the data here.
+// The drop items of the offline test events (DecorScene/Event/OrigamingAnniversaryEventTest),
+// named as their item_drop_sprite in PascalCase.
 public enum EventItemID {
+	AnniversaryCake,
+	PartyBalloon
 }
 
 // Indexes LimitedItemManager.limitedItemTypes and limitTotal: 0-1 daily, 2-4 monthly.
