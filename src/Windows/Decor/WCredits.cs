@@ -105,6 +105,7 @@ namespace Windows.Decor
 						// The chosen event is moved to run from today's UTC midnight for one day.
 						WEvent.gameEvent.startDate = DateTime.UtcNow.Date;
 						WEvent.gameEvent.endDate = WEvent.gameEvent.startDate.AddDays(1);
+						WEvent.SetEventData();
 					}
 				}
 			}
