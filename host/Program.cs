@@ -10,8 +10,8 @@
 // press:WPackages:OnButtonClicked:close; a dialogue's button:
 // press:DialogueManager:OnButtonClick:button1), type:NAME:TEXT, TEXT typed into the input field
 // or text named NAME (OBJECT/CHILD: the child of the object named OBJECT), look:NAME, which logs
-// what the screen shows of the objects under NAME (each one's name, sprite and own children, e.g.
-// a hint's glow), level:N, which sets the saved level counter to N as the game's save holds it,
+// what the screen shows of the objects under NAME (each one's name, sprite and own children with
+// their images), level:N, which sets the saved level counter to N as the game's save holds it,
 // to start at a later level of the sequence, pause or resume, the app sent to the background and
 // back, or time:UTC, the network time server answering with that time (e.g.
 // time:2030-01-01T09:00; offline here nothing answers). A step "-" reads the next steps from
@@ -118,7 +118,7 @@ public static class Program
         {
             SpriteRenderer shown = child.GetComponent<SpriteRenderer>();
             string look = child.name + (shown != null && shown.sprite != null ? "=" + shown.sprite.name : "");
-            foreach (Transform part in child) look += "+" + part.name;
+            foreach (Transform part in child) look += "+" + part.name + (part.GetComponents<Image>() is [Image image] && image.sprite != null ? "=" + image.sprite.name : "");
             seen.Add(look);
         }
         Debug.Log("Host: look " + name + ": " + string.Join(" ", seen));

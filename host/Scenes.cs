@@ -69,8 +69,8 @@ public static class Scenes
     // package's row (its buy button holds the price), the opened package's reward slots (six and the bonus), the craft window's two tabs (craft, decor
     // collection) and a craft tile's slots for a recipe's four materials; the shop's three tabs and
     // its item row, the daily login's five days, the daily quests' two quests, the
-    // special offers, the sale windows' three bundles, an achievement's three stars and the
-    // achievement teaser's two slots.
+    // special offers, the sale windows' three bundles, an achievement's three stars, the event
+    // window's two prize slots and the achievement teaser's two slots.
     static void Prefab(string path, GameObject prefab)
     {
         if (path == "AllScene/Coins Panel") prefab.AddComponent<CoinsPanelController>().type = GlobalPanelType.Coin;
@@ -128,6 +128,8 @@ public static class Scenes
             AchievementItemController row = prefab.GetComponent<WAchievement>().itemTemplate;
             for (int i = 0; i < 3; i++) row.starList.Add(row.transform.Find("Star " + i).GetComponent<Image>());
         }
+        if (path == "Windows/Decor/WEvent")
+            for (int i = 0; i < 2; i++) prefab.GetComponent<WEvent>().prizeGOs.Add(prefab.transform.Find("Prize " + i).gameObject);
         if (path == "AllScene/AchievementTeaser")
         {
             AchievementTeaserController teaser = prefab.AddComponent<AchievementTeaserController>();
