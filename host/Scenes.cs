@@ -92,8 +92,8 @@ public static class Scenes
     // collection, by their names) and a craft tile's slots for a recipe's four materials; the mini-game
     // window's play button by its name; the shop's three tabs and
     // its item row, the daily login's five days, the daily quests' two quests, the
-    // special offers, the sale windows' three bundles, an achievement's three stars and the
-    // achievement teaser's two slots.
+    // special offers, the sale windows' three bundles, an achievement's three stars, the event
+    // window's two prize slots and the achievement teaser's two slots.
     static void Prefab(string path, GameObject prefab)
     {
         if (path == "AllScene/Coins Panel") prefab.AddComponent<CoinsPanelController>().type = GlobalPanelType.Coin;
@@ -152,6 +152,8 @@ public static class Scenes
             AchievementItemController row = prefab.GetComponent<WAchievement>().itemTemplate;
             for (int i = 0; i < 3; i++) row.starList.Add(row.transform.Find("Star " + i).GetComponent<Image>());
         }
+        if (path == "Windows/Decor/WEvent")
+            for (int i = 0; i < 2; i++) prefab.GetComponent<WEvent>().prizeGOs.Add(prefab.transform.Find("Prize " + i).gameObject);
         if (path == "AllScene/AchievementTeaser")
         {
             AchievementTeaserController teaser = prefab.AddComponent<AchievementTeaserController>();
