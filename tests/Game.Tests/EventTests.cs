@@ -127,7 +127,7 @@ public class EventTests : IDisposable
         Program.Tap("Loading Screen");
         var ho = GameObject.FindGameObjectWithTag("GameController").GetComponent<HiddenObjectSceneController>();
         Assert.True(PlayerHost.RunUntil(() => Core.Instance.loadingController.IsDoneTweenOut && ho.customers.Count > 0 && ho.customers.All(c => c.active), 600));
-        Assert.Equal("Reading Room_1", ho.hoSystem.currentSceneName);   // the event's first room
+        Assert.Equal("Backyard", ho.hoSystem.currentSceneName);   // the event's first room
         foreach (string item in ho.customers.SelectMany(c => c.itemsWanted).ToList()) { Program.Tap(item); PlayerHost.RunFrames(60); }
         Assert.True(PlayerHost.RunUntil(() => Window == "WLevelComplete", 600));
         Press("WLevelComplete", "OnButtonClick", "decor");
