@@ -449,7 +449,7 @@ public enum ItemCollectionID {
 	MelamineResin
 }
 
-// The drop items of the offline test events (DecorScene/Event/OrigamingAnniversaryEventTest),
+// The drop items of the offline test events (the file that the credits' five taps load),
 // named as their item_drop_sprite in PascalCase.
 public enum EventItemID {
 	AnniversaryCake,
