@@ -7,22 +7,12 @@ namespace Lean.Localization
 {
 	/// <summary>
 	/// Holds every phrase's text per language. A loader adds them with AddTranslation and then
-	/// calls UpdateTranslations. The current language is the first one added until it is set.
+	/// calls UpdateTranslations. The current language is the first one added.
 	/// </summary>
 	public class LeanLocalization : MonoBehaviour
 	{
 		static readonly Dictionary<string, Dictionary<string, string>> phrases = new Dictionary<string, Dictionary<string, string>>();
 		static string currentLanguage;
-
-		public static string CurrentLanguage
-		{
-			get { return currentLanguage; }
-			set
-			{
-				currentLanguage = value;
-				UpdateTranslations();
-			}
-		}
 
 		public static void AddTranslation(string language, string phraseName, string text)
 		{
@@ -34,15 +24,15 @@ namespace Lean.Localization
 			translations[language] = text;
 		}
 
-		/// <summary>The phrase's text in the current language, or the fallback where there is none.</summary>
-		public static string GetTranslationText(string phraseName, string fallback = null)
+		/// <summary>The phrase's text in the current language.</summary>
+		public static string GetTranslationText(string phraseName)
 		{
 			Dictionary<string, string> translations;
 			string text;
 			if (phraseName != null && currentLanguage != null && phrases.TryGetValue(phraseName, out translations) && translations.TryGetValue(currentLanguage, out text))
 				return text;
 			// The phrases are set in the game's scenes, which are not here: a missing phrase shows its name.
-			return fallback ?? phraseName;
+			return phraseName;
 		}
 
 		/// <summary>Shows the current texts on every enabled localized text.</summary>
@@ -53,7 +43,7 @@ namespace Lean.Localization
 		}
 	}
 
-	/// <summary>Shows its phrase on the TextMesh Pro text of its object; a phrase with no text leaves the text as it is.</summary>
+	/// <summary>Shows its phrase on the TextMesh Pro text of its object; with no phrase name it leaves the text as it is.</summary>
 	public class LeanLocalizedTextMeshPro : MonoBehaviour
 	{
 		internal static readonly List<LeanLocalizedTextMeshPro> Enabled = new List<LeanLocalizedTextMeshPro>();
