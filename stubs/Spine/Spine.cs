@@ -7,9 +7,6 @@ namespace Spine
 {
 	public class Attachment
 	{
-		public string Name { get; private set; }
-
-		public Attachment(string name) { Name = name; }
 	}
 
 	public class Slot
@@ -59,12 +56,12 @@ namespace Spine.Unity
 		{
 		}
 
-		/// <summary>The attachment named by the last part of a "slot/attachment" path; null for an empty path.</summary>
+		/// <summary>The attachment at a "slot/attachment" path; null for an empty path.</summary>
 		public static Attachment GetAttachment(string attachmentPath, SkeletonDataAsset skeletonDataAsset)
 		{
 			if (string.IsNullOrEmpty(attachmentPath))
 				return null;
-			return new Attachment(attachmentPath.Substring(attachmentPath.LastIndexOf('/') + 1));
+			return new Attachment();
 		}
 	}
 }
