@@ -56,7 +56,6 @@ namespace TMPro
 
 	public class TMP_TextInfo
 	{
-		public int characterCount;
 		public int lineCount;
 		public int pageCount;
 		public int materialCount;
@@ -99,10 +98,7 @@ namespace TMPro
 					vertexCounts[info.materialReferenceIndex] += 4;
 					line.visibleCharacterCount++;
 				}
-				if (line.characterCount == 0)
-					line.firstCharacterIndex = chars.Count;
 				line.lastCharacterIndex = chars.Count;
-				line.characterCount++;
 				chars.Add(info);
 				x += advance;
 				if (c == '\n' && element == TMP_TextElementType.Character)
@@ -116,12 +112,11 @@ namespace TMPro
 			if (text.Length > 0)
 				lines.Add(line);
 
-			characterCount = chars.Count;
 			characterInfo = chars.ToArray();
 			lineCount = lines.Count;
 			lineInfo = lines.ToArray();
 			pageCount = 1;
-			pageInfo = new[] { new TMP_PageInfo { lastCharacterIndex = characterCount - 1 } };
+			pageInfo = new[] { new TMP_PageInfo { lastCharacterIndex = chars.Count - 1 } };
 			materialCount = vertexCounts[1] > 0 ? 2 : 1;
 			meshInfo = new TMP_MeshInfo[materialCount];
 			for (int m = 0; m < materialCount; m++)
@@ -157,7 +152,6 @@ namespace TMPro
 
 	public struct TMP_LineInfo
 	{
-		public int characterCount;
 		public int visibleCharacterCount;
 		public int firstCharacterIndex;
 		public int lastCharacterIndex;
