@@ -10,27 +10,21 @@ namespace DG.Tweening.Plugins
 		const int Steps = 10;
 
 		/// <summary>
-		/// A path from a start point through the way points, as a line of short pieces (a
-		/// Catmull-Rom curve is cut into Steps pieces per way point); At(t) is the point at the
-		/// share t of its length.
+		/// A Catmull-Rom path from a start point through the way points, as a line of short pieces
+		/// (Steps pieces per way point); At(t) is the point at the share t of its length.
 		/// </summary>
 		internal sealed class Path
 		{
 			readonly List<Vector3> points = new List<Vector3>();
 			readonly List<float> lengths = new List<float>();
 
-			internal Path(Vector3 start, Vector3[] wayPoints, PathType type)
+			internal Path(Vector3 start, Vector3[] wayPoints)
 			{
 				List<Vector3> nodes = new List<Vector3> { start };
 				nodes.AddRange(wayPoints);
 				points.Add(start);
 				for (int i = 1; i < nodes.Count; i++)
 				{
-					if (type == PathType.Linear)
-					{
-						points.Add(nodes[i]);
-						continue;
-					}
 					Vector3 p0 = nodes[Math.Max(i - 2, 0)], p1 = nodes[i - 1], p2 = nodes[i], p3 = nodes[Math.Min(i + 1, nodes.Count - 1)];
 					for (int s = 1; s <= Steps; s++)
 					{

@@ -100,13 +100,13 @@ namespace DG.Tweening
 			return tween;
 		}
 
-		/// <summary>Moves through the way points, from the position the target has when the tween starts.</summary>
-		public static Tweener DOPath(this Transform target, Vector3[] path, float duration, PathType pathType = PathType.Linear, PathMode pathMode = PathMode.Full3D)
+		/// <summary>Moves along a Catmull-Rom curve (the only path type the game asks for) through the way points, from the position the target has when the tween starts.</summary>
+		public static Tweener DOPath(this Transform target, Vector3[] path, float duration, PathType pathType, PathMode pathMode = PathMode.Full3D)
 		{
 			PathPlugin.Path line = null;
 			return Make(target, () =>
 			{
-				line = new PathPlugin.Path(target.position, path, pathType);
+				line = new PathPlugin.Path(target.position, path);
 				return 0f;
 			}, t => target.position = line.At(t), 1f, duration, Lerp);
 		}

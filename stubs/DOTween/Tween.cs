@@ -10,7 +10,7 @@ namespace DG.Tweening
 	public enum Ease { Linear, InSine, OutSine, InQuad, OutQuad, InQuart, InExpo, OutExpo, InBack, OutBack, OutBounce, OutFlash }
 	public enum LoopType { Restart, Yoyo }
 	public enum RotateMode { Fast, FastBeyond360 }
-	public enum PathType { Linear, CatmullRom }
+	public enum PathType { CatmullRom }
 	public enum PathMode { Full3D }
 
 	/// <summary>
