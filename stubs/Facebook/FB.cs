@@ -133,7 +133,7 @@ namespace Facebook.Unity
 
 		public static void LogInWithPublishPermissions(IEnumerable<string> permissions = null, Action<ILoginResult> callback = null)
 		{
-			LogIn(permissions ?? new string[0], callback);
+			LogIn(permissions, callback);
 		}
 
 		// The user accepts: the permissions asked for are added to those already given.
