@@ -20,7 +20,6 @@ namespace PlayFab
 
 	public enum PlayFabErrorCode
 	{
-		Unknown,
 		AccountNotFound,
 		AccountAlreadyLinked,
 		LinkedAccountAlreadyClaimed,
