@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using UnityEngine;
 
 namespace Google2u
 {
@@ -10,40 +9,8 @@ namespace Google2u
 	/// the amount ("Glass:3" and "0:3"); crafting an option already owned pays the reward instead.
 	/// The first recipe is the one the crafting tutorial makes (Wall Lamp #8).
 	/// </summary>
-	public sealed class Craft : IGoogle2uDB
+	public sealed class Craft
 	{
-		// The value of each member is its index in Rows.
-		public enum rowIds
-		{
-			row1, row2, row3, row4, row5, row6, row7, row8, row9, row10,
-			row11, row12, row13, row14, row15, row16, row17, row18, row19, row20,
-			row21, row22, row23, row24, row25, row26, row27, row28, row29, row30,
-			row31, row32, row33, row34, row35, row36, row37, row38, row39, row40,
-			row41, row42, row43, row44, row45, row46, row47, row48, row49, row50,
-			row51, row52, row53, row54, row55, row56, row57, row58, row59, row60,
-			row61, row62, row63, row64, row65, row66, row67, row68, row69, row70,
-			row71, row72, row73, row74, row75, row76, row77, row78, row79, row80,
-			row81, row82, row83, row84, row85, row86, row87, row88, row89, row90,
-			row91, row92, row93, row94, row95, row96, row97, row98, row99, row100,
-			row101, row102, row103, row104, row105, row106, row107, row108, row109, row110,
-			row111, row112, row113, row114, row115, row116, row117
-		}
-
-		public string[] rowNames = {
-			"row1", "row2", "row3", "row4", "row5", "row6", "row7", "row8", "row9", "row10",
-			"row11", "row12", "row13", "row14", "row15", "row16", "row17", "row18", "row19", "row20",
-			"row21", "row22", "row23", "row24", "row25", "row26", "row27", "row28", "row29", "row30",
-			"row31", "row32", "row33", "row34", "row35", "row36", "row37", "row38", "row39", "row40",
-			"row41", "row42", "row43", "row44", "row45", "row46", "row47", "row48", "row49", "row50",
-			"row51", "row52", "row53", "row54", "row55", "row56", "row57", "row58", "row59", "row60",
-			"row61", "row62", "row63", "row64", "row65", "row66", "row67", "row68", "row69", "row70",
-			"row71", "row72", "row73", "row74", "row75", "row76", "row77", "row78", "row79", "row80",
-			"row81", "row82", "row83", "row84", "row85", "row86", "row87", "row88", "row89", "row90",
-			"row91", "row92", "row93", "row94", "row95", "row96", "row97", "row98", "row99", "row100",
-			"row101", "row102", "row103", "row104", "row105", "row106", "row107", "row108", "row109", "row110",
-			"row111", "row112", "row113", "row114", "row115", "row116", "row117"
-		};
-
 		public List<CraftRow> Rows = new List<CraftRow>();
 
 		private Craft()
@@ -183,46 +150,6 @@ namespace Google2u
 			}
 
 			internal static readonly Craft instance = new Craft();
-		}
-
-		public IGoogle2uRow GetGenRow(string in_RowString)
-		{
-			return GetRow(in_RowString);
-		}
-
-		public IGoogle2uRow GetGenRow(rowIds in_RowID)
-		{
-			return GetRow(in_RowID);
-		}
-
-		public CraftRow GetRow(rowIds in_RowID)
-		{
-			CraftRow row = null;
-			try
-			{
-				row = Rows[(int)in_RowID];
-			}
-			catch (ArgumentOutOfRangeException e)
-			{
-				Debug.LogError(in_RowID + " not found: " + e.Message);
-			}
-			return row;
-		}
-
-		public CraftRow GetRow(string in_RowString)
-		{
-			CraftRow row = null;
-			try
-			{
-				// Enum.Parse is case-sensitive; an unknown name, null or a number past the last row
-				// is logged and gives null.
-				row = Rows[(int)Enum.Parse(typeof(rowIds), in_RowString)];
-			}
-			catch (ArgumentException)
-			{
-				Debug.LogError(in_RowString + " is not a member of the rowIds enumeration.");
-			}
-			return row;
 		}
 	}
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using UnityEngine;
 
 namespace Google2u
 {
@@ -9,7 +8,7 @@ namespace Google2u
 	/// type"). _Decors names the pieces and tells the sets apart.
 	/// </summary>
 	[Serializable]
-	public class DecorCollectionRow : IGoogle2uRow
+	public class DecorCollectionRow
 	{
 		public int _RoomIdx;
 		public string _Name;
@@ -32,44 +31,6 @@ namespace Google2u
 			_OptionsIdx = RowParse.IntList(__OptionsIdx, "OptionsIdx");
 			_Prize = __Prize.Trim();
 		}
-
-		public int Length
-		{
-			get { return 6; }
-		}
-
-		public string this[int i]
-		{
-			get { return GetStringDataByIndex(i); }
-		}
-
-		public string GetStringDataByIndex(int index)
-		{
-			switch (index)
-			{
-			case 0: return _RoomIdx.ToString();
-			case 1: return _Name;
-			case 2: return _Decors;
-			case 3: return _CategoryIdx.ToString();
-			case 4: return _OptionsIdx.ToString();
-			case 5: return _Prize;
-			}
-			return string.Empty;
-		}
-
-		public string GetStringData(string colID)
-		{
-			switch (colID)
-			{
-			case "RoomIdx": return GetStringDataByIndex(0);
-			case "Name": return GetStringDataByIndex(1);
-			case "Decors": return GetStringDataByIndex(2);
-			case "CategoryIdx": return GetStringDataByIndex(3);
-			case "OptionsIdx": return GetStringDataByIndex(4);
-			case "Prize": return GetStringDataByIndex(5);
-			}
-			return string.Empty;
-		}
 	}
 
 	/// <summary>
@@ -77,18 +38,8 @@ namespace Google2u
 	/// find a room's rows by counting the rows of the rooms before it, and
 	/// playerData.claimedDecorCollection is indexed by row.
 	/// </summary>
-	public sealed class DecorCollection : IGoogle2uDB
+	public sealed class DecorCollection
 	{
-		// The value of each member is its index in Rows.
-		public enum rowIds
-		{
-			row1, row2, row3, row4, row5, row6, row7
-		}
-
-		public string[] rowNames = {
-			"row1", "row2", "row3", "row4", "row5", "row6", "row7"
-		};
-
 		public List<DecorCollectionRow> Rows = new List<DecorCollectionRow>();
 
 		private DecorCollection()
@@ -118,46 +69,6 @@ namespace Google2u
 			}
 
 			internal static readonly DecorCollection instance = new DecorCollection();
-		}
-
-		public IGoogle2uRow GetGenRow(string in_RowString)
-		{
-			return GetRow(in_RowString);
-		}
-
-		public IGoogle2uRow GetGenRow(rowIds in_RowID)
-		{
-			return GetRow(in_RowID);
-		}
-
-		public DecorCollectionRow GetRow(rowIds in_RowID)
-		{
-			DecorCollectionRow row = null;
-			try
-			{
-				row = Rows[(int)in_RowID];
-			}
-			catch (ArgumentOutOfRangeException e)
-			{
-				Debug.LogError(in_RowID + " not found: " + e.Message);
-			}
-			return row;
-		}
-
-		public DecorCollectionRow GetRow(string in_RowString)
-		{
-			DecorCollectionRow row = null;
-			try
-			{
-				// Enum.Parse is case-sensitive; an unknown name, null or a number past the last row
-				// is logged and gives null.
-				row = Rows[(int)Enum.Parse(typeof(rowIds), in_RowString)];
-			}
-			catch (ArgumentException)
-			{
-				Debug.LogError(in_RowString + " is not a member of the rowIds enumeration.");
-			}
-			return row;
 		}
 	}
 }
