@@ -15,19 +15,8 @@ public class LeanLocalizationLoaderTweaked : MonoBehaviour
     public string NewLine = "\\n";
     public string Comment = " // ";
 
-    /// <summary>
-    /// A loader placed on the LeanLocalization prefab with its source set loads it at once.
-    /// </summary>
-    void Start()
-    {
-        LoadFromSource();
-    }
-
     public void LoadFromSource()
     {
-        if (Source == null || string.IsNullOrEmpty(SourceLanguage))
-            return;
-
         string[] lines = Source.text.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
         foreach (string rawLine in lines)
         {

@@ -73,9 +73,4 @@ public class SpecialOfferButtonController : MonoBehaviour
             img.enabled = show;
         }
     }
-
-    public void OnClick()
-    {
-        Core.Instance.windowManager.ShowWindow("Decor/WSpecialOffer");
-    }
 }

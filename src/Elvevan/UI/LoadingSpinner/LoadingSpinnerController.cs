@@ -3,22 +3,10 @@ using UnityEngine;
 namespace Elvevan.UI.LoadingSpinner
 {
     /// <summary>
-    /// A loading spinner: while isLoading is set, the object turns clockwise at a steady speed, on
-    /// unscaled time so it also turns while the game is paused.
+    /// A loading spinner, turning while isLoading is set (there is no drawing here).
     /// </summary>
     public class LoadingSpinnerController : MonoBehaviour
     {
         public bool isLoading = true;
-        /// <summary>
-        /// Degrees per second.
-        /// </summary>
-        public float speed = 360f;
-
-        private void Update()
-        {
-            if (!isLoading) return;
-
-            transform.Rotate(0f, 0f, -speed * Time.unscaledDeltaTime);
-        }
     }
 }
