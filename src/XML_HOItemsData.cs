@@ -15,17 +15,25 @@ public class XML_HOItemsData
 
     public static XML_HOItemsData Load(string path)
     {
+        return Load<XML_HOItemsData>(path);
+    }
+
+    /// <summary>
+    /// Reads Resources/path as a T; null, with an error logged, when there is no file.
+    /// </summary>
+    public static T Load<T>(string path) where T : class
+    {
         TextAsset textAsset = Resources.Load<TextAsset>(path);
         if (textAsset == null)
         {
-            Debug.LogError("XML_HOItemsData.Load() : no file at Resources/" + path);
+            Debug.LogError(typeof(T).Name + ".Load() : no file at Resources/" + path);
             return null;
         }
 
-        XmlSerializer serializer = new XmlSerializer(typeof(XML_HOItemsData));
+        XmlSerializer serializer = new XmlSerializer(typeof(T));
         using (StringReader reader = new StringReader(textAsset.text))
         {
-            return (XML_HOItemsData)serializer.Deserialize(reader);
+            return (T)serializer.Deserialize(reader);
         }
     }
 }
