@@ -36,7 +36,9 @@ public class OverlayMenuController : MonoBehaviour
         {
             case "play":
                 if (!SaveManager.playerData.nameChangeOffered)
-                    Core.Instance.windowManager.ShowWindow("AllScene/WChangeName");
+                    // WChangeName calls its handler once closed; the WConnectInfo it opens then goes
+                    // on, so the handler has nothing left to do.
+                    Core.Instance.windowManager.ShowWindow("AllScene/WChangeName").GetComponent<WChangeName>().OnChangeNameHandler = delegate { };
                 else
                     CloseMenu();
                 break;

@@ -67,7 +67,7 @@ public class WChangeName : MonoBehaviour
 		// The window is closed before the handler is called.
 		GetComponent<WindowController>().CloseWindow();
 
-        OnChangeNameHandler?.Invoke();
+        OnChangeNameHandler();
 	}
 
 	public void OnTextChanged()
