@@ -24,8 +24,4 @@ public class CoinsPanelController : GlobalPanelController {
         UpdateValueToActualTotalValue();
         OnCompleteUpdateValue();
     }
-
-    public void OnTappedAdd() {
-        Singleton<Core>.Instance.coinsManager.ShowBuyShop();
-    }
 }
