@@ -44,9 +44,6 @@ namespace UnityEngine
 			return go;
 		}
 
-		// True for objects that stand for content we do not have (see DESIGN.md).
-		public bool IsPlaceholder { get { return isPlaceholder; } }
-
 		public Transform transform { get { return tr; } }
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active; } }
@@ -84,8 +81,7 @@ namespace UnityEngine
 				return tr;
 			}
 			foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (var need in new[] { req.m_Type0, req.m_Type1 })
-					if (need != null && GetComponentRaw(need) == null) AddComponent(need);
+				if (GetComponentRaw(req.m_Type0) == null) AddComponent(req.m_Type0);
 			Component.constructingFor = this;
 			var c = (Component)Activator.CreateInstance(type, true);
 			Component.constructingFor = null;
@@ -187,7 +183,6 @@ namespace UnityEngine
 
 		// Messages -----------------------------------------------------------------------------
 
-		public void SendMessage(string methodName) { Send(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { Send(methodName, value, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, SendMessageOptions options) { Send(methodName, null, options); }
 

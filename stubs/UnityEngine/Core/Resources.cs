@@ -12,7 +12,6 @@ namespace UnityEngine
 		byte[] data = new byte[0];
 
 		public TextAsset() { }
-		public TextAsset(string text) { data = Encoding.UTF8.GetBytes(text ?? ""); }
 		internal TextAsset(string name, byte[] data) { this.name = name; this.data = data; }
 
 		public string text { get { return Encoding.UTF8.GetString(data); } }

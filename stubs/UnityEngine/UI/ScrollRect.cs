@@ -15,13 +15,13 @@ namespace UnityEngine.UI
 		// A scroll view of content we do not have (a placeholder) has Unity's usual Viewport/Content children.
 		public RectTransform content
 		{
-			get { if (m_Content == null && gameObject.IsPlaceholder) m_Content = Blank("Viewport/Content"); return m_Content; }
+			get { if (m_Content == null && gameObject.isPlaceholder) m_Content = Blank("Viewport/Content"); return m_Content; }
 			set { m_Content = value; }
 		}
 
 		public RectTransform viewport
 		{
-			get { if (m_Viewport == null && gameObject.IsPlaceholder) m_Viewport = Blank("Viewport"); return m_Viewport; }
+			get { if (m_Viewport == null && gameObject.isPlaceholder) m_Viewport = Blank("Viewport"); return m_Viewport; }
 			set { m_Viewport = value; }
 		}
 

@@ -16,7 +16,7 @@ namespace UnityEngine.UI
 		// its object, as Unity's editor sets it up.
 		public Graphic targetGraphic
 		{
-			get { if (m_TargetGraphic == null && gameObject.IsPlaceholder) m_TargetGraphic = GetComponent<Image>(); return m_TargetGraphic; }
+			get { if (m_TargetGraphic == null && gameObject.isPlaceholder) m_TargetGraphic = GetComponent<Image>(); return m_TargetGraphic; }
 			set { m_TargetGraphic = value; }
 		}
 
