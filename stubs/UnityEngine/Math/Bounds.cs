@@ -1,18 +1,16 @@
 // Stand-in for Unity's engine (UnityEngine): an axis-aligned box from a centre and a size.
-using System;
-
 namespace UnityEngine
 {
-	public struct Bounds : IEquatable<Bounds>
+	public struct Bounds
 	{
 		Vector3 m_Center;
 		Vector3 m_Extents;
 
 		public Bounds(Vector3 center, Vector3 size) { m_Center = center; m_Extents = size * 0.5f; }
 
-		public Vector3 center { get { return m_Center; } set { m_Center = value; } }
-		public Vector3 size { get { return m_Extents * 2f; } set { m_Extents = value * 0.5f; } }
-		public Vector3 extents { get { return m_Extents; } set { m_Extents = value; } }
+		public Vector3 center { get { return m_Center; } }
+		public Vector3 size { get { return m_Extents * 2f; } }
+		public Vector3 extents { get { return m_Extents; } }
 		public Vector3 min { get { return m_Center - m_Extents; } set { SetMinMax(value, max); } }
 		public Vector3 max { get { return m_Center + m_Extents; } set { SetMinMax(min, value); } }
 
@@ -29,12 +27,5 @@ namespace UnityEngine
 			Vector3 lo = min, hi = max, olo = other.min, ohi = other.max;
 			return lo.x <= ohi.x && hi.x >= olo.x && lo.y <= ohi.y && hi.y >= olo.y && lo.z <= ohi.z && hi.z >= olo.z;
 		}
-
-		public static bool operator ==(Bounds a, Bounds b) => a.Equals(b);
-		public static bool operator !=(Bounds a, Bounds b) => !a.Equals(b);
-		public bool Equals(Bounds o) => m_Center.Equals(o.m_Center) && m_Extents.Equals(o.m_Extents);
-		public override bool Equals(object obj) => obj is Bounds b && Equals(b);
-		public override int GetHashCode() => HashCode.Combine(m_Center, m_Extents);
-		public override string ToString() => "Center: " + m_Center + ", Extents: " + m_Extents;
 	}
 }

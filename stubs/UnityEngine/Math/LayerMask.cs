@@ -19,7 +19,6 @@ namespace UnityEngine
 
 		public static int NameToLayer(string layerName) => Array.IndexOf(names, layerName);
 
-		public static implicit operator int(LayerMask mask) => mask.value;
 		public static implicit operator LayerMask(int value) => new LayerMask { value = value };
 	}
 }

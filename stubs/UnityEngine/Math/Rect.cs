@@ -3,7 +3,7 @@ using System;
 
 namespace UnityEngine
 {
-	public struct Rect : IEquatable<Rect>
+	public struct Rect
 	{
 		public float x;
 		public float y;
@@ -12,7 +12,7 @@ namespace UnityEngine
 
 		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
 
-		public Vector2 size { get { return new Vector2(width, height); } set { width = value.x; height = value.y; } }
+		public Vector2 size { get { return new Vector2(width, height); } }
 		public float xMin => Math.Min(x, x + width);
 		public float xMax => Math.Max(x, x + width);
 		public float yMin => Math.Min(y, y + height);
@@ -20,12 +20,5 @@ namespace UnityEngine
 
 		public bool Contains(Vector2 point) => point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
 		public bool Overlaps(Rect other) => other.xMax > xMin && other.xMin < xMax && other.yMax > yMin && other.yMin < yMax;
-
-		public static bool operator ==(Rect a, Rect b) => a.Equals(b);
-		public static bool operator !=(Rect a, Rect b) => !a.Equals(b);
-		public bool Equals(Rect o) => x.Equals(o.x) && y.Equals(o.y) && width.Equals(o.width) && height.Equals(o.height);
-		public override bool Equals(object obj) => obj is Rect r && Equals(r);
-		public override int GetHashCode() => HashCode.Combine(x, y, width, height);
-		public override string ToString() => string.Format(System.Globalization.CultureInfo.InvariantCulture, "(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", x, y, width, height);
 	}
 }
