@@ -57,7 +57,6 @@ namespace UnityEngine
 				return true;
 			}
 		}
-		public string tag { get { return tagName; } set { tagName = value ?? "Untagged"; } }
 		public int layer { get { return layerValue; } set { layerValue = value; } }
 
 		public void SetActive(bool value)

@@ -35,7 +35,7 @@ namespace UnityEngine
 		{
 			var go = GameObject.NewPlaceholder(name, null);
 			go.isSceneRoot = true;
-			if (tag != null) go.tag = tag;
+			if (tag != null) go.tagName = tag;
 			go.active = false;
 			go.isPlaceholder = false;
 			foreach (var t in components) go.AddComponent(t);

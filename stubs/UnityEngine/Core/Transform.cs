@@ -32,7 +32,7 @@ namespace UnityEngine
 		}
 
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return m_LocalRotation.eulerAngles; } set { m_LocalRotation = Quaternion.Euler(value); } }
+		public Vector3 localEulerAngles { get { return m_LocalRotation.eulerAngles; } }
 
 		public Vector3 lossyScale
 		{
@@ -64,7 +64,7 @@ namespace UnityEngine
 
 		// Hierarchy ----------------------------------------------------------------------------
 
-		public Transform parent { get { return parentTr; } set { SetParent(value, true); } }
+		public Transform parent { get { return parentTr; } }
 
 		public Transform root
 		{

@@ -1,20 +1,18 @@
-// Stand-in for Unity's engine (UnityEngine.EventSystems): the data handed to UI event handlers and the handler interfaces.
+// Stand-in for Unity's engine (UnityEngine.EventSystems): the UI event handler interfaces and their data; there is no
+// pointer or selection here, so no handler is called.
 namespace UnityEngine.EventSystems
 {
 	public class BaseEventData
 	{
-		public BaseEventData(EventSystem eventSystem) { }
 	}
 
 	public class PointerEventData : BaseEventData
 	{
-		public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
 		public Vector2 position { get; set; }
 		public Vector2 delta { get; set; }
 	}
 
-	public interface IEventSystemHandler { }
-	public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
-	public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
-	public interface IDeselectHandler : IEventSystemHandler { void OnDeselect(BaseEventData eventData); }
+	public interface IBeginDragHandler { void OnBeginDrag(PointerEventData eventData); }
+	public interface IDragHandler { void OnDrag(PointerEventData eventData); }
+	public interface IDeselectHandler { void OnDeselect(BaseEventData eventData); }
 }

@@ -44,6 +44,5 @@ namespace UnityEngine
 
 	public class MissingReferenceException : Exception
 	{
-		public MissingReferenceException(string message) : base(message) { }
 	}
 }

@@ -16,13 +16,11 @@ namespace UnityEngine.UI
 		public RectTransform content
 		{
 			get { if (m_Content == null && gameObject.isPlaceholder) m_Content = Blank("Viewport/Content"); return m_Content; }
-			set { m_Content = value; }
 		}
 
 		public RectTransform viewport
 		{
 			get { if (m_Viewport == null && gameObject.isPlaceholder) m_Viewport = Blank("Viewport"); return m_Viewport; }
-			set { m_Viewport = value; }
 		}
 
 		RectTransform Blank(string path) { var t = transform.Find(path); return t == null ? null : t.gameObject.AddComponent<RectTransform>(); }

@@ -17,10 +17,9 @@ namespace UnityEngine.UI
 		public Graphic targetGraphic
 		{
 			get { if (m_TargetGraphic == null && gameObject.isPlaceholder) m_TargetGraphic = GetComponent<Image>(); return m_TargetGraphic; }
-			set { m_TargetGraphic = value; }
 		}
 
-		public Image image { get { return targetGraphic as Image; } set { targetGraphic = value; } }
+		public Image image { get { return targetGraphic as Image; } }
 	}
 
 	public class Button : Selectable
