@@ -4,10 +4,9 @@ using System;
 
 namespace UnityEngine.Networking
 {
-	public class UploadHandler : IDisposable
+	public class UploadHandler
 	{
 		public string contentType { get; set; }
-		public void Dispose() { }
 	}
 
 	public sealed class UploadHandlerRaw : UploadHandler
@@ -15,11 +14,10 @@ namespace UnityEngine.Networking
 		public UploadHandlerRaw(byte[] data) { }
 	}
 
-	public class DownloadHandler : IDisposable
+	public class DownloadHandler
 	{
 		// Nothing is ever received.
 		public string text { get { return ""; } }
-		public void Dispose() { }
 	}
 
 	public sealed class DownloadHandlerBuffer : DownloadHandler
