@@ -20,7 +20,7 @@ namespace UnityEngine
 
 	public static class Resources
 	{
-		static readonly string[] DataExtensions = { ".json", ".xml", ".txt", ".bytes", ".csv" };
+		static readonly string[] DataExtensions = { ".json", ".xml", ".txt", ".bytes" };
 		static readonly string[] ImageExtensions = { ".png", ".jpg", ".jpeg" };
 		static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
 
@@ -60,18 +60,12 @@ namespace UnityEngine
 
 		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 
-		// Without a type the asset's kind comes from the files, else from the path: a material under
-		// "Materials/", a TextMeshPro font named "... SDF", otherwise a prefab.
+		// Without a type the asset's kind comes from the path: a material under "Materials/", a
+		// TextMeshPro font named "... SDF", otherwise a prefab.
 		public static Object Load(string path)
 		{
-			if (FindFile(path, DataExtensions) != null) return Load(path, typeof(TextAsset));
-			if (FindFile(path, ImageExtensions) != null) return Load(path, typeof(Texture2D));
-			if (path.StartsWith("Materials/") || path.Contains("/Materials/")) return Load(path, typeof(Material));
-			if (path.EndsWith(" SDF"))
-			{
-				var font = typeof(Resources).Assembly.GetType("TMPro.TMP_FontAsset");
-				if (font != null) return Load(path, font);
-			}
+			if (path.StartsWith("Materials/")) return Load(path, typeof(Material));
+			if (path.EndsWith(" SDF")) return Load(path, typeof(TMPro.TMP_FontAsset));
 			return Load(path, typeof(GameObject));
 		}
 
