@@ -8,12 +8,8 @@ namespace UnityEngine
 {
 	public class Component : Object
 	{
-		[ThreadStatic] internal static GameObject constructingFor;
-
 		[NonSerialized] internal GameObject go;
 		[NonSerialized] internal bool filled;
-
-		public Component() { go = constructingFor; }
 
 		// A child that the component makes and removes itself, which a placeholder must not make.
 		internal virtual bool MakesChild(string name) { return false; }

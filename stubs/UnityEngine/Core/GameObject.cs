@@ -29,9 +29,7 @@ namespace UnityEngine
 			this.name = name;
 			isAsset = asset || (parent != null && parent.gameObject.isAsset);
 			sceneData = SceneManager.ActiveData;
-			Component.constructingFor = this;
-			tr = new Transform();
-			Component.constructingFor = null;
+			tr = new Transform { go = this };
 			components.Add(tr);
 			if (parent != null) tr.SetParent(parent, false);
 			if (!isAsset) PlayerLoop.RegisterObject(this);
@@ -81,9 +79,7 @@ namespace UnityEngine
 			}
 			foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
 				if (GetComponentRaw(req.m_Type0) == null) AddComponent(req.m_Type0);
-			Component.constructingFor = this;
 			var c = (Component)Activator.CreateInstance(type, true);
-			Component.constructingFor = null;
 			c.go = this;
 			components.Add(c);
 			Placeholders.Fill(c, isPlaceholder);
@@ -163,21 +159,29 @@ namespace UnityEngine
 		}
 
 		// This object and its descendants, depth first; inactive branches only when asked.
-		internal static IEnumerable<GameObject> Walk(GameObject root, bool includeInactive)
+		internal static List<GameObject> Walk(GameObject root, bool includeInactive)
 		{
-			if (root.destroyed || (!includeInactive && !root.activeInHierarchy)) yield break;
+			if (root.destroyed || (!includeInactive && !root.activeInHierarchy)) return new List<GameObject>();
+			return Branch(root, includeInactive);
+		}
+
+		// The same from an object whether it is active or not.
+		internal static List<GameObject> Branch(GameObject root, bool includeInactive)
+		{
+			var list = new List<GameObject>();
 			var stack = new Stack<Transform>();
 			stack.Push(root.tr);
 			while (stack.Count > 0)
 			{
 				var t = stack.Pop();
-				yield return t.gameObject;
+				list.Add(t.gameObject);
 				for (int i = t.children.Count - 1; i >= 0; i--)
 				{
 					var ch = t.children[i];
 					if (!ch.destroyed && (includeInactive || ch.gameObject.active)) stack.Push(ch);
 				}
 			}
+			return list;
 		}
 
 		// Messages -----------------------------------------------------------------------------
@@ -195,7 +199,7 @@ namespace UnityEngine
 		public void BroadcastMessage(string methodName)
 		{
 			bool any = false;
-			foreach (var go in new List<GameObject>(Walk(this, false))) any |= Lifecycle.Send(go, methodName, null);
+			foreach (var go in Walk(this, false)) any |= Lifecycle.Send(go, methodName, null);
 			if (!any) Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
 		}
 
@@ -226,9 +230,8 @@ namespace UnityEngine
 		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject FindGameObjectWithTag(string tag)
 		{
-			foreach (var go in PlayerLoop.LiveObjects())
-				if (go.tagName == tag && go.activeInHierarchy) return go;
-			return null;
+			var all = FindGameObjectsWithTag(tag);
+			return all.Length == 0 ? null : all[0];
 		}
 
 		public static GameObject[] FindGameObjectsWithTag(string tag)

@@ -24,12 +24,17 @@ namespace UnityEngine
 			return found;
 		}
 
-		// Calls a message if the behaviour has it; an exception is logged, as Unity does.
+		// Calls a message if the behaviour has it.
 		internal static object Call(Behaviour b, string name, params object[] args)
 		{
 			var m = Find(b.GetType(), name, Array.ConvertAll(args, a => a.GetType()));
-			if (m == null) return null;
-			try { return m.Invoke(b, args); }
+			return m == null ? null : Invoke(m, b, args);
+		}
+
+		// An exception of the called method is logged, as Unity does.
+		internal static object Invoke(MethodInfo m, object target, object[] args)
+		{
+			try { return m.Invoke(target, args); }
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
 			return null;
 		}
@@ -79,29 +84,11 @@ namespace UnityEngine
 			else Disable(b);
 		}
 
-		// The objects under go (itself included) that follow go's activity.
-		internal static List<GameObject> Branch(GameObject go)
-		{
-			var list = new List<GameObject>();
-			var stack = new Stack<GameObject>();
-			stack.Push(go);
-			while (stack.Count > 0)
-			{
-				var g = stack.Pop();
-				list.Add(g);
-				for (int i = g.tr.children.Count - 1; i >= 0; i--)
-				{
-					var ch = g.tr.children[i].gameObject;
-					if (ch.active && !ch.destroyed) stack.Push(ch);
-				}
-			}
-			return list;
-		}
-
 		internal static void ActivationChanged(GameObject go, bool nowActive)
 		{
 			if (go.isAsset || suspended > 0) return;
-			foreach (var g in Branch(go))
+			// The objects under go (itself included) that follow go's activity.
+			foreach (var g in GameObject.Branch(go, false))
 				foreach (var c in g.components.ToArray())
 				{
 					var b = c as Behaviour;
@@ -130,9 +117,7 @@ namespace UnityEngine
 				var m = MonoBehaviour.FindMethod(c.GetType(), name);
 				if (m == null) continue;
 				any = true;
-				var ps = m.GetParameters();
-				try { m.Invoke(c, ps.Length == 0 ? null : new[] { value }); }
-				catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
+				Invoke(m, c, m.GetParameters().Length == 0 ? null : new[] { value });
 			}
 			return any;
 		}

@@ -140,9 +140,7 @@ namespace UnityEngine
 			foreach (var c in src.components)
 			{
 				if (c is Transform || c.destroyed) continue;
-				Component.constructingFor = go;
 				var copy = (Component)Activator.CreateInstance(c.GetType(), true);
-				Component.constructingFor = null;
 				copy.go = go;
 				copy.filled = c.filled;
 				go.components.Add(copy);

@@ -170,8 +170,7 @@ namespace UnityEngine
 				else mb.invocations.Remove(inv);
 				var m = MonoBehaviour.FindMethod(mb.GetType(), inv.methodName);
 				if (m == null) { Debug.LogError("Trying to Invoke method: " + mb.GetType().Name + "." + inv.methodName + " couldn't be called."); continue; }
-				try { m.Invoke(mb, null); }
-				catch (System.Reflection.TargetInvocationException e) { Debug.LogException(e.InnerException); }
+				Lifecycle.Invoke(m, mb, null);
 			}
 		}
 
@@ -194,7 +193,7 @@ namespace UnityEngine
 			if (obj is GameObject go)
 			{
 				if (go.activeInHierarchy) Lifecycle.ActivationChanged(go, false);
-				var all = new List<GameObject>(GameObject.Walk(go, true));
+				var all = GameObject.Walk(go, true);
 				foreach (var g in all)
 				{
 					foreach (var c in g.components.ToArray()) DestroyComponent(c);

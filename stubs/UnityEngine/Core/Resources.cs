@@ -139,9 +139,7 @@ namespace UnityEngine
 
 		public static AsyncOperation UnloadUnusedAssets()
 		{
-			var op = new AsyncOperation();
-			op.Complete();
-			return op;
+			return new AsyncOperation().Complete();
 		}
 	}
 }

@@ -11,10 +11,11 @@ namespace UnityEngine
 		public bool isDone { get { return done; } }
 		public float progress { get { return prog; } }
 
-		internal void Complete()
+		internal AsyncOperation Complete()
 		{
 			prog = 1f;
 			done = true;
+			return this;
 		}
 	}
 }

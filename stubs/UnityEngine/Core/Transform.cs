@@ -54,6 +54,13 @@ namespace UnityEngine
 
 		static float Div(float a, float b) { return b == 0f ? 0f : a / b; }
 
+		// A flat box of this size around a local point, in world space (position and scale).
+		internal Bounds WorldBounds(Vector3 center, Vector3 size)
+		{
+			Vector3 s = lossyScale;
+			return new Bounds(TransformPoint(center), new Vector3(Math.Abs(size.x * s.x), Math.Abs(size.y * s.y), 0f));
+		}
+
 		// Moves along the object's own axes.
 		public void Translate(Vector3 translation) { position += rotation * translation; }
 		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
@@ -148,9 +155,7 @@ namespace UnityEngine
 		internal void MakeRect()
 		{
 			if (this is RectTransform) return;
-			Component.constructingFor = go;
-			var rt = new RectTransform();
-			Component.constructingFor = null;
+			var rt = new RectTransform { go = go };
 			rt.m_LocalPosition = m_LocalPosition;
 			rt.m_LocalRotation = m_LocalRotation;
 			rt.m_LocalScale = m_LocalScale;

@@ -14,14 +14,7 @@ namespace UnityEngine
 	{
 		public Vector2 size { get; set; } = Vector2.one;
 
-		public override Bounds bounds
-		{
-			get
-			{
-				Vector3 s = transform.lossyScale;
-				return new Bounds(transform.TransformPoint(offset), new Vector3(Mathf.Abs(size.x * s.x), Mathf.Abs(size.y * s.y), 0f));
-			}
-		}
+		public override Bounds bounds { get { return transform.WorldBounds(offset, size); } }
 	}
 
 	public struct RaycastHit2D

@@ -29,9 +29,7 @@ namespace UnityEngine
 			get
 			{
 				if (sprite == null) return new Bounds(transform.position, Vector3.zero);
-				Bounds b = sprite.bounds;
-				Vector3 s = transform.lossyScale;
-				return new Bounds(transform.TransformPoint(b.center), new Vector3(Mathf.Abs(b.size.x * s.x), Mathf.Abs(b.size.y * s.y), 0f));
+				return transform.WorldBounds(sprite.bounds.center, sprite.bounds.size);
 			}
 		}
 	}

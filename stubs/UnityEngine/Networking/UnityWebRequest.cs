@@ -54,9 +54,7 @@ namespace UnityEngine.Networking
 		public AsyncOperation Send()
 		{
 			sent = true;
-			var op = new AsyncOperation();
-			op.Complete();
-			return op;
+			return new AsyncOperation().Complete();
 		}
 
 		public void Dispose() { }
