@@ -21,7 +21,7 @@ namespace UnityEngine
 		public RangeAttribute(float min, float max) { }
 	}
 
-	// AddComponent adds the named components first when the object lacks them.
+	// AddComponent adds the named component first when the object lacks it.
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
 	public sealed class RequireComponent : Attribute
 	{

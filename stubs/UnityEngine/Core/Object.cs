@@ -92,7 +92,7 @@ namespace UnityEngine
 
 		// A blank stand-in for content that is not here: a placeholder object, a component on one,
 		// or a blank asset (Sprite, Texture2D, Material ...).
-		public static Object CreatePlaceholder(Type t, string name)
+		internal static Object CreatePlaceholder(Type t, string name)
 		{
 			if (t == typeof(GameObject) || t == typeof(Object))
 				return GameObject.NewPlaceholder(name, null);

@@ -14,7 +14,7 @@ namespace UnityEngine
 
 	public static class PlayerHost
 	{
-		public static event Action FrameTick;
+		internal static event Action FrameTick;
 
 		public static void SetScenes(params SceneSpec[] scenes) { PlayerLoop.scenes = new List<SceneSpec>(scenes); }
 
