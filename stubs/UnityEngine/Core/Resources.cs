@@ -15,7 +15,6 @@ namespace UnityEngine
 		internal TextAsset(string name, byte[] data) { this.name = name; this.data = data; }
 
 		public string text { get { return Encoding.UTF8.GetString(data); } }
-		public override string ToString() { return text; }
 	}
 
 	public static class Resources
