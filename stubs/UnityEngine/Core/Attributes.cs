@@ -21,12 +21,11 @@ namespace UnityEngine
 		public RangeAttribute(float min, float max) { }
 	}
 
-	// AddComponent adds the named components first when the object lacks them.
+	// AddComponent adds the named component first when the object lacks it.
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
 	public sealed class RequireComponent : Attribute
 	{
-		public Type m_Type0, m_Type1;
+		public Type m_Type0;
 		public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-		public RequireComponent(Type requiredComponent, Type requiredComponent2) : this(requiredComponent) { m_Type1 = requiredComponent2; }
 	}
 }

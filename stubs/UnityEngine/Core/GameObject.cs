@@ -29,9 +29,7 @@ namespace UnityEngine
 			this.name = name;
 			isAsset = asset || (parent != null && parent.gameObject.isAsset);
 			sceneData = SceneManager.ActiveData;
-			Component.constructingFor = this;
-			tr = new Transform();
-			Component.constructingFor = null;
+			tr = new Transform { go = this };
 			components.Add(tr);
 			if (parent != null) tr.SetParent(parent, false);
 			if (!isAsset) PlayerLoop.RegisterObject(this);
@@ -43,9 +41,6 @@ namespace UnityEngine
 			go.isPlaceholder = true;
 			return go;
 		}
-
-		// True for objects that stand for content we do not have (see DESIGN.md).
-		public bool IsPlaceholder { get { return isPlaceholder; } }
 
 		public Transform transform { get { return tr; } }
 		public GameObject gameObject { get { return this; } }
@@ -60,7 +55,6 @@ namespace UnityEngine
 				return true;
 			}
 		}
-		public string tag { get { return tagName; } set { tagName = value ?? "Untagged"; } }
 		public int layer { get { return layerValue; } set { layerValue = value; } }
 
 		public void SetActive(bool value)
@@ -84,11 +78,8 @@ namespace UnityEngine
 				return tr;
 			}
 			foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (var need in new[] { req.m_Type0, req.m_Type1 })
-					if (need != null && GetComponentRaw(need) == null) AddComponent(need);
-			Component.constructingFor = this;
+				if (GetComponentRaw(req.m_Type0) == null) AddComponent(req.m_Type0);
 			var c = (Component)Activator.CreateInstance(type, true);
-			Component.constructingFor = null;
 			c.go = this;
 			components.Add(c);
 			Placeholders.Fill(c, isPlaceholder);
@@ -168,26 +159,33 @@ namespace UnityEngine
 		}
 
 		// This object and its descendants, depth first; inactive branches only when asked.
-		internal static IEnumerable<GameObject> Walk(GameObject root, bool includeInactive)
+		internal static List<GameObject> Walk(GameObject root, bool includeInactive)
 		{
-			if (root.destroyed || (!includeInactive && !root.activeInHierarchy)) yield break;
+			if (root.destroyed || (!includeInactive && !root.activeInHierarchy)) return new List<GameObject>();
+			return Branch(root, includeInactive);
+		}
+
+		// The same from an object whether it is active or not.
+		internal static List<GameObject> Branch(GameObject root, bool includeInactive)
+		{
+			var list = new List<GameObject>();
 			var stack = new Stack<Transform>();
 			stack.Push(root.tr);
 			while (stack.Count > 0)
 			{
 				var t = stack.Pop();
-				yield return t.gameObject;
+				list.Add(t.gameObject);
 				for (int i = t.children.Count - 1; i >= 0; i--)
 				{
 					var ch = t.children[i];
 					if (!ch.destroyed && (includeInactive || ch.gameObject.active)) stack.Push(ch);
 				}
 			}
+			return list;
 		}
 
 		// Messages -----------------------------------------------------------------------------
 
-		public void SendMessage(string methodName) { Send(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { Send(methodName, value, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, SendMessageOptions options) { Send(methodName, null, options); }
 
@@ -201,7 +199,7 @@ namespace UnityEngine
 		public void BroadcastMessage(string methodName)
 		{
 			bool any = false;
-			foreach (var go in new List<GameObject>(Walk(this, false))) any |= Lifecycle.Send(go, methodName, null);
+			foreach (var go in Walk(this, false)) any |= Lifecycle.Send(go, methodName, null);
 			if (!any) Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
 		}
 
@@ -232,9 +230,8 @@ namespace UnityEngine
 		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject FindGameObjectWithTag(string tag)
 		{
-			foreach (var go in PlayerLoop.LiveObjects())
-				if (go.tagName == tag && go.activeInHierarchy) return go;
-			return null;
+			var all = FindGameObjectsWithTag(tag);
+			return all.Length == 0 ? null : all[0];
 		}
 
 		public static GameObject[] FindGameObjectsWithTag(string tag)

@@ -14,7 +14,7 @@ namespace UnityEngine
 
 	public static class PlayerHost
 	{
-		public static event Action FrameTick;
+		internal static event Action FrameTick;
 
 		public static void SetScenes(params SceneSpec[] scenes) { PlayerLoop.scenes = new List<SceneSpec>(scenes); }
 
@@ -35,7 +35,7 @@ namespace UnityEngine
 		{
 			var go = GameObject.NewPlaceholder(name, null);
 			go.isSceneRoot = true;
-			if (tag != null) go.tag = tag;
+			if (tag != null) go.tagName = tag;
 			go.active = false;
 			go.isPlaceholder = false;
 			foreach (var t in components) go.AddComponent(t);
@@ -170,8 +170,7 @@ namespace UnityEngine
 				else mb.invocations.Remove(inv);
 				var m = MonoBehaviour.FindMethod(mb.GetType(), inv.methodName);
 				if (m == null) { Debug.LogError("Trying to Invoke method: " + mb.GetType().Name + "." + inv.methodName + " couldn't be called."); continue; }
-				try { m.Invoke(mb, null); }
-				catch (System.Reflection.TargetInvocationException e) { Debug.LogException(e.InnerException); }
+				Lifecycle.Invoke(m, mb, null);
 			}
 		}
 
@@ -194,7 +193,7 @@ namespace UnityEngine
 			if (obj is GameObject go)
 			{
 				if (go.activeInHierarchy) Lifecycle.ActivationChanged(go, false);
-				var all = new List<GameObject>(GameObject.Walk(go, true));
+				var all = GameObject.Walk(go, true);
 				foreach (var g in all)
 				{
 					foreach (var c in g.components.ToArray()) DestroyComponent(c);

@@ -4,10 +4,9 @@ using System;
 
 namespace UnityEngine.Networking
 {
-	public class UploadHandler : IDisposable
+	public class UploadHandler
 	{
 		public string contentType { get; set; }
-		public void Dispose() { }
 	}
 
 	public sealed class UploadHandlerRaw : UploadHandler
@@ -15,11 +14,10 @@ namespace UnityEngine.Networking
 		public UploadHandlerRaw(byte[] data) { }
 	}
 
-	public class DownloadHandler : IDisposable
+	public class DownloadHandler
 	{
 		// Nothing is ever received.
 		public string text { get { return ""; } }
-		public void Dispose() { }
 	}
 
 	public sealed class DownloadHandlerBuffer : DownloadHandler
@@ -56,9 +54,7 @@ namespace UnityEngine.Networking
 		public AsyncOperation Send()
 		{
 			sent = true;
-			var op = new AsyncOperation();
-			op.Complete();
-			return op;
+			return new AsyncOperation().Complete();
 		}
 
 		public void Dispose() { }

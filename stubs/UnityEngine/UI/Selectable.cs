@@ -16,11 +16,10 @@ namespace UnityEngine.UI
 		// its object, as Unity's editor sets it up.
 		public Graphic targetGraphic
 		{
-			get { if (m_TargetGraphic == null && gameObject.IsPlaceholder) m_TargetGraphic = GetComponent<Image>(); return m_TargetGraphic; }
-			set { m_TargetGraphic = value; }
+			get { if (m_TargetGraphic == null && gameObject.isPlaceholder) m_TargetGraphic = GetComponent<Image>(); return m_TargetGraphic; }
 		}
 
-		public Image image { get { return targetGraphic as Image; } set { targetGraphic = value; } }
+		public Image image { get { return targetGraphic as Image; } }
 	}
 
 	public class Button : Selectable
