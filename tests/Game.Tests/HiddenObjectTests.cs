@@ -115,7 +115,7 @@ public class HiddenObjectTests : IDisposable
         Assert.Equal(0, Data.currentAmulet[0]);
         Assert.Equal(1, ho.hoSystem.totalHintShowing);
 
-        Press("HiddenObjectSceneController", "OnButtonClick", "hint1");   // none left, and no ad ready
+        Press("HiddenObjectSceneController", "OnButtonClick", "hint1");   // none left, and no ad below level 10
         Assert.Equal("WBuyAmulet", Window);
         Data.totalCoins = 1500;
         Press("WBuyAmulet", "OnButtonClicked", "buy");                    // ten for 1500 coins

@@ -39,6 +39,14 @@ public class PuzzlesTests
         Assert.NotNull(Core.Instance.windowManager.currentActiveWindow.GetComponent<T>());
     }
 
+    // The decor menu's mini-game window, which spends the tickets.
+    static WMiniGame Tickets()
+    {
+        GameRun.ToDecorScene().minigameButton.onClick.Invoke();
+        PlayerHost.RunFrames(60);
+        return Core.Instance.windowManager.GetWindowController<WMiniGame>();
+    }
+
     static void Back(int level)
     {
         Data.currentLevelPlayed = level;
@@ -110,10 +118,7 @@ public class PuzzlesTests
     [Fact]
     public void MatchThreeSpendsATicketPlaysTheCatalogLevelAndItsWindowPays()
     {
-        DecorSceneController decor = GameRun.ToDecorScene();
-        decor.minigameButton.onClick.Invoke();
-        PlayerHost.RunFrames(60);
-        WMiniGame tickets = Core.Instance.windowManager.GetWindowController<WMiniGame>();
+        WMiniGame tickets = Tickets();
         Data.totalTickets = 2;
         Data.lastTicketsTimeUpdated = DateTime.UtcNow;
         tickets.Play();
@@ -141,12 +146,9 @@ public class PuzzlesTests
     [Fact]
     public void TicketsAreSpentOnlyWhenHeldAndComeBackOneInTwoHours()
     {
-        DecorSceneController decor = GameRun.ToDecorScene();
-        decor.minigameButton.onClick.Invoke();
-        PlayerHost.RunFrames(60);
-        WMiniGame tickets = Core.Instance.windowManager.GetWindowController<WMiniGame>();
+        WMiniGame tickets = Tickets();
         Data.totalTickets = 0;
-        tickets.Play();                                            // no ticket and no ad: nothing
+        tickets.Play();                                            // no ticket, and no ad below level 10: nothing
         PlayerHost.RunFrames(60);
         Assert.False(Core.Instance.isLoadingScene);
 
