@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using Newtonsoft.Json;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
@@ -83,13 +81,6 @@ public class DailyTests : IDisposable
         return items;
     }
 
-    static PlayerData Saved()
-    {
-        PlayerHost.RunFrames(60);
-        string saved = ES2.Load<string>(Path.Combine(Application.persistentDataPath, "playerData.sav"));
-        return JsonConvert.DeserializeObject<PlayerData>(SaveManager.DecodeAndUncompressString(saved));
-    }
-
     [Fact]
     public void ShopSellsForCoinsAndGemsAndTheStoreDeclinesRealMoney()
     {
@@ -110,7 +101,7 @@ public class DailyTests : IDisposable
         Press("WInfo", "OnButtonClick", "close");
         Press("WIAP", "OnButtonClick", "close");
 
-        PlayerData saved = Saved();
+        PlayerData saved = GameRun.Saved();
         Assert.Equal(coins - 40 + 1000, saved.totalCoins);
         Assert.Equal(gems - 10, saved.totalGems);
         Assert.Equal(magnifiers + 1, saved.currentAmulet[0]);
@@ -136,7 +127,7 @@ public class DailyTests : IDisposable
         PlayerHost.RunFrames(120);
         Press("WAchievement", "OnButtonClick", "close");
 
-        PlayerData saved = Saved();
+        PlayerData saved = GameRun.Saved();
         Assert.Equal(1, saved.achievementState[2]);
         Assert.Equal(0, saved.achievementCounter[2]);
         Assert.Equal(coins + 500, saved.totalCoins);
@@ -157,7 +148,7 @@ public class DailyTests : IDisposable
         Press("WDailyLogin", "OnButtonClick", "claim");               // day 1: 200 money
         Assert.NotEqual("WDailyLogin", Window);
         Next();
-        PlayerData saved = Saved();
+        PlayerData saved = GameRun.Saved();
         Assert.Equal(coins + 200, saved.totalCoins);
         Assert.Equal(1, saved.claimedDailyLogin);
         Assert.Equal(today.Date, saved.cooldowns[(int)CooldownID.DailyLogin]);
@@ -168,7 +159,7 @@ public class DailyTests : IDisposable
         Reload(today.AddDays(1));                                     // the next day: day 2, 4 magnifiers
         int magnifiers = Data.currentAmulet[0];
         Press("WDailyLogin", "OnButtonClick", "claim");
-        Assert.Equal(magnifiers + 4, Saved().currentAmulet[0]);
+        Assert.Equal(magnifiers + 4, GameRun.Saved().currentAmulet[0]);
         Next();
     }
 
@@ -197,7 +188,7 @@ public class DailyTests : IDisposable
         Press("WDailyQuest", "OnButtonClicked", "main_prize");        // 3 gems
         Press("WDailyQuest", "OnButtonClicked", "close");
 
-        PlayerData saved = Saved();
+        PlayerData saved = GameRun.Saved();
         Assert.Equal(coins + 65, saved.totalCoins);
         Assert.Equal(magnifiers + 1, saved.currentAmulet[0]);
         Assert.Equal(gems + 3, saved.totalGems);
@@ -224,7 +215,7 @@ public class DailyTests : IDisposable
         Click("playButton");                                          // the next level starts
 
         Assert.False(dialogue.IsShowing);
-        Assert.True(Saved().dialogueShowed[1]);
+        Assert.True(GameRun.Saved().dialogueShowed[1]);
         Program.Tap("Loading Screen");                                // "click to continue"
         PlayerHost.RunFrames(300);
     }
@@ -251,7 +242,7 @@ public class DailyTests : IDisposable
         Press("WChristmasIAP", "OnButtonClick", "close");
         Next();
 
-        PlayerData saved = Saved();
+        PlayerData saved = GameRun.Saved();
         Assert.True(saved.specialOfferShowed && saved.blackFridayShowed && saved.christmasIAPShowed);
         Data.specialOffers.Clear();
     }
@@ -270,7 +261,7 @@ public class DailyTests : IDisposable
         Assert.Contains(scheduled, n => n.id == 0);                   // the weekly and monthly reminders
         Assert.Contains(scheduled, n => n.id == 1);
         Assert.InRange(scheduled.Single(n => n.id == 11).triggerInSeconds, 7100, 7200);   // tickets full
-        Assert.InRange(Saved().lastClosedApp, now, now.AddSeconds(5));
+        Assert.InRange(GameRun.Saved().lastClosedApp, now, now.AddSeconds(5));
         PlayerHost.Pause(false);
         Assert.Empty(scheduled);
     }
@@ -289,7 +280,7 @@ public class DailyTests : IDisposable
         PlayerHost.RunFrames(300);
         Assert.False(cooldowns.IsOnCooldown(CooldownID.DailyLogin));
         Assert.True(cooldowns.IsOnCooldown(CooldownID.Magnifier));
-        PlayerData saved = Saved();
+        PlayerData saved = GameRun.Saved();
         Assert.Equal(days + 1, saved.totalActiveDaysPlayed);
         Assert.Equal(0, saved.limitAdsBonusCounter[1]);
         PlayerHost.RunFrames(180 * 60);
@@ -386,7 +377,7 @@ public class DailyTests : IDisposable
         Assert.Equal("WIAP", Window);
         Press("WIAP", "OnButtonClick", "close");
 
-        PlayerData saved = Saved();
+        PlayerData saved = GameRun.Saved();
         Assert.Equal(gems, saved.totalGems);
         Assert.Empty(saved.IAPPurchased);
         Assert.False(saved.isFullVersion);
@@ -414,7 +405,7 @@ public class DailyTests : IDisposable
         Reload(DateTime.UtcNow);
         Assert.Equal((int)DialogueID.Quest_and_Shop_Tutorial, Core.Instance.dialogueManager.currentDialogueId);
         for (int i = 0; i < 3; i++) Press("DialogueManager", "OnButtonClick", "button1");
-        Assert.True(Saved().dialogueShowed[12]);
+        Assert.True(GameRun.Saved().dialogueShowed[12]);
         Next();
         Click("questButton");
         Assert.Equal("WDailyQuest", Window);

@@ -1,9 +1,7 @@
 using System;
-using System.IO;
 using System.Linq;
 using Google2u;
 using Lean.Localization;
-using Newtonsoft.Json;
 using UnityEngine;
 using Xunit;
 
@@ -32,13 +30,6 @@ public class DecorTests : IDisposable
     static string Category(int i)
     {
         return "DecorSceneController/decorShopManager/" + (i == 0 ? "Decor Category" : "Decor Category Button " + (i + 1)) + "/Item";
-    }
-
-    static PlayerData Saved()
-    {
-        PlayerHost.RunFrames(60);
-        string saved = ES2.Load<string>(Path.Combine(Application.persistentDataPath, "playerData.sav"));
-        return JsonConvert.DeserializeObject<PlayerData>(SaveManager.DecodeAndUncompressString(saved));
     }
 
     // The decor scene loaded again as after a level (no title menu over it), its start-up windows
@@ -98,7 +89,7 @@ public class DecorTests : IDisposable
         Click("backDecorButton");
         Data.playerLevel[0] = level;
 
-        PlayerData saved = Saved();
+        PlayerData saved = GameRun.Saved();
         Assert.Equal(0, saved.totalCoins);
         Assert.Equal(3, saved.decorItemBought[0][2] & 7);
         Assert.Equal(0, saved.decorItemLevel[0][2]);
@@ -124,7 +115,7 @@ public class DecorTests : IDisposable
             Press("decorShopManager", "OnButtonClick", "info_panel");
             Click("backDecorButton");
 
-            PlayerData saved = Saved();
+            PlayerData saved = GameRun.Saved();
             Assert.Equal(blueprints, saved.blueprintOwned[2]);
             Assert.NotEqual(0, saved.decorItemBought[0][0] & 16);
         }
@@ -150,7 +141,7 @@ public class DecorTests : IDisposable
         Core.Instance.windowManager.CloseAllWindow();
         Click("backDecorButton");
 
-        PlayerData saved = Saved();
+        PlayerData saved = GameRun.Saved();
         Assert.NotEqual(0, saved.decorItemBought[0][0] & 128);
         foreach (string material in recipe._Material_Idx)
         {
@@ -176,7 +167,7 @@ public class DecorTests : IDisposable
         Press("WCraft", "OnButtonClick", "close");
         Click("backDecorButton");
 
-        Assert.True(Saved().claimedDecorCollection[0]);
+        Assert.True(GameRun.Saved().claimedDecorCollection[0]);
     }
 
     [Fact]
@@ -205,7 +196,7 @@ public class DecorTests : IDisposable
         Click("roomButton");
         Click("Go Button");                                          // the Bedroom's (the Living Room is this one)
         Loaded();
-        PlayerData saved = Saved();
+        PlayerData saved = GameRun.Saved();
         Assert.True(saved.roomUnlocked[1]);
         Assert.Equal(1, saved.currentRoom);
 
@@ -231,7 +222,7 @@ public class DecorTests : IDisposable
         Utilities.SubtractRegular(new RegularData { type = RegularType.Material, name = "Lumber", amount = 60 });
         PlayerHost.RunFrames(60);
 
-        PlayerData saved = Saved();
+        PlayerData saved = GameRun.Saved();
         Assert.Equal(Data.totalCoins, saved.totalCoins);
         Assert.Equal(lumber + 40, saved.storageItems.Single(i => i.name == "Lumber").count);
         Assert.Equal(paint + 100, saved.storageItems.Single(i => i.name == "Paint").count);
@@ -261,7 +252,7 @@ public class DecorTests : IDisposable
             Press("WOpenPackage", "OnButtonClicked", "ok");
             Press("WPackages", "OnButtonClicked", "close");
 
-            PlayerData saved = Saved();
+            PlayerData saved = GameRun.Saved();
             Assert.Equal(opened + 1, saved.packageOpenCount[1]);
             Assert.InRange(saved.totalGems, gems - 20, gems - 20 + 3 + 5);
             Assert.Equal(1, saved.freePackageAvailableCount);
@@ -292,7 +283,7 @@ public class DecorTests : IDisposable
             Press("WOpenPackage", "OnButtonClicked", "ok");
             Press("WBonusPackage", "OnButtonClicked", "close");
 
-            PlayerData saved = Saved();
+            PlayerData saved = GameRun.Saved();
             Assert.Equal(0, saved.bonusPackageCounter);
             Assert.Equal(opened + 1, saved.packageOpenCount[0]);
         }

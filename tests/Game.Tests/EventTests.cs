@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using AlveZo.Assets.Scripts.Model;
 using Newtonsoft.Json;
@@ -98,13 +97,6 @@ public class EventTests : IDisposable
         return WEvent.gameEvent;
     }
 
-    static PlayerData Saved()
-    {
-        PlayerHost.RunFrames(60);
-        string saved = ES2.Load<string>(Path.Combine(Application.persistentDataPath, "playerData.sav"));
-        return JsonConvert.DeserializeObject<PlayerData>(SaveManager.DecodeAndUncompressString(saved));
-    }
-
     [Fact]
     public void FiveTapsOnTheCreditsLogoBringTheEventWhoseLevelPaysItsFirstPrize()
     {
@@ -138,7 +130,7 @@ public class EventTests : IDisposable
         OpenEvent();                                                  // its reached prize shows on opening
         double coins = Data.totalCoins;
         Click("tooltipGO");
-        PlayerData saved = Saved();
+        PlayerData saved = GameRun.Saved();
         Assert.Equal(coins + 500, saved.totalCoins);                  // the first task: 500 money
         Assert.Equal(new[] { true, false, false }, saved.eventData.claimedPrize);
         Assert.Equal(2, saved.eventData.completedTarget);             // two cakes: time left over 50%
@@ -210,7 +202,7 @@ public class EventTests : IDisposable
         Click("Overlay Canvas/WEvent/Prize 1/Button");                // 10 gems for 3, once
         Click("Overlay Canvas/WEvent/Prize 1/Button");
         Click("Overlay Canvas/WEvent/Prize 0/Button");                // 300 money for 2: one is left
-        Assert.Equal(gems + 10, Saved().totalGems);
+        Assert.Equal(gems + 10, GameRun.Saved().totalGems);
         Assert.Equal(1, Data.eventData.completedTarget);
         Assert.Equal(new[] { false, true }, Data.eventData.claimedPrize);
     }

@@ -35,4 +35,11 @@ public static class GameRun
         PlayerHost.RunFrames(120);
         return GameObject.FindGameObjectWithTag("GameController").GetComponent<DecorSceneController>();
     }
+
+    // The save on disk, once the game has written it (half a second after a change).
+    public static PlayerData Saved()
+    {
+        PlayerHost.RunFrames(60);
+        return SaveManager.LoadGame();
+    }
 }

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using Newtonsoft.Json;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -52,13 +50,6 @@ public class HiddenObjectTests : IDisposable
         Assert.True(PlayerHost.RunUntil(() => Window == "WLevelComplete", 600));
     }
 
-    static PlayerData Saved()
-    {
-        PlayerHost.RunFrames(60);
-        string saved = ES2.Load<string>(Path.Combine(Application.persistentDataPath, "playerData.sav"));
-        return JsonConvert.DeserializeObject<PlayerData>(SaveManager.DecodeAndUncompressString(saved));
-    }
-
     public void Dispose()
     {
         if (levelBefore < 0) return;
@@ -73,7 +64,7 @@ public class HiddenObjectTests : IDisposable
         HiddenObjectSceneController ho = Play(2);
         double coins = Data.totalCoins;
         ServeAll(ho);
-        PlayerData saved = Saved();
+        PlayerData saved = GameRun.Saved();
         Assert.Equal(3, saved.currentLevelPlayed);
         // The completion bonus and 40% of the seconds left.
         Assert.Equal(coins + MoneyWorth.COMPLETION_BONUS + Mathf.FloorToInt(ho.timerManager.timeLeft * 0.4f), saved.totalCoins);
@@ -139,7 +130,7 @@ public class HiddenObjectTests : IDisposable
         Assert.False(ho.gameOver);
         double coins = Data.totalCoins;
         ServeAll(ho);
-        Assert.Equal(coins + MoneyWorth.COMPLETION_BONUS, Saved().totalCoins);
+        Assert.Equal(coins + MoneyWorth.COMPLETION_BONUS, GameRun.Saved().totalCoins);
     }
 
     [Fact]

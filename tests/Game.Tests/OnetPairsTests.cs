@@ -1,9 +1,7 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using Elvevan.Onet;
-using Newtonsoft.Json;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -47,13 +45,6 @@ public class OnetPairsTests
         PlayerHost.RunFrames(60);
     }
 
-    static PlayerData Saved()
-    {
-        PlayerHost.RunFrames(60);
-        string saved = ES2.Load<string>(Path.Combine(Application.persistentDataPath, "playerData.sav"));
-        return JsonConvert.DeserializeObject<PlayerData>(SaveManager.DecodeAndUncompressString(saved));
-    }
-
     static void BackToDecor(int level, int onetLevel)
     {
         Data.currentLevelPlayed = level;
@@ -90,7 +81,7 @@ public class OnetPairsTests
             Answer();
             Assert.Equal("WLevelComplete", Core.Instance.windowManager.currentActiveWindow?.name);
 
-            PlayerData saved = Saved();
+            PlayerData saved = GameRun.Saved();
             Assert.Equal(19, saved.currentLevelPlayed);
             Assert.Equal(onetLevel + 1, saved.onetLevel);
             Assert.True(saved.totalCoins >= coins + MoneyWorth.COMPLETION_BONUS + 4);
@@ -117,7 +108,7 @@ public class OnetPairsTests
             Answer();
             Assert.Equal("WLevelComplete", Core.Instance.windowManager.currentActiveWindow?.name);
 
-            PlayerData saved = Saved();
+            PlayerData saved = GameRun.Saved();
             Assert.Equal(6, saved.currentLevelPlayed);
             Assert.True(saved.totalCoins >= coins + MoneyWorth.COMPLETION_BONUS + 18);
         }

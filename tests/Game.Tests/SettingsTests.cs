@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
-using Newtonsoft.Json;
 using TMPro;
 using TouchScript.Gestures;
 using UnityEngine;
@@ -14,14 +13,6 @@ using Xunit;
 // The settings window and the small windows, through the handlers that a player's taps reach.
 public class SettingsTests
 {
-    // The save on disk, once the game has written it (half a second after a change).
-    static PlayerData Saved()
-    {
-        PlayerHost.RunFrames(40);
-        string saved = ES2.Load<string>(Path.Combine(Application.persistentDataPath, "playerData.sav"));
-        return JsonConvert.DeserializeObject<PlayerData>(SaveManager.DecodeAndUncompressString(saved));
-    }
-
     static T Window<T>(string name)
     {
         PlayerHost.RunFrames(60);
@@ -90,10 +81,10 @@ public class SettingsTests
         setting.OnButtonClick("music");
         setting.OnButtonClick("sound");
         Assert.True(SoundManager.IsMusicMuted() && SoundManager.IsSFXMuted());
-        Assert.True(Saved().muteMusic && Saved().muteSound);
+        Assert.True(GameRun.Saved().muteMusic && GameRun.Saved().muteSound);
         setting.OnButtonClick("music");
         setting.OnButtonClick("sound");
-        Assert.False(SoundManager.IsMusicMuted() || Saved().muteSound);
+        Assert.False(SoundManager.IsMusicMuted() || GameRun.Saved().muteSound);
         CloseWindows();
     }
 
@@ -104,7 +95,7 @@ public class SettingsTests
         setting.OnButtonClick("full_screen");
         setting.OnButtonClick("cursor");
         Assert.False(Screen.fullScreen);
-        Assert.True(Saved().isWindowed && Saved().disableCustomCursor);
+        Assert.True(GameRun.Saved().isWindowed && GameRun.Saved().disableCustomCursor);
         setting.OnButtonClick("full_screen");
         setting.OnButtonClick("cursor");
         Assert.True(Screen.fullScreen);
@@ -116,7 +107,7 @@ public class SettingsTests
     {
         WSetting setting = OpenSettings();
         setting.OnButtonClick("dyslexicfont");
-        Assert.True(Saved().isDyslexicFont);
+        Assert.True(GameRun.Saved().isDyslexicFont);
         Assert.All(Resources.FindObjectsOfTypeAll<TextMeshProUGUI>(), text => Assert.Same(Core.Instance.dyslexicFont, text.font));
         Core.Instance.windowManager.ShowWindow("AllScene/WConfirmation", new WConfirmationData("title", "text", null));
         Assert.Same(Core.Instance.dyslexicFont, Window<WConfirmation>("WConfirmation").desc.font);
@@ -133,7 +124,7 @@ public class SettingsTests
         difficulty.OnButtonClick("challenging");
         difficulty.OnButtonClick("ok");
         Window<WSetting>("WSetting");
-        Assert.Equal(1, Saved().difficultyLevel);
+        Assert.Equal(1, GameRun.Saved().difficultyLevel);
         Assert.Equal("challenging", setting.difficultyText.text);
         SaveManager.playerData.difficultyLevel = 0;
         CloseWindows();
@@ -149,8 +140,8 @@ public class SettingsTests
         Window<WConfirmation>("WConfirmation").OnButtonClick("yes");
         Assert.True(PlayerHost.RunUntil(() => SceneManager.GetActiveScene().name == "InitScene", 600));
         Assert.True(PlayerHost.RunUntil(() => SceneManager.GetActiveScene().name == "DecorScene", 600));
-        Assert.Equal("Guest", Saved().playerName);
-        Assert.True(Saved().muteMusic);
+        Assert.Equal("Guest", GameRun.Saved().playerName);
+        Assert.True(GameRun.Saved().muteMusic);
         Assert.Equal(AlveZo.Assets.Scripts.Model.PackageList.Instance.Rows.Count, SaveManager.playerData.packageOpenCount.Count);   // a counter for each package, as at a start
         SoundManager.MuteMusic(SaveManager.playerData.muteMusic = false);
     }
@@ -182,7 +173,7 @@ public class SettingsTests
         changeName.inputText.text = "Alice";
         changeName.OnTextChanged();
         changeName.OnButtonClick("ok");
-        Assert.Equal("Alice", Saved().playerName);
+        Assert.Equal("Alice", GameRun.Saved().playerName);
         Window<WConnectInfo>("WConnectInfo").OnButtonClicked("offline");
         PlayerHost.RunFrames(120);
         Assert.True(GameRun.ToDecorScene().loadingTitle == null);
@@ -202,7 +193,7 @@ public class SettingsTests
         review.OnRateButtonClick("rate");
         Assert.StartsWith("mailto:", Application.OpenedURLs[^1]);
         Assert.Contains("Rating 2", Application.OpenedURLs[^1]);
-        Assert.True(Saved().alreadyShowReviewAppWindow);
+        Assert.True(GameRun.Saved().alreadyShowReviewAppWindow);
         PlayerHost.RunFrames(30);
         Core.Instance.windowManager.ShowWindow("Decor/WReviewApp");
         Window<WReviewApp>("WReviewApp").OnRateButtonClick("rate");
