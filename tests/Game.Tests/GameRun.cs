@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Runtime.CompilerServices;
 using UnityEngine;
@@ -41,5 +42,19 @@ public static class GameRun
     {
         PlayerHost.RunFrames(60);
         return SaveManager.LoadGame();
+    }
+
+    // The host as a user runs it, in a process of its own, on the save folder given or a new one
+    // (GAME_GDPR "1": where the law asks for data consent): its log, exit code and folder.
+    public static (string, int, string) RunHost(string dataDir, string gdpr, params string[] steps)
+    {
+        var info = new ProcessStartInfo("dotnet", "Host.dll \"" + string.Join("\" \"", steps) + "\"") { WorkingDirectory = AppContext.BaseDirectory, RedirectStandardOutput = true };
+        dataDir ??= Path.Combine(Path.GetTempPath(), "game-host-" + Guid.NewGuid().ToString("N"));
+        info.Environment["GAME_DATA_DIR"] = dataDir;
+        info.Environment["GAME_GDPR"] = gdpr;
+        using var host = Process.Start(info);
+        string log = host.StandardOutput.ReadToEnd();
+        host.WaitForExit();
+        return (log, host.ExitCode, dataDir);
     }
 }

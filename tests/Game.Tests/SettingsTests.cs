@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using TMPro;
 using TouchScript.Gestures;
@@ -59,19 +58,6 @@ public class SettingsTests
     {
         Core.Instance.windowManager.CloseAllWindow();
         PlayerHost.RunFrames(30);
-    }
-
-    // The host as a user runs it, on a new save folder; its log, exit code and folder.
-    static (string, int, string) RunHost(string gdpr, params string[] steps)
-    {
-        var info = new ProcessStartInfo("dotnet", "Host.dll \"" + string.Join("\" \"", steps) + "\"") { WorkingDirectory = AppContext.BaseDirectory, RedirectStandardOutput = true };
-        string dataDir = Path.Combine(Path.GetTempPath(), "game-settings-" + Guid.NewGuid().ToString("N"));
-        info.Environment["GAME_DATA_DIR"] = dataDir;
-        info.Environment["GAME_GDPR"] = gdpr;
-        using var host = Process.Start(info);
-        string log = host.StandardOutput.ReadToEnd();
-        host.WaitForExit();
-        return (log, host.ExitCode, dataDir);
     }
 
     [Fact]
@@ -230,7 +216,7 @@ public class SettingsTests
     [Fact]
     public void ConsentDialogHoldsTheStartUntilAccepted()
     {
-        var (log, _, dataDir) = RunHost("1", "600", "press:Meldazo GDPR(Clone):Accept", "600");
+        var (log, _, dataDir) = GameRun.RunHost(null, "1", "600", "press:Meldazo GDPR(Clone):Accept", "600");
         Assert.True(log.IndexOf("Host: scene TitleScene") > log.IndexOf("Host: press Meldazo GDPR(Clone):Accept"));
         Assert.Contains("Host: scene DecorScene", log);
         Assert.Contains("enhance_data_consent", File.ReadAllText(Path.Combine(dataDir, "playerprefs.json")));
@@ -239,7 +225,7 @@ public class SettingsTests
     [Fact]
     public void ConfirmedExitQuitsTheGame()
     {
-        var (log, exitCode, _) = RunHost("", "900", "click:settingButton", "60", "press:WSetting:OnButtonClick:exit_game", "60", "press:WConfirmExit:OnButtonClick:yes", "0");
+        var (log, exitCode, _) = GameRun.RunHost(null, "", "900", "click:settingButton", "60", "press:WSetting:OnButtonClick:exit_game", "60", "press:WConfirmExit:OnButtonClick:yes", "0");
         Assert.Contains("Host: window WConfirmExit", log);
         Assert.DoesNotContain("Host: stopped", log);
         Assert.Equal(137, exitCode);   // outside the editor the game kills its own process on quitting
