@@ -166,7 +166,6 @@ public static class Program
         TMPro.TMP_Text text = go == null ? null : go.GetComponent<TMPro.TMP_Text>();
         TMPro.TMP_InputField field = go == null || text != null ? null : go.GetComponent<TMPro.TMP_InputField>();
         if (text == null && field == null) Debug.Log("Host: no input field " + step[0]);
-        else if (text != null) { Debug.Log("Host: type " + step[1] + " into " + step[0]); text.text = step[1]; }
-        else { Debug.Log("Host: type " + step[1] + " into " + step[0]); field.text = step[1]; }
+        else { Debug.Log("Host: type " + step[1] + " into " + step[0]); if (text != null) text.text = step[1]; else field.text = step[1]; }
     }
 }
