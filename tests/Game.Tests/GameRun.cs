@@ -27,7 +27,6 @@ public static class GameRun
         if (!started)
         {
             started = true;
-            PlayerHost.SetScenes(Scenes.All());
             PlayerHost.LoadScene(0);
         }
         else if (SceneManager.GetActiveScene().name != "DecorScene")
