@@ -39,7 +39,7 @@ public static class Scenes
             }
             decor.feedbackButton.transform.SetParent(decor.extraPanel.transform.Find("Feedback Container"), false);
             foreach (var (button, id) in new[] { (decor.questButton, FeaturesID.DailyQuest), (decor.iapButton, FeaturesID.Shop),
-                (decor.packageButton, FeaturesID.Chest), (decor.achievementButton, FeaturesID.Achievement), (decor.observeButton, FeaturesID.ObserveMode) })
+                (decor.packageButton, FeaturesID.Chest) })
                 button.gameObject.AddComponent<FeaturesButtonController>().id = id;
             decor.decorShopManager.buyButtonImage.name = "BuyButton";
             decor.decorShopManager.firstDecorateButtonGO.name = "Decor Category";   // the Wall Lamp's, the first; its copies are numbered
@@ -90,8 +90,7 @@ public static class Scenes
     // title menu over the decor scene, the data consent dialog, the rating's five stars, a
     // package's row (its buy button holds the price), the opened package's reward slots (six and the bonus), the craft window's two tabs (craft, decor
     // collection, by their names) and a craft tile's slots for a recipe's four materials; the mini-game
-    // window's play button by its name; the shop's three tabs and
-    // its item row, the daily login's five days, the daily quests' two quests, the
+    // window's play button by its name; the shop's three tabs, the daily login's five days, the daily quests' two quests, the
     // special offers, the sale windows' three bundles, an achievement's three stars, the event
     // window's two prize slots and the achievement teaser's two slots.
     static void Prefab(string path, GameObject prefab)
@@ -126,7 +125,6 @@ public static class Scenes
         if (path == "Windows/Decor/WIAP")
             foreach (string tab in new[] { "Hint", "Gem", "Special" })
                 prefab.GetComponent<WIAP>().IAPTabs.Add(prefab.transform.Find("Tabs/" + tab).gameObject);
-        if (path == "DecorScene/Shop Item") prefab.AddComponent<IAPItemController>();
         if (path == "Windows/Decor/WDailyLogin")
             for (int i = 0; i < 5; i++) prefab.GetComponent<WDailyLogin>().Items.Add(prefab.transform.Find("Day " + (i + 1)).gameObject);
         if (path == "Windows/Decor/WDailyQuest")
