@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
-using Newtonsoft.Json;
 using TMPro;
 using TouchScript.Gestures;
 using UnityEngine;
@@ -14,14 +12,6 @@ using Xunit;
 // The settings window and the small windows, through the handlers that a player's taps reach.
 public class SettingsTests
 {
-    // The save on disk, once the game has written it (half a second after a change).
-    static PlayerData Saved()
-    {
-        PlayerHost.RunFrames(40);
-        string saved = ES2.Load<string>(Path.Combine(Application.persistentDataPath, "playerData.sav"));
-        return JsonConvert.DeserializeObject<PlayerData>(SaveManager.DecodeAndUncompressString(saved));
-    }
-
     static T Window<T>(string name)
     {
         PlayerHost.RunFrames(60);
@@ -70,19 +60,6 @@ public class SettingsTests
         PlayerHost.RunFrames(30);
     }
 
-    // The host as a user runs it, on a new save folder; its log, exit code and folder.
-    static (string, int, string) RunHost(string gdpr, params string[] steps)
-    {
-        var info = new ProcessStartInfo("dotnet", "Host.dll \"" + string.Join("\" \"", steps) + "\"") { WorkingDirectory = AppContext.BaseDirectory, RedirectStandardOutput = true };
-        string dataDir = Path.Combine(Path.GetTempPath(), "game-settings-" + Guid.NewGuid().ToString("N"));
-        info.Environment["GAME_DATA_DIR"] = dataDir;
-        info.Environment["GAME_GDPR"] = gdpr;
-        using var host = Process.Start(info);
-        string log = host.StandardOutput.ReadToEnd();
-        host.WaitForExit();
-        return (log, host.ExitCode, dataDir);
-    }
-
     [Fact]
     public void MusicAndSoundMutesAreSavedAndGoToTheSoundManager()
     {
@@ -90,10 +67,10 @@ public class SettingsTests
         setting.OnButtonClick("music");
         setting.OnButtonClick("sound");
         Assert.True(SoundManager.IsMusicMuted() && SoundManager.IsSFXMuted());
-        Assert.True(Saved().muteMusic && Saved().muteSound);
+        Assert.True(GameRun.Saved().muteMusic && GameRun.Saved().muteSound);
         setting.OnButtonClick("music");
         setting.OnButtonClick("sound");
-        Assert.False(SoundManager.IsMusicMuted() || Saved().muteSound);
+        Assert.False(SoundManager.IsMusicMuted() || GameRun.Saved().muteSound);
         CloseWindows();
     }
 
@@ -104,7 +81,7 @@ public class SettingsTests
         setting.OnButtonClick("full_screen");
         setting.OnButtonClick("cursor");
         Assert.False(Screen.fullScreen);
-        Assert.True(Saved().isWindowed && Saved().disableCustomCursor);
+        Assert.True(GameRun.Saved().isWindowed && GameRun.Saved().disableCustomCursor);
         setting.OnButtonClick("full_screen");
         setting.OnButtonClick("cursor");
         Assert.True(Screen.fullScreen);
@@ -116,7 +93,7 @@ public class SettingsTests
     {
         WSetting setting = OpenSettings();
         setting.OnButtonClick("dyslexicfont");
-        Assert.True(Saved().isDyslexicFont);
+        Assert.True(GameRun.Saved().isDyslexicFont);
         Assert.All(Resources.FindObjectsOfTypeAll<TextMeshProUGUI>(), text => Assert.Same(Core.Instance.dyslexicFont, text.font));
         Core.Instance.windowManager.ShowWindow("AllScene/WConfirmation", new WConfirmationData("title", "text", null));
         Assert.Same(Core.Instance.dyslexicFont, Window<WConfirmation>("WConfirmation").desc.font);
@@ -133,7 +110,7 @@ public class SettingsTests
         difficulty.OnButtonClick("challenging");
         difficulty.OnButtonClick("ok");
         Window<WSetting>("WSetting");
-        Assert.Equal(1, Saved().difficultyLevel);
+        Assert.Equal(1, GameRun.Saved().difficultyLevel);
         Assert.Equal("challenging", setting.difficultyText.text);
         SaveManager.playerData.difficultyLevel = 0;
         CloseWindows();
@@ -149,8 +126,8 @@ public class SettingsTests
         Window<WConfirmation>("WConfirmation").OnButtonClick("yes");
         Assert.True(PlayerHost.RunUntil(() => SceneManager.GetActiveScene().name == "InitScene", 600));
         Assert.True(PlayerHost.RunUntil(() => SceneManager.GetActiveScene().name == "DecorScene", 600));
-        Assert.Equal("Guest", Saved().playerName);
-        Assert.True(Saved().muteMusic);
+        Assert.Equal("Guest", GameRun.Saved().playerName);
+        Assert.True(GameRun.Saved().muteMusic);
         Assert.Equal(AlveZo.Assets.Scripts.Model.PackageList.Instance.Rows.Count, SaveManager.playerData.packageOpenCount.Count);   // a counter for each package, as at a start
         SoundManager.MuteMusic(SaveManager.playerData.muteMusic = false);
     }
@@ -182,7 +159,7 @@ public class SettingsTests
         changeName.inputText.text = "Alice";
         changeName.OnTextChanged();
         changeName.OnButtonClick("ok");
-        Assert.Equal("Alice", Saved().playerName);
+        Assert.Equal("Alice", GameRun.Saved().playerName);
         Window<WConnectInfo>("WConnectInfo").OnButtonClicked("offline");
         PlayerHost.RunFrames(120);
         Assert.True(GameRun.ToDecorScene().loadingTitle == null);
@@ -202,7 +179,7 @@ public class SettingsTests
         review.OnRateButtonClick("rate");
         Assert.StartsWith("mailto:", Application.OpenedURLs[^1]);
         Assert.Contains("Rating 2", Application.OpenedURLs[^1]);
-        Assert.True(Saved().alreadyShowReviewAppWindow);
+        Assert.True(GameRun.Saved().alreadyShowReviewAppWindow);
         PlayerHost.RunFrames(30);
         Core.Instance.windowManager.ShowWindow("Decor/WReviewApp");
         Window<WReviewApp>("WReviewApp").OnRateButtonClick("rate");
@@ -239,7 +216,7 @@ public class SettingsTests
     [Fact]
     public void ConsentDialogHoldsTheStartUntilAccepted()
     {
-        var (log, _, dataDir) = RunHost("1", "600", "press:Meldazo GDPR(Clone):Accept", "600");
+        var (log, _, dataDir) = GameRun.RunHost(null, "1", "600", "press:Meldazo GDPR(Clone):Accept", "600");
         Assert.True(log.IndexOf("Host: scene TitleScene") > log.IndexOf("Host: press Meldazo GDPR(Clone):Accept"));
         Assert.Contains("Host: scene DecorScene", log);
         Assert.Contains("enhance_data_consent", File.ReadAllText(Path.Combine(dataDir, "playerprefs.json")));
@@ -248,7 +225,7 @@ public class SettingsTests
     [Fact]
     public void ConfirmedExitQuitsTheGame()
     {
-        var (log, exitCode, _) = RunHost("", "900", "click:settingButton", "60", "press:WSetting:OnButtonClick:exit_game", "60", "press:WConfirmExit:OnButtonClick:yes", "0");
+        var (log, exitCode, _) = GameRun.RunHost(null, "", "900", "click:settingButton", "60", "press:WSetting:OnButtonClick:exit_game", "60", "press:WConfirmExit:OnButtonClick:yes", "0");
         Assert.Contains("Host: window WConfirmExit", log);
         Assert.DoesNotContain("Host: stopped", log);
         Assert.Equal(137, exitCode);   // outside the editor the game kills its own process on quitting
