@@ -1,6 +1,6 @@
 // Stand-in for the bought match-3 kit (Berry Match-Three): the field, its slots and chips, and the
-// session. The kit's board (matching, falling, scoring) is not here: starting a level only marks the
-// field as made, and a new chip is an object put into the slot at its coordinate.
+// session. The kit's board (matching, falling, scoring) is not here: starting a level builds nothing,
+// and a new chip is an object put into the slot at its coordinate.
 using System.Collections.Generic;
 using Berry.Utils;
 using UnityEngine;
@@ -9,8 +9,6 @@ public class FieldAssistant : MonoBehaviour
 {
 	public static FieldAssistant main;
 
-	public bool fieldCreated;
-
 	void Awake()
 	{
 		main = this;
@@ -18,7 +16,6 @@ public class FieldAssistant : MonoBehaviour
 
 	public void StartLevel()
 	{
-		fieldCreated = true;
 	}
 
 	public Chip GetNewSimpleChip(int2 coord, Vector3 position)

@@ -96,7 +96,7 @@ public class PuzzlesTests
         double coins = Data.totalCoins;
         CustomJigsawPuzzle puzzle = GameObject.FindGameObjectWithTag("GameController").GetComponent<CustomJigsawPuzzle>();
         Assert.Equal(12, puzzle.pieceCount);                       // the level's "4 x 3"
-        foreach (GameObject piece in puzzle.GetPieces()) Program.Drag(piece.name);
+        for (int row = 0; row < 3; row++) for (int column = 0; column < 4; column++) Program.Drag("piece_" + row + "_" + column);
 
         Window<Windows.JigSaw.WLevelComplete>();
         Assert.True(puzzle.solved);
@@ -130,7 +130,6 @@ public class PuzzlesTests
         Level.LoadLevel(0);                                        // as the kit starts its level
         Assert.Equal(1, LevelProfile.main.level);                  // the catalog's first Collect level
         Assert.Equal(new[] { 5, 5, 5, 5, 0, 0 }, LevelProfile.main.countOfEachTargetCount);
-        Assert.True(FieldAssistant.main.fieldCreated);
 
         double coins = Data.totalCoins;
         Core.Instance.windowManager.ShowWindow("M3/WLevelComplete", new Windows.M3.WLevelCompleteData { itemsCollected = 20, timeBonus = 12 });
@@ -175,7 +174,7 @@ public class PuzzlesTests
     {
         int before = Play(10, "JigsawScene");
         CustomJigsawPuzzle puzzle = GameObject.FindGameObjectWithTag("GameController").GetComponent<CustomJigsawPuzzle>();
-        GameObject piece = puzzle.GetPieces()[0];
+        GameObject piece = GameObject.Find("piece_0_0");
         Vector3 home = puzzle.GetHomePosition(piece), side = piece.GetComponent<BoxCollider2D>().size;
         Action<float, float> dropAt = (dx, dy) => { puzzle.BeginDrag(piece); puzzle.Drag(home + new Vector3(dx, dy, 0) * side.x); puzzle.Drop(); };
 

@@ -44,14 +44,6 @@ namespace Elvevan.Puzzles
         }
 
         /// <summary>
-        /// The pieces, row by row from the top left.
-        /// </summary>
-        public GameObject[] GetPieces()
-        {
-            return pieces.ToArray();
-        }
-
-        /// <summary>
         /// The world position where the piece belongs.
         /// </summary>
         public Vector3 GetHomePosition(GameObject piece)
