@@ -45,12 +45,12 @@ namespace DG.Tweening
 			return count;
 		}
 
-		/// <summary>Nothing pauses a tween here, so every live tween is playing.</summary>
+		/// <summary>Nothing pauses a tween here, so every live tween that is not complete is playing.</summary>
 		public static bool IsTweening(object targetOrId, bool alsoCheckIfIsPlaying = false)
 		{
 			foreach (Tween tween in TweenManager.Active)
 			{
-				if (tween.active && tween.Matches(targetOrId))
+				if (tween.active && !tween.completed && tween.Matches(targetOrId))
 					return true;
 			}
 			return false;

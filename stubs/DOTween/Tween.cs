@@ -65,10 +65,12 @@ namespace DG.Tweening
 			float loopDuration = LoopDuration;
 			if (loopDuration <= 0f || (loops >= 0 && pos >= loopDuration * loops))
 			{
+				// Marked complete before its end is rendered, as DOTween does: callbacks there no
+				// longer see it tweening.
 				int total = loops < 0 ? 1 : loops;
-				Render(loopType == LoopType.Yoyo && total % 2 == 0 ? 0f : loopDuration, total - 1);
 				bool wasCompleted = completed;
 				completed = true;
+				Render(loopType == LoopType.Yoyo && total % 2 == 0 ? 0f : loopDuration, total - 1);
 				onUpdate?.Invoke();
 				if (!wasCompleted)
 					onComplete?.Invoke();

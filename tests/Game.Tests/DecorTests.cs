@@ -175,14 +175,18 @@ public class DecorTests : IDisposable
     {
         GameRun.ToDecorScene();
         Data.dialogueShowed[12] = true;                      // the quest-and-shop tutorial opens the rooms
-        Core.Instance.LoadScene(SceneID.DecorScene, null, null, true, false);
-        Loaded();
-        Data.playerLevel[0] = 11;                            // 30 short of level 12, as after ten level-ups
-        Data.experience[0] = 2000 - 30;
+        Data.playerLevel[0] = 11;                            // 260 short of level 12, as after ten level-ups
+        Data.experience[0] = 2000 - 260;
+        CraftRow recipe = Craft.Instance.Rows[1];            // Wall Lamp #9: 230 experience
+        foreach (string material in recipe._Material_Idx)
+            Data.itemCollection[int.Parse(material.Split(':')[0])] += int.Parse(material.Split(':')[1]);
         Core.Instance.coinsManager.Add(300, false);
         int gems = Data.totalGems;
 
-        Click("buildDecorButton");
+        OpenCraft();
+        Click("Wall Lamp #9 Craft", 300);
+        Press("WPremiumDecor", "OnButtonClicked", "ok");     // its experience comes over the craft window
+        Press("WCraft", "OnButtonClick", "close");
         Click(Category(1));
         Press("decorShopManager", "OnButtonClick", "info_panel");   // Armchairs #1: 300 coins, 30 experience
         Assert.True(PlayerHost.RunUntil(() => Window == "WLevelUp", 600));
