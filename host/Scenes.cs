@@ -63,6 +63,7 @@ public static class Scenes
             hoSystem.foundParticlePool.AutoResize = hoSystem.hintParticlePool.AutoResize = true;
             UnityEngine.Object.DestroyImmediate(hoSystem.memoryFlashStartTextGO);
             foreach (Transform child in items.transform) PlayerHost.SetChildren(child.gameObject);
+            ho.uiCanvas = UICanvas(ho.timerManager);
             ho.hintButtons = new[] { "Magnifier Hint", "Binoculars Hint", "Magnet Hint" }.Select(n => ho.uiCanvas.transform.Find(n).gameObject).ToArray();
         } },
         { SceneID.Match3Scene, () => PlayerHost.CreateRoot("FieldAssistant", null, typeof(FieldAssistant), typeof(SessionAssistant)) },
@@ -70,21 +71,34 @@ public static class Scenes
             // The controller's object is the puzzle too: the results window looks the jigsaw up there.
             GameObject jigsaw = PlayerHost.CreateRoot("JigsawSceneController", "GameController", typeof(JigsawSceneController), typeof(CustomJigsawPuzzle));
             jigsaw.GetComponent<JigsawSceneController>().puzzle = jigsaw;
+            UICanvas(jigsaw.GetComponent<CustomJigsawPuzzle>().timerController);
         } },
-        { SceneID.OnetScene, () => PlayerHost.CreateRoot("OnetGameController", "GameController", typeof(OnetGameDataController), typeof(OnetGameController)) },
+        { SceneID.OnetScene, () => UICanvas(PlayerHost.CreateRoot("OnetGameController", "GameController", typeof(OnetGameDataController), typeof(OnetGameController))
+            .GetComponent<OnetGameDataController>().gameTimerController) },
         { SceneID.PairsScene, () => {
             // The button that skips the mini-game, which the tutorial points at.
-            PlayerHost.CreateRoot("PairsSceneController", "GameController", typeof(PairsSceneController));
+            GameObject pairs = PlayerHost.CreateRoot("PairsSceneController", "GameController", typeof(PairsSceneController));
             PlayerHost.CreateRoot("Skip Button", null, typeof(SkipController));
+            UICanvas(pairs.GetComponent<PairsSceneController>().timerController);
         } },
         { SceneID.SquarePuzzleScene, () => {
             // The board that cuts the scene's picture (the first of the puzzle pictures) into pieces.
-            PlayerHost.CreateRoot("SquarePuzzleController", "GameController", typeof(SquarePuzzleController));
+            GameObject square = PlayerHost.CreateRoot("SquarePuzzleController", "GameController", typeof(SquarePuzzleController));
             PlayerHost.CreateRoot("SquarePuzzleSystem", null, typeof(SquarePuzzleSystem))
                 .GetComponent<SquarePuzzleSystem>().puzzleImgSR.sprite = Resources.Load<Sprite>("JigsawScene/01");
+            UICanvas(square.GetComponent<SquarePuzzleController>().gameTimerController);
         } },
         { SceneID.WordSearchScene, () => PlayerHost.CreateRoot("WordSearchController", "GameController", typeof(WordSearch.WordSearchController)) },
     };
+
+    // A level scene's UI canvas, which the results window finds by its tag to give the timer slider
+    // back to: the timer sits on it.
+    static GameObject UICanvas(Component timer)
+    {
+        GameObject canvas = PlayerHost.CreateRoot("UI Canvas", "UICanvas", typeof(Canvas));
+        timer.transform.SetParent(canvas.transform, false);
+        return canvas;
+    }
 
     // The content of the prefabs that the game relies on: the counters shown over windows, the
     // title menu over the decor scene, the data consent dialog, the rating's five stars, a

@@ -134,7 +134,7 @@ public class HiddenObjectTests : IDisposable
     }
 
     [Fact]
-    public void WhenTheTimeRunsOutWithCustomersStillToComeAnAdBringsThemAndHalfTheTime()
+    public void WhenTheTimeRunsOutWithCustomersStillToComeAnAdBringsThemAndHalfTheTimeAndTheResultsBonusAdPaysAgain()
     {
         HiddenObjectSceneController ho = Play(40);                          // Bedroom_1, seventy seconds, past the ads' starting level
         Assert.True(PlayerHost.RunUntil(() => ho.timerManager.timesUp, 80 * 60));
@@ -149,6 +149,13 @@ public class HiddenObjectTests : IDisposable
         Assert.InRange(ho.timerManager.timeLeft, 30, 35);                   // half of seventy seconds
         Assert.Contains(ho.customers, c => c.active);
         Assert.False(ho.gameOver);
+
+        double coins = Data.totalCoins;
+        ServeAll(ho);
+        double paid = GameRun.Saved().totalCoins - coins;
+        PlayerHost.RunFrames(120);                                          // the results count up
+        Press("WLevelComplete", "OnButtonClick", "bonus");                  // another ad pays the level's reward again
+        Assert.Equal(coins + 2 * paid, GameRun.Saved().totalCoins);
     }
 
     // The room that HOSystem loads for each hidden-object row ("HO n" is SCENE_NAME[n - 1], level
