@@ -11,7 +11,7 @@
 // press:DialogueManager:OnButtonClick:button1), type:NAME:TEXT, TEXT typed into the input field
 // or text named NAME (OBJECT/CHILD: the child of the object named OBJECT), look:NAME, which logs
 // what the screen shows of the objects under NAME (each one's name, sprite and own children with
-// their images), level:N, which sets the saved level counter to N as the game's save holds it,
+// their images; a bar such as a level's clock, its value), level:N, which sets the saved level counter to N as the game's save holds it,
 // to start at a later level of the sequence, pause or resume, the app sent to the background and
 // back, or time:UTC, the network time server answering with that time (e.g.
 // time:2030-01-01T09:00; offline here nothing answers). A step "-" reads the next steps from
@@ -131,7 +131,7 @@ public static class Program
             foreach (Transform part in child) look += "+" + part.name + (part.GetComponents<Image>() is [Image image] && image.sprite != null ? "=" + image.sprite.name : "");
             seen.Add(look);
         }
-        Debug.Log("Host: look " + name + ": " + string.Join(" ", seen));
+        Debug.Log("Host: look " + name + ": " + string.Join(" ", seen) + (go != null && go.GetComponents<Slider>() is [Slider bar] ? " (bar " + bar.value + ")" : ""));
     }
 
     public static void Press(params string[] step)
