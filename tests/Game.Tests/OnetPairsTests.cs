@@ -140,6 +140,38 @@ public class OnetPairsTests
         finally { BackToDecor(level, Data.onetLevel); }
     }
 
+    [Fact]
+    public void PauseStopsTheClockResumeTakesAPairAndLeaveGoesHomeWithTheLevelUncounted()
+    {
+        int level = Data.currentLevelPlayed;
+        try
+        {
+            PairsSceneController pairs = PlayLevel<PairsSceneController>(5, "PairsScene");
+            Answer();
+            List<Card> cards = pairs.cardContainer.GetComponentsInChildren<Card>().ToList();
+            Card first = cards[0], same = cards.Skip(1).First(c => c.OpenCard.name == first.OpenCard.name);
+
+            Program.Press("PairsSceneController", "OnButtonClicked", "pause");
+            float clock = pairs.timerController.getValue();
+            PlayerHost.RunFrames(300);
+            Assert.Equal(clock, pairs.timerController.getValue());
+            Program.Press("WPauseGame", "OnButtonClick", "resume");
+            PlayerHost.RunFrames(30);
+            Tap(first.name, same.name);
+            Assert.True(first == null && same == null);
+            Assert.True(pairs.timerController.getValue() < clock);
+
+            Program.Press("PairsSceneController", "OnButtonClicked", "pause");
+            Program.Press("WPauseGame", "OnButtonClick", "leave");
+            Assert.True(PlayerHost.RunUntil(() => SceneManager.GetActiveScene().name == "DecorScene", 600));
+            PlayerHost.RunFrames(60);
+            Program.Tap("Loading Screen");
+            Assert.True(PlayerHost.RunUntil(() => !Core.Instance.isLoadingScene, 600));
+            Assert.Equal(5, GameRun.Saved().currentLevelPlayed);
+        }
+        finally { BackToDecor(level, Data.onetLevel); }
+    }
+
     // The first Onet level's board as the scene builds it (board_data/Fix/1: a 6 x 4 frame, tiles in
     // slots 7-10 and 13-16), laid out by the test: its contents in those slots, -1 for none.
     static void OnFirstBoard(System.Action<OnetGameController, Board> test, params int[] contents)
