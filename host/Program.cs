@@ -1,24 +1,24 @@
 // The Unity player's part: gives the engine stand-in the build's scenes, loads scene 0 and runs
-// frames. Usage: dotnet run --project host [-- steps], where each step is a number of frames to
-// run (0: until the game quits), click:NAME, a finger's tap on the active button named NAME (or in the controller's field NAME),
-// tap:NAME, a finger's tap on the object named NAME (TouchScript's touch on it, as the hidden-object
-// scene follows, and the TapGesture or MetaGesture on it or above it, then the ReleaseGesture
-// above it; the log gives the object's turn), turn:NAME, taps on the object named NAME until it
-// stands upright (a square puzzle piece), drag:NAME, a finger dragging the jigsaw piece named NAME
-// onto its place, press:NAME:Method[:ARG], a tap on a control that the scene's or prefab's wiring
-// (not here) sends to Method(ARG) of a component on the object named NAME (e.g.
-// press:WPackages:OnButtonClicked:close; a dialogue's button:
-// press:DialogueManager:OnButtonClick:button1), type:NAME:TEXT, TEXT typed into the input field
-// or text named NAME (OBJECT/CHILD: the child of the object named OBJECT), look:NAME, which logs
-// what the screen shows of the objects under NAME (each one's name, sprite and own children with
-// their images; a bar such as a level's clock, its value), level:N, which sets the saved level counter to N as the game's save holds it,
-// to start at a later level of the sequence, pause or resume, the app sent to the background and
-// back, or time:UTC, the network time server answering with that time (e.g.
-// time:2030-01-01T09:00; offline here nothing answers). A step "-" reads the next steps from
-// standard input, one a line, as they are typed, so a player can answer what the log shows.
+// frames. Usage: dotnet run --project host [-- steps], where each step is a number of frames to run
+// (0: until the game quits), click:NAME, a finger's tap on the active button named NAME (or in the
+// controller's field NAME), tap:NAME, a finger's tap on the object named NAME (TouchScript's touch
+// on it, as the hidden-object scene follows, and the TapGesture or MetaGesture on it or above it,
+// then the ReleaseGesture above it; the log gives the object's turn), turn:NAME, taps on the object
+// named NAME until it stands upright (a square puzzle piece), drag:NAME, a finger dragging the
+// jigsaw piece named NAME onto its place, press:NAME:Method[:ARG], a tap on a control that the
+// scene's or prefab's wiring (not here) sends to Method(ARG) of a component on the object named
+// NAME (e.g. press:WPackages:OnButtonClicked:close; a dialogue's button:
+// press:DialogueManager:OnButtonClick:button1), type:NAME:TEXT, TEXT typed into the input field or
+// text named NAME (OBJECT/CHILD: the child of the object named OBJECT), look:NAME, which logs what
+// the screen shows of the objects under NAME (each one's name, sprite and own children with their
+// images; a bar such as a level's clock, its value), level:N, which sets the saved level counter to
+// N as the game's save holds it, to start at a later level of the sequence, pause or resume, the
+// app sent to the background and back, or time:UTC, the network time server answering with that
+// time (e.g. time:2030-01-01T09:00; offline here nothing answers). A step "-" reads the next steps
+// from standard input, one a line, as they are typed, so a player can answer what the log shows.
 // Before each step it logs the window that has come on top (a message window with its title |
-// message) and the dialogue line that has come up (with its button's label when it has one),
-// after it the links the game opened. With no steps it runs 1800 frames.
+// message) and the dialogue line that has come up (with its button's label when it has one), after
+// it the links the game opened. With no steps it runs 1800 frames.
 using System;
 using UnityEngine;
 using UnityEngine.UI;

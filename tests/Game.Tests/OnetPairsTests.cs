@@ -167,6 +167,7 @@ public class OnetPairsTests
             PlayerHost.RunFrames(60);
             Program.Tap("Loading Screen");
             Assert.True(PlayerHost.RunUntil(() => !Core.Instance.isLoadingScene, 600));
+            Assert.Equal(1f, Time.timeScale);
             Assert.Equal(5, GameRun.Saved().currentLevelPlayed);
         }
         finally { BackToDecor(level, Data.onetLevel); }
