@@ -10,15 +10,15 @@
 // NAME (e.g. press:WPackages:OnButtonClicked:close; a dialogue's button:
 // press:DialogueManager:OnButtonClick:button1), type:NAME:TEXT, TEXT typed into the input field or
 // text named NAME (OBJECT/CHILD: the child of the object named OBJECT), look:NAME, which logs what
-// the screen shows of the objects under NAME (each one's name, sprite and own children with their
-// images; a bar such as a level's clock, its value), level:N, which sets the saved level counter to
-// N as the game's save holds it, to start at a later level of the sequence, pause or resume, the
-// app sent to the background and back, or time:UTC, the network time server answering with that
-// time (e.g. time:2030-01-01T09:00; offline here nothing answers). A step "-" reads the next steps
-// from standard input, one a line, as they are typed, so a player can answer what the log shows.
-// Before each step it logs the window that has come on top (a message window with its title |
-// message) and the dialogue line that has come up (with its button's label when it has one), after
-// it the links the game opened. With no steps it runs 1800 frames.
+// the screen shows of the objects under NAME (each one's name, sprite or text and own children with
+// their images; a bar such as a level's clock, its value), level:N, which sets the saved level
+// counter to N as the game's save holds it, to start at a later level of the sequence, pause or
+// resume, the app sent to the background and back, or time:UTC, the network time server answering
+// with that time (e.g. time:2030-01-01T09:00; offline here nothing answers). A step "-" reads the
+// next steps from standard input, one a line, as they are typed, so a player can answer what the
+// log shows. Before each step it logs the window that has come on top (a message window with its
+// title | message) and the dialogue line that has come up (with its button's label when it has
+// one), after it the links the game opened. With no steps it runs 1800 frames.
 using System;
 using UnityEngine;
 using UnityEngine.UI;
@@ -127,7 +127,8 @@ public static class Program
         foreach (Transform child in go == null ? new Transform[0] : (System.Collections.IEnumerable)go.transform)
         {
             SpriteRenderer shown = child.GetComponent<SpriteRenderer>();
-            string look = child.name + (shown != null && shown.sprite != null ? "=" + shown.sprite.name : "");
+            string look = child.name + (shown != null && shown.sprite != null ? "=" + shown.sprite.name : "")
+                + (child.GetComponents<TMPro.TMP_Text>() is [TMPro.TMP_Text text] ? " '" + text.text + "'" : "");
             foreach (Transform part in child) look += "+" + part.name + (part.GetComponents<Image>() is [Image image] && image.sprite != null ? "=" + image.sprite.name : "");
             seen.Add(look);
         }

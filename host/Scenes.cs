@@ -151,6 +151,7 @@ public static class Scenes
             quests.descAr = Both<TMPro.TextMeshProUGUI>("Description");
             quests.progressAr = Both<TMPro.TextMeshProUGUI>("Progress");
             quests.questBtn = Both<Button>("Claim");
+            quests.questController.transform.SetParent(quests.questContainer.transform, false);   // the room quest's tab
         }
         if (path == "DecorScene/Normal Special Offer") prefab.AddComponent<AlveZo.Assets.Scripts.Model.SpecialOffer>();
         if (path == "DecorScene/Double Special Offer")

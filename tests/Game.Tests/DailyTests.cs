@@ -411,4 +411,33 @@ public class DailyTests : IDisposable
         Assert.Equal("WDailyQuest", Window);
         Press("WDailyQuest", "OnButtonClicked", "close");
     }
+
+    [Fact]
+    public void RoomQuestTabShowsTheQuestAndPaysItOnceItIsMet()
+    {
+        Data.dialogueShowed[17] = true;                                          // past the quest tutorial
+        int armchairs = Data.decorItemBought[0][1];
+        Data.decorItemBought[0][1] = 0;                                          // no armchair: the first quest is open
+        Data.questPrizeClaimed[0] = false;
+        Core.Instance.timeManager.serverStatus = ServerTimeStatus.Available;    // the window needs online time
+        double coins = Data.totalCoins;
+        try
+        {
+            Click("questButton");
+            QuestController quest = Core.Instance.windowManager.currentActiveWindow.GetComponent<WDailyQuest>().questController;
+            Assert.Equal("Own Armchairs : 0/1", quest.descText.text);
+            Press("questController", "OnButtonClicked", "claim");               // not met: nothing paid
+            Assert.Equal(coins, Data.totalCoins);
+
+            Core.Instance.decorManager.Build(0, 1, 0);                           // an armchair bought
+            Assert.True(QuestController.ShowNotif());
+            Press("questController", "OnButtonClicked", "claim");
+            PlayerData saved = GameRun.Saved();
+            Assert.Equal(coins + 100, saved.totalCoins);
+            Assert.True(saved.questPrizeClaimed[0]);
+            Assert.StartsWith("Own Decors", quest.descText.text);                // the room's next quest
+            Press("WDailyQuest", "OnButtonClicked", "close");
+        }
+        finally { Data.decorItemBought[0][1] = armchairs; }
+    }
 }
