@@ -1,6 +1,6 @@
 // Stand-in for Stan's Assets Android Native Google Play (GooglePlayConnection, GooglePlayManager,
 // GooglePlusAPI, SA.Common.Pattern.Singleton): a connection attempt succeeds at once; submitted
-// scores and unlocked achievements are kept in memory.
+// scores are logged and unlocked achievements are kept in memory.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -78,9 +78,6 @@ public class GooglePlusAPI : SA.Common.Pattern.Singleton<GooglePlusAPI>
 
 public class GooglePlayManager : SA.Common.Pattern.Singleton<GooglePlayManager>
 {
-	// The player's best score on each leaderboard.
-	readonly Dictionary<string, long> best = new Dictionary<string, long>();
-
 	/// <summary>
 	/// The achievements the player has unlocked.
 	/// </summary>
@@ -88,10 +85,7 @@ public class GooglePlayManager : SA.Common.Pattern.Singleton<GooglePlayManager>
 
 	public void SubmitScore(string leaderboardName, long score)
 	{
-		long kept;
-		if (!best.TryGetValue(leaderboardName, out kept) || score > kept)
-			best[leaderboardName] = kept = score;
-		Debug.Log("Google Play: score " + score + " submitted to " + leaderboardName + ", best " + kept);
+		Debug.Log("Google Play: score " + score + " submitted to " + leaderboardName);
 	}
 
 	public void UnlockAchievement(string achievementName)

@@ -10,8 +10,6 @@ namespace UTNotifications
 		{
 			public int id;
 			public int triggerInSeconds;
-			public string title;
-			public string text;
 		}
 
 		public static Manager Instance { get; } = new Manager();
@@ -28,7 +26,7 @@ namespace UTNotifications
 		public void ScheduleNotification(int triggerInSeconds, string title, string text, int id)
 		{
 			ScheduledNotifications.RemoveAll(n => n.id == id);
-			ScheduledNotifications.Add(new ScheduledNotification { id = id, triggerInSeconds = triggerInSeconds, title = title, text = text });
+			ScheduledNotifications.Add(new ScheduledNotification { id = id, triggerInSeconds = triggerInSeconds });
 		}
 
 		public void CancelAllNotifications()

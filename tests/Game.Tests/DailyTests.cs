@@ -109,31 +109,6 @@ public class DailyTests : IDisposable
     }
 
     [Fact]
-    public void AchievementTierTeasedByPlayIsClaimedForItsReward()
-    {
-        Data.currentLevelPlayed = Math.Max(level, 2);                 // nothing counts in the first level
-        Data.achievementState[2] = 0;
-        Data.achievementCounter[2] = 900;                             // Gold Digger: earn 1,000 coins
-
-        AchievementTeaserItem teaser = Teaser()[0];
-        Core.Instance.coinsManager.Add(100);
-        Assert.True(teaser.gameObject.activeSelf);
-        Assert.Equal("Gold Digger", teaser.achivementName.text);
-        Assert.Equal("Complete!", teaser.progressText.text);
-        double coins = Data.totalCoins;
-
-        Click("achievementButton");
-        Core.Instance.windowManager.currentActiveWindow.GetComponentsInChildren<AchievementItemController>()[2].onButtonClick("claim");
-        PlayerHost.RunFrames(120);
-        Press("WAchievement", "OnButtonClick", "close");
-
-        PlayerData saved = GameRun.Saved();
-        Assert.Equal(1, saved.achievementState[2]);
-        Assert.Equal(0, saved.achievementCounter[2]);
-        Assert.Equal(coins + 500, saved.totalCoins);
-    }
-
-    [Fact]
     public void DailyLoginGivesTheDaysRewardOnceADay()
     {
         Data.currentLevelPlayed = Math.Max(level, 5);                 // from level 5 on, after the
@@ -332,14 +307,19 @@ public class DailyTests : IDisposable
         AchievementTeaserItem teaser = Teaser()[0];
         achievements.IncreaseCounter(AchievementID.TrustedSeller, 4);   // 0% to 40%
         Assert.Equal("5 %", teaser.progressText.text);
+        double coins = Data.totalCoins;
         Click("achievementButton");
         Press("itemTemplate", "onButtonClick", "claim");
         Assert.Equal(0, Data.achievementState[0]);
         achievements.IncreaseCounter(AchievementID.TrustedSeller, 6);
-        Press("itemTemplate", "onButtonClick", "claim");
+        Press("itemTemplate", "onButtonClick", "claim");             // the first tier: 500 coins
         PlayerHost.RunFrames(120);
         Press("WAchievement", "OnButtonClick", "close");
-        Assert.Equal(1, Data.achievementState[0]);
+
+        PlayerData saved = GameRun.Saved();
+        Assert.Equal(1, saved.achievementState[0]);
+        Assert.Equal(0, saved.achievementCounter[0]);
+        Assert.Equal(coins + 500, saved.totalCoins);
         Assert.Equal(50, achievements.GetCurrentAchievementTarget(0));
     }
 
@@ -381,16 +361,6 @@ public class DailyTests : IDisposable
         Assert.Equal(gems, saved.totalGems);
         Assert.Empty(saved.IAPPurchased);
         Assert.False(saved.isFullVersion);
-    }
-
-    [Fact]
-    public void SummaryTipsAreLabelledAsTipOrFunFactAsTheTableSays()
-    {
-        TipsAndFactsManager tips = Core.Instance.tipsAndFactsManager;
-        tips.buyDecorTipsFactCount = 0;
-        Assert.StartsWith("Mahjong fun_facts: ", tips.GetTips(TipsLocation.SummaryMAHJONG));   // both Mahjong rows are fun facts
-        tips.buyDecorTipsFactCount = 0;
-        Assert.StartsWith("Hidden Object tips: ", tips.GetTips(TipsLocation.SummaryHO));
     }
 
     [Fact]

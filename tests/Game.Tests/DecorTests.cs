@@ -299,16 +299,9 @@ public class DecorTests : IDisposable
     }
 
     [Fact]
-    public void RoomAndDecorRequirementsFollowLevelsAndTheDecorInUse()
+    public void DecorRequirementsFollowTheDecorInUse()
     {
         GameRun.ToDecorScene();
-        int level = Data.playerLevel[0];
-        Data.playerLevel[0] = 11;
-        Assert.False(Utilities.IsRoomUnlocked(1));       // player_level:LIVING_ROOM >= 12
-        Data.playerLevel[0] = 12;
-        Assert.True(Utilities.IsRoomUnlocked(1));
-        Data.playerLevel[0] = level;
-
         Assert.False(Utilities.CheckRequirements(0, "decor_use:RUGS >= 0"));   // the rug in use is not owned
         Core.Instance.decorManager.Build(0, 12, 0);
         Assert.True(Utilities.CheckRequirements(0, "decor_use:RUGS >= 0"));

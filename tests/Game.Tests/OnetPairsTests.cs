@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Elvevan.Onet;
+using Lean.Localization;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -61,6 +62,7 @@ public class OnetPairsTests
         {
             OnetGameController onet = PlayLevel<OnetGameController>(18, "OnetScene");
             double coins = Data.totalCoins;
+            Core.Instance.tipsAndFactsManager.buyDecorTipsFactCount = 0;   // a tip, not the decor hint of each fourth
             // What the board shows: each tile's slot and sprite.
             System.Func<Dictionary<string, string>> tiles = () => onet.slotsContainer.transform.Cast<Transform>()
                 .ToDictionary(t => t.name, t => t.GetComponent<SpriteRenderer>().sprite.name);
@@ -80,6 +82,8 @@ public class OnetPairsTests
             Assert.Empty(tiles());
             Answer();
             Assert.Equal("WLevelComplete", Core.Instance.windowManager.currentActiveWindow?.name);
+            Assert.StartsWith("Mahjong " + LeanLocalization.GetTranslationText("fun_facts") + ": ",   // both its rows are fun facts
+                Core.Instance.windowManager.currentActiveWindow.GetComponent<Windows.Onet.WLevelComplete>().tipsText.text);
 
             PlayerData saved = GameRun.Saved();
             Assert.Equal(19, saved.currentLevelPlayed);

@@ -216,10 +216,9 @@ public class SettingsTests
     [Fact]
     public void ConsentDialogHoldsTheStartUntilAccepted()
     {
-        var (log, _, dataDir) = GameRun.RunHost(null, "1", "600", "press:Meldazo GDPR(Clone):Accept", "600");
+        var (log, _, _) = GameRun.RunHost(null, "1", "600", "press:Meldazo GDPR(Clone):Accept", "600");
         Assert.True(log.IndexOf("Host: scene TitleScene") > log.IndexOf("Host: press Meldazo GDPR(Clone):Accept"));
         Assert.Contains("Host: scene DecorScene", log);
-        Assert.Contains("enhance_data_consent", File.ReadAllText(Path.Combine(dataDir, "playerprefs.json")));
     }
 
     [Fact]

@@ -3,7 +3,7 @@ using UnityEngine;
 namespace Elvevan.UI.LoadingSpinner
 {
     /// <summary>
-    /// A loading spinner, turning while isLoading is set (there is no drawing here).
+    /// A loading spinner; isLoading tells whether it is shown as loading (nothing draws or turns it here).
     /// </summary>
     public class LoadingSpinnerController : MonoBehaviour
     {
