@@ -72,11 +72,7 @@ public static class Scenes
             jigsaw.GetComponent<JigsawSceneController>().puzzle = jigsaw;
         } },
         { SceneID.OnetScene, () => PlayerHost.CreateRoot("OnetGameController", "GameController", typeof(OnetGameDataController), typeof(OnetGameController)) },
-        { SceneID.PairsScene, () => {
-            // The button that skips the mini-game, which the tutorial points at.
-            PlayerHost.CreateRoot("PairsSceneController", "GameController", typeof(PairsSceneController));
-            PlayerHost.CreateRoot("Skip Button", null, typeof(SkipController));
-        } },
+        { SceneID.PairsScene, () => PlayerHost.CreateRoot("PairsSceneController", "GameController", typeof(PairsSceneController)) },
         { SceneID.SquarePuzzleScene, () => {
             // The board that cuts the scene's picture (the first of the puzzle pictures) into pieces.
             PlayerHost.CreateRoot("SquarePuzzleController", "GameController", typeof(SquarePuzzleController));
@@ -85,6 +81,10 @@ public static class Scenes
         } },
         { SceneID.WordSearchScene, () => PlayerHost.CreateRoot("WordSearchController", "GameController", typeof(WordSearch.WordSearchController)) },
     };
+
+    // The mini-games of the level sequence hold the button that skips them (the Pairs tutorial points
+    // at it), its fill empty as the scenes set it.
+    static readonly SceneID[] skippable = { SceneID.OnetScene, SceneID.PairsScene, SceneID.JigsawScene, SceneID.SquarePuzzleScene, SceneID.WordSearchScene };
 
     // The content of the prefabs that the game relies on: the counters shown over windows, the
     // title menu over the decor scene, the data consent dialog, the rating's five stars, a
@@ -170,6 +170,8 @@ public static class Scenes
             {
                 PlayerHost.CreateRoot("Main Camera", "MainCamera", typeof(Camera));
                 roots[id]();
+                if (skippable.Contains(id))
+                    PlayerHost.CreateRoot("Skip Button", null, typeof(SkipController)).GetComponent<SkipController>().fill.fillAmount = 0;
             }
         }).ToArray();
     }
