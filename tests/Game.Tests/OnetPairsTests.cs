@@ -140,6 +140,65 @@ public class OnetPairsTests
         finally { BackToDecor(level, Data.onetLevel); }
     }
 
+    // Pairs (level 5) past its tutorial's first pair, the skip filled (30 s) and its window open, with
+    // the gems and the day's skips given; they and the level are put back after the test.
+    static void SkipAtPairs(int gems, int skips, System.Action test)
+    {
+        int level = Data.currentLevelPlayed, savedGems = Data.totalGems, savedSkips = Data.skipMinigameCount;
+        try
+        {
+            PairsSceneController pairs = PlayLevel<PairsSceneController>(5, "PairsScene");
+            List<Card> cards = pairs.cardContainer.GetComponentsInChildren<Card>().ToList();
+            Tap(cards[0].name, cards.Skip(1).First(c => c.OpenCard.name == cards[0].OpenCard.name).name);
+            Answer();
+            Data.totalGems = gems;
+            Data.skipMinigameCount = skips;
+            PlayerHost.RunFrames(1800);
+            Program.Press("Skip Button", "onSkipClick");
+            PlayerHost.RunFrames(60);
+            test();
+        }
+        finally
+        {
+            Data.totalGems = savedGems;
+            Data.skipMinigameCount = savedSkips;
+            BackToDecor(level, Data.onetLevel);
+        }
+    }
+
+    [Fact]
+    public void SkipPaysGemsCountsTheLevelAsPlayedAndGoesBackToTheDecorScene()
+    {
+        SkipAtPairs(7, 2, () =>
+        {
+            double coins = Data.totalCoins;
+            Program.Press("WSkipMiniGame", "OnButtonClick", "skip");
+            Assert.True(PlayerHost.RunUntil(() => SceneManager.GetActiveScene().name == "DecorScene", 3000));
+            PlayerHost.RunFrames(120);
+            Program.Tap("Loading Screen");
+            PlayerData saved = GameRun.Saved();
+            Assert.Equal((6, 2, 3, coins), (saved.currentLevelPlayed, saved.totalGems, saved.skipMinigameCount, saved.totalCoins));
+        });
+    }
+
+    [Fact]
+    public void SkipIsRefusedPastTheDaysLimitAndWithTooFewGems()
+    {
+        SkipAtPairs(10, SkipController.SKIP_LIMIT, () =>
+        {
+            Program.Press("WSkipMiniGame", "OnButtonClick", "skip");
+            PlayerHost.RunFrames(60);
+            Assert.Equal(("WInfo", 5, 10), (Core.Instance.windowManager.currentActiveWindow?.name, Data.currentLevelPlayed, Data.totalGems));
+            Program.Press("WInfo", "OnButtonClick", "close");
+            Data.skipMinigameCount = 0;
+            Data.totalGems = 4;
+            PlayerHost.RunFrames(60);
+            Program.Press("WSkipMiniGame", "OnButtonClick", "skip");
+            PlayerHost.RunFrames(300);
+            Assert.Equal(("PairsScene", 5, 4, 0), (SceneManager.GetActiveScene().name, Data.currentLevelPlayed, Data.totalGems, Data.skipMinigameCount));
+        });
+    }
+
     // The first Onet level's board as the scene builds it (board_data/Fix/1: a 6 x 4 frame, tiles in
     // slots 7-10 and 13-16), laid out by the test: its contents in those slots, -1 for none.
     static void OnFirstBoard(System.Action<OnetGameController, Board> test, params int[] contents)
