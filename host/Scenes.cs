@@ -75,12 +75,8 @@ public static class Scenes
         } },
         { SceneID.OnetScene, () => UICanvas(PlayerHost.CreateRoot("OnetGameController", "GameController", typeof(OnetGameDataController), typeof(OnetGameController))
             .GetComponent<OnetGameDataController>().gameTimerController) },
-        { SceneID.PairsScene, () => {
-            // The button that skips the mini-game, which the tutorial points at.
-            GameObject pairs = PlayerHost.CreateRoot("PairsSceneController", "GameController", typeof(PairsSceneController));
-            PlayerHost.CreateRoot("Skip Button", null, typeof(SkipController));
-            UICanvas(pairs.GetComponent<PairsSceneController>().timerController);
-        } },
+        { SceneID.PairsScene, () => UICanvas(PlayerHost.CreateRoot("PairsSceneController", "GameController", typeof(PairsSceneController))
+            .GetComponent<PairsSceneController>().timerController) },
         { SceneID.SquarePuzzleScene, () => {
             // The board that cuts the scene's picture (the first of the puzzle pictures) into pieces.
             GameObject square = PlayerHost.CreateRoot("SquarePuzzleController", "GameController", typeof(SquarePuzzleController));
@@ -99,6 +95,10 @@ public static class Scenes
         timer.transform.SetParent(canvas.transform, false);
         return canvas;
     }
+
+    // The mini-games of the level sequence hold the button that skips them (the Pairs tutorial points
+    // at it), its fill empty as the scenes set it.
+    static readonly SceneID[] skippable = { SceneID.OnetScene, SceneID.PairsScene, SceneID.JigsawScene, SceneID.SquarePuzzleScene, SceneID.WordSearchScene };
 
     // The content of the prefabs that the game relies on: the counters shown over windows, the
     // title menu over the decor scene, the data consent dialog, the rating's five stars, a
@@ -185,6 +185,8 @@ public static class Scenes
             {
                 PlayerHost.CreateRoot("Main Camera", "MainCamera", typeof(Camera));
                 roots[id]();
+                if (skippable.Contains(id))
+                    PlayerHost.CreateRoot("Skip Button", null, typeof(SkipController)).GetComponent<SkipController>().fill.fillAmount = 0;
             }
         }).ToArray();
     }

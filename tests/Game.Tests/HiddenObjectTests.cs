@@ -151,7 +151,9 @@ public class HiddenObjectTests : IDisposable
         Assert.False(ho.gameOver);
 
         double coins = Data.totalCoins;
-        ServeAll(ho);
+        for (int i = 0; i < 20 && Window != "WLevelComplete"; i++, PlayerHost.RunFrames(60))   // the customers as they come
+            foreach (string item in ho.customers.Where(c => c.active).SelectMany(c => c.itemsWanted).ToList()) Tap(item);
+        Assert.Equal("WLevelComplete", Window);
         double paid = GameRun.Saved().totalCoins - coins;
         PlayerHost.RunFrames(120);                                          // the results count up
         Press("WLevelComplete", "OnButtonClick", "bonus");                  // another ad pays the level's reward again
