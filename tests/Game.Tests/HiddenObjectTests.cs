@@ -151,9 +151,7 @@ public class HiddenObjectTests : IDisposable
         Assert.False(ho.gameOver);
 
         double coins = Data.totalCoins;
-        for (int i = 0; i < 20 && Window != "WLevelComplete"; i++, PlayerHost.RunFrames(60))   // the customers as they come
-            foreach (string item in ho.customers.Where(c => c.active).SelectMany(c => c.itemsWanted).ToList()) Tap(item);
-        Assert.Equal("WLevelComplete", Window);
+        ServeAll(ho);
         double paid = GameRun.Saved().totalCoins - coins;
         PlayerHost.RunFrames(120);                                          // the results count up
         Press("WLevelComplete", "OnButtonClick", "bonus");                  // another ad pays the level's reward again

@@ -14,10 +14,14 @@ public class OnetPairsTests
 {
     static PlayerData Data { get { return SaveManager.playerData; } }
 
-    // From the decor menu's Play button to the level's scene, past the loading screen's "click to continue".
+    // From the decor menu's Play button to the level's scene, past the loading screen's "click to continue",
+    // as a player who has seen level 4's tutorial, whose last line gives the daily quests (else the
+    // decor scene that a skip or a pause goes back to starts it).
     static T PlayLevel<T>(int level, string scene)
     {
         GameRun.ToDecorScene();
+        Data.dialogueShowed[12] = true;
+        Core.Instance.dailyQuestManager.Initialize();
         Data.currentLevelPlayed = level;
         Program.Click("playButton");
         Assert.True(PlayerHost.RunUntil(() => SceneManager.GetActiveScene().name == scene, 3000));
