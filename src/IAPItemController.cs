@@ -376,7 +376,7 @@ public class IAPItemController : MonoBehaviour, IBlockClick {
             string itemType = temp[1];
             // A non-numeric amount leaves num at 0 after TryParse, so the entry is added with
             // amount 0.
-            float.TryParse(temp[1], out num);
+            float.TryParse(temp[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out num);
             DateTime expiredDate = purchasedDate.AddMinutes(iapData._Duration);
 
             //returns false if it is not a booster item

@@ -507,7 +507,7 @@ public static class Utilities
     public static bool AddIapBoosterEffect(string item, string strAmount, DateTime endDate)
     {
         float amount;
-        float.TryParse(strAmount, out amount);
+        float.TryParse(strAmount, NumberStyles.Float, CultureInfo.InvariantCulture, out amount);
 
         if (item == "daily gem")
         {
@@ -1726,8 +1726,8 @@ public static class Utilities
     {
         var values = text.Split(',');
         // Expects "x,y". A part that fails to parse becomes 0.
-        float.TryParse(values[0], out float x);
-        float.TryParse(values[1], out float y);
+        float.TryParse(values[0], NumberStyles.Float, CultureInfo.InvariantCulture, out float x);
+        float.TryParse(values[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float y);
 
         return new Vector2(x, y);
 

@@ -125,8 +125,8 @@ public class WPackages : MonoBehaviour
                     string[] offsets = PackageList.Instance.Rows[i]._Offset.Split(',');
                     if (offsets.Length == 2)
                     {
-                        float.TryParse(offsets[0], out offsetX);
-                        float.TryParse(offsets[1], out offsetY);
+                        float.TryParse(offsets[0], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out offsetX);
+                        float.TryParse(offsets[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out offsetY);
                     }
                 }
 

@@ -57,7 +57,7 @@ namespace AlveZo.Assets.Scripts.Model
                 return 1;
             var row = item._Item.Find(x => x.IndexOf("bonus_money") >= 0);
             float bonus;
-            if (float.TryParse(row.Split(':')[1], out bonus))
+            if (float.TryParse(row.Split(':')[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out bonus))
                 return bonus;
             return 1.5f;
         }
