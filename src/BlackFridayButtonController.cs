@@ -20,13 +20,13 @@ public class BlackFridayButtonController : MonoBehaviour
     void Start()
     {
         btnImg = GetComponentsInChildren<Image>();
-        // Outside the sale window the whole button object is deactivated here. In the Christmas
-        // button only the images are hidden.
+        // Outside the sale window only the images are hidden here, as in the Christmas
+        // button.
         if (!BlackFridayCheck())
         {
             foreach (Image img in btnImg)
             {
-                gameObject.SetActive(false);
+                img.enabled = false;
             }
         }
 
