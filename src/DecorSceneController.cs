@@ -1038,7 +1038,7 @@ public class DecorSceneController : MonoBehaviour
 				Singleton<Core>.Instance.windowManager.ShowWindow (wEvent.GetComponent<WindowController>());
 				
 			} else {
-				if (!Singleton<Core>.Instance.windowAtlas.ContainsKey (WEvent.gameEvent.itemDropSprite)) {
+				if (WEvent.gameEvent.itemDropSprite != null && !Singleton<Core>.Instance.windowAtlas.ContainsKey (WEvent.gameEvent.itemDropSprite)) {
 					Singleton<Core>.Instance.windowAtlas.Add (WEvent.gameEvent.itemDropSprite, Resources.Load<Sprite> ("DecorScene/Event/"+WEvent.gameEvent.itemDropSprite));
 				}
 
