@@ -555,7 +555,7 @@ public class DialogueManager : MonoBehaviour
 
     public void RefreshDialogHierarchy()
     {
-        if (Singleton<Core>.Instance.dialogueManager.currentDialogueId != -1)
+        if (Singleton<Core>.Instance.dialogueManager.currentDialogueId != -1 && Singleton<Core>.Instance.dialogueManager.currentDialogueId != Int32.MaxValue)
         {
             int dialogueIndex = DialogueEventData.Instance.Rows[Singleton<Core>.Instance.dialogueManager.currentDialogueId]._DialogueStart + Singleton<Core>.Instance.dialogueManager.currentDialogueCounter;
             DialogueDataRow data = DialogueData.Instance.Rows[dialogueIndex - 1];
@@ -577,7 +577,7 @@ public class DialogueManager : MonoBehaviour
 
     public void EndDialogue()
     {
-        if (currentDialogueId >= 0)
+        if (currentDialogueId >= 0 && currentDialogueId != Int32.MaxValue)
         {
             SetDialogShowed(currentDialogueId);
 
@@ -589,9 +589,9 @@ public class DialogueManager : MonoBehaviour
             }           
         }
 
-        // This runs even when currentDialogueId is not a table id, so it must stay within the
-        // table's bounds to index Rows.
-        AnalyticsEvent.TutorialComplete(DialogueEventData.Instance.Rows[currentDialogueId]._Events);
+        // This runs even when currentDialogueId is not a table id; only a table id is reported.
+        if (currentDialogueId >= 0 && currentDialogueId < DialogueEventData.Instance.Rows.Count)
+            AnalyticsEvent.TutorialComplete(DialogueEventData.Instance.Rows[currentDialogueId]._Events);
 
         HideDialogue();
 
