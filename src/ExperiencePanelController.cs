@@ -242,7 +242,8 @@ public class ExperiencePanelController : GlobalPanelController
             }
 
             // Only one level-up window may be open, and none while the scene's loading title
-            // exists. Otherwise the close handler runs directly.
+            // exists. Otherwise, with no level-up window open, the close handler runs directly;
+            // an open one runs it when it closes.
             if (Singleton<Core>.Instance.windowManager.GetWindowController<WLevelUp>() == null &&
                 !Singleton<Core>.Instance.expManager.IsMaxLevel() && GameObject
                     .FindGameObjectWithTag("GameController")
@@ -250,9 +251,9 @@ public class ExperiencePanelController : GlobalPanelController
             {
                 Singleton<Core>.Instance.windowManager.ShowWindow("Decor/WLevelUp",
                     new WLevelUpData(SaveManager.playerData.playerLevel[SaveManager.playerData.currentRoom] + 1, rewards,
-                        onLevelUpWindowClose, playerLevelRow._BonusGem));
+                        onLevelUpWindowClose, playerLevelRow != null ? playerLevelRow._BonusGem : default));
             }
-            else
+            else if (Singleton<Core>.Instance.windowManager.GetWindowController<WLevelUp>() == null)
             {
                 onLevelUpWindowClose();
             }
