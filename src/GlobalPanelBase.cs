@@ -151,9 +151,12 @@ public class GlobalPanelBase : UnityEngine.MonoBehaviour
                         }
                         // The tween ignores Time.timeScale, so icons still move while the game is
                         // paused.
-                        Tweener tween = image.transform.DOMove(targetPosition, 0.8f, false).SetEase(Ease.InQuart).SetUpdate(true).OnComplete(() => panelWC.TweenIconComplete());
+                        Tweener tween = image.transform.DOMove(targetPosition, 0.8f, false).SetEase(Ease.InQuart).SetUpdate(true);
                         tween.SetId("global");
-                        tween.OnComplete(TweenObjComplete);
+                        tween.OnComplete(() => {
+                            panelWC.TweenIconComplete();
+                            TweenObjComplete();
+                        });
                         tweenedImages.Add(image);
                         panelWC.objTweenedToThisWidget++;
                         // Each next icon starts up to 0.3 units off in x and in y.
