@@ -112,7 +112,8 @@ public class GlobalPanelController : MonoBehaviour {
                    if (this.gameObject != null)
                        Destroy(gameObject);
 
-                   globalPanelBase.SetPanelToNull(false);
+                   if (globalPanelBase != null)
+                       globalPanelBase.SetPanelToNull(false);
                }, !timeScaleDependent)
                 .SetId(text);
 
