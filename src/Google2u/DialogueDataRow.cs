@@ -69,8 +69,8 @@ namespace Google2u {
 			var __Position_Split = __Position.Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
 			if(__Position_Split.Length != 2)
 				Debug.LogError("Incorrect number of parameters for Vector2 in " + __Position);
-			var __Position_tempval = new float[__Position_Split.Length];
-			for(int i = 0; i < 2; i++) {
+			var __Position_tempval = new float[2];
+			for(int i = 0; i < __Position_Split.Length && i < 2; i++) {
 				float __Position_tempval_temp;
 				// A component that fails to parse is logged and left at 0 in the array.
 				if (float.TryParse(__Position_Split[i], NumberStyles.Any,CultureInfo.InvariantCulture,out __Position_tempval_temp)) {
