@@ -75,7 +75,7 @@ namespace Google2u
                 ret_val = _Name.ToString();
                 break;
                 case 2:
-                ret_val = _Requirement.ToString();
+                ret_val = string.Join( "|", _Requirement.ToArray() );
                 break;
                 case 3:
                 ret_val = _Req_Room.ToString();
@@ -100,7 +100,7 @@ namespace Google2u
                 ret_val = _Name.ToString();
                 break;
                 case "Requirement":
-                ret_val = _Requirement.ToString();
+                ret_val = string.Join( "|", _Requirement.ToArray() );
                 break;
                 case "Req_Room":
                 ret_val = _Req_Room.ToString();
