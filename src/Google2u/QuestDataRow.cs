@@ -143,7 +143,7 @@ public class QuestDataRow : IGoogle2uRow {
 		}
 
 		case 2: {
-			data = _requirementToClaim.ToString();
+			data = string.Join("|", _requirementToClaim.ToArray());
 			break;
 		}
 
@@ -209,7 +209,7 @@ public class QuestDataRow : IGoogle2uRow {
 		}
 
 		case "requirementToClaim": {
-			data = _requirementToClaim.ToString();
+			data = string.Join("|", _requirementToClaim.ToArray());
 			break;
 		}
 
