@@ -56,4 +56,10 @@ public class HOObject : MonoBehaviour {
             shadow.gameObject.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, spriteRenderer.color.a);
         }
     }
+
+    void OnDisable() {
+        if (shadow != null) {
+            shadow.gameObject.SetActive(false);
+        }
+    }
 }
