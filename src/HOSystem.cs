@@ -1505,6 +1505,14 @@ public class HOSystem : MonoBehaviour
             }
         }
 
+        for (int i = 0; i < itemCandidates.Count; ++i)
+        {
+            if (!listedIndices.Contains(itemCandidates[i]))
+            {
+                notListedIndices.Add(itemCandidates[i]);
+            }
+        }
+
         for (int i = 0; i < notListedIndices.Count; ++i)
         {
             unlistedItems.Add(itemNormal[notListedIndices[i]]);
