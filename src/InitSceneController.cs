@@ -162,7 +162,7 @@ public class InitSceneController : MonoBehaviour
                     }
                     else
                     {
-                        locLoader = new LeanLocalizationLoaderTweaked();
+                        locLoader = Singleton<Core>.Instance.leanLocalization.gameObject.AddComponent<LeanLocalizationLoaderTweaked>();
                     }
                     TextAsset textAsset = LoadAssetBundle.assetBundleDict["localization"].assetBundle.LoadAsset<TextAsset>(assetNames[i]);
                     locLoader.Source = textAsset;
