@@ -138,6 +138,7 @@ public class LevelCompleteTextAnim : MonoBehaviour {
         yield return null;
         int lineCount = textInfo.lineCount;
         int taskFinished = 0;
+        int taskStarted = 0;
 
         for (int i = 0; i < lineCount; i++)
         {
@@ -156,6 +157,8 @@ public class LevelCompleteTextAnim : MonoBehaviour {
                 {
                     needWait = false;
                 }
+
+                taskStarted += needWait ? 2 : 1;
 
                 if (needWait)
                 {
@@ -189,9 +192,8 @@ public class LevelCompleteTextAnim : MonoBehaviour {
 
         lineCount = textInfo.lineCount;
         // Each plain line adds 1 and each wait line adds 2. The completion event fires only once
-        // the sum reaches the line count, which is read again because AnimateMoveTextCount
-        // rebuilds the text.
-        while (taskFinished < lineCount)
+        // the sum reaches the total expected from the lines that were started.
+        while (taskFinished < taskStarted)
         {
             yield return null;
         }
@@ -440,7 +442,7 @@ public class LevelCompleteTextAnim : MonoBehaviour {
                     {
                         for (int j = idx; j < tmpLine[i]; j++)
                         {
-                            if (Array.IndexOf(tmpLine, j) > -1 || j == 5)
+                            if (Array.IndexOf(tmpLine, j) > -1 || (j == 5 && fromToValue.ContainsKey(j)))
                             {
                                 m_Text.text += "<align=right>" + "<sprite name=money>" + Utilities.AddCommas(fromToValue[j].y) + "<line-height=1em>\n";
                             }
@@ -475,7 +477,7 @@ public class LevelCompleteTextAnim : MonoBehaviour {
         m_Text.text = string.Empty;
         for (int i = 0; i < lineIdx; i++)
         {
-            if (i == 5)
+            if (i == 5 && fromToValue.ContainsKey(i))
                 m_Text.text += "<align=right>" + "<sprite name=money>" + Utilities.AddCommas(fromToValue[i].y) + "<line-height=1em>\n";
             else if (Array.IndexOf(tmpLine, i) > -1)
                 m_Text.text += "<align=right>" + "<sprite name=money>" + Utilities.AddCommas(fromToValue[i].x) + "<line-height=1em>\n";
