@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Globalization;
 using System.Xml;
 using Berry.Utils;
 using UnityEngine;
@@ -549,7 +550,7 @@ public class LevelingManager : MonoBehaviour
             if (attr.Name == "color_count")
                 p.colorCount = int.Parse(attr.Value);
             if (attr.Name == "stones")
-                p.stonePortion = float.Parse(attr.Value);
+                p.stonePortion = float.Parse(attr.Value, CultureInfo.InvariantCulture);
             if (attr.Name == "star1")
                 p.firstStarScore = int.Parse(attr.Value);
             if (attr.Name == "star2")
@@ -575,7 +576,7 @@ public class LevelingManager : MonoBehaviour
             if (attr.Name == "target_sdrop_count")
                 p.targetSugarDropsCount = int.Parse(attr.Value);
             if (attr.Name == "ai_difficult")
-                p.ai_difficult = float.Parse(attr.Value);
+                p.ai_difficult = float.Parse(attr.Value, CultureInfo.InvariantCulture);
         }
 
         foreach (XmlNode item1 in node.ChildNodes)
