@@ -148,6 +148,7 @@ public class OnetGameController : MonoBehaviour
             GameReadyEvent.Invoke(isGameReady);
 
         // == reset all cards
+        selectedCard1 = -1;
         List<int> keyList = new List<int>(cards.Keys);
 
         foreach (int key in keyList)
@@ -585,7 +586,8 @@ public class OnetGameController : MonoBehaviour
         foreach (int destroyedSlot in destroyedSlots)
         {
             board.SetChainable(destroyedSlot, true);
-            possibleMove.Invalidate(destroyedSlot);
+            if (possibleMove != null)
+                possibleMove.Invalidate(destroyedSlot);
         }
 
         // A cached move that touched a destroyed slot now holds -1, so its hint glow is cleared
