@@ -1398,6 +1398,14 @@ public class PlayfabManager : MonoBehaviour
                             }
                             shouldAutoSaveToCloud = true;
                         });
+            },
+            (error) =>
+            {
+                if (Debug.isDebugBuild)
+                {
+                    Debug.LogError("PlayfabManager.AutoSaveHandler() : compare failed : " + error);
+                }
+                shouldAutoSaveToCloud = true;
             });
         }
     }
