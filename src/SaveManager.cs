@@ -134,12 +134,15 @@ public static class SaveManager {
     }
 
     /// <summary>
-    /// Returns DateTime.MinValue when no save has been recorded on this device.
+    /// Returns DateTime.MinValue when no save has been recorded on this device, or when its time no
+    /// longer reads in the current culture.
     /// </summary>
     public static DateTime GetLocalSaveTime() {
         if (PlayerPrefs.HasKey(LOCAL_SAVE_TIME_KEY)) {
             var time = PlayerPrefs.GetString(LOCAL_SAVE_TIME_KEY);
-            return DateTime.Parse(time);
+            DateTime parsed;
+            if (DateTime.TryParse(time, out parsed))
+                return parsed;
         }
 
         return DateTime.MinValue;
@@ -390,7 +393,7 @@ public static class SaveManager {
         while (playerData.gameTipsShowed.Count < 1)
             playerData.gameTipsShowed.Add(false);
 
-        while (playerData.itemCollection.Count < Craft.Instance.Rows.Count)
+        while (playerData.itemCollection.Count < Math.Max(Craft.Instance.Rows.Count, ItemCollection.Instance.Rows.Count))
             playerData.itemCollection.Add(0);
 
         // Until TIMELINE_UPDATE has been shown, item counts are reset from the first Craft

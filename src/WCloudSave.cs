@@ -53,10 +53,8 @@ public class WCloudSave : MonoBehaviour
         date4.GetComponent<Button>().onClick.AddListener(() => dateClickedHandler(date4));
         date5.GetComponent<Button>().onClick.AddListener(() => dateClickedHandler(date5));
 
-        string lastSavedWithServerTimeString = PlayerPrefs.GetString("local_save_time");
-        // An empty preference means the local save time is unknown and is passed on as
-        // DateTime.MinValue.
-        DateTime lastSavedWithServerTime = string.IsNullOrEmpty(lastSavedWithServerTimeString) ? DateTime.MinValue : DateTime.Parse(lastSavedWithServerTimeString);
+        // An unknown local save time is passed on as DateTime.MinValue.
+        DateTime lastSavedWithServerTime = SaveManager.GetLocalSaveTime();
         PlayerData playerData = SaveManager.playerData;
 
         localView.RenderData(
