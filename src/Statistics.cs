@@ -25,7 +25,7 @@ public class Statistics
         }
 
         // 65 is 'A'.
-        return Convert.ToChar(65 + index).ToString();
+        return Convert.ToChar(65 + Math.Min(index, 4)).ToString();
     }
 
     public static string GradeTaskProgress(int currentTask)
