@@ -111,6 +111,8 @@ public class TimeManager : MonoBehaviour
         }
 
         serverTime = DateTime.UtcNow;
+        if (serverStatus == ServerTimeStatus.Available)
+            serverStatus = ServerTimeStatus.NotFetch;
 
         if (isNextDay)
             NextDay();
@@ -517,7 +519,7 @@ public class TimeManager : MonoBehaviour
             DateTime serverNow;
             try
             {
-                serverNow = DateTime.ParseExact(www.GetResponseHeader("date"), "ddd, dd MMM yyyy HH:mm:ss 'GMT'", System.Globalization.CultureInfo.InvariantCulture.DateTimeFormat, System.Globalization.DateTimeStyles.AssumeUniversal);
+                serverNow = DateTime.ParseExact(www.GetResponseHeader("date"), "ddd, dd MMM yyyy HH:mm:ss 'GMT'", System.Globalization.CultureInfo.InvariantCulture.DateTimeFormat, System.Globalization.DateTimeStyles.AssumeUniversal | System.Globalization.DateTimeStyles.AdjustToUniversal);
             }
             catch (Exception)
             {
