@@ -10,8 +10,10 @@ public class TouchScriptForceSpriteOrdering : MonoBehaviour
 
 	// Use this for initialization
 	void Start () {
-	    // Adds a new SpriteRenderer on every Start, so the object must not already carry one.
-	    SpriteRenderer renderer = this.gameObject.AddComponent<SpriteRenderer>();
+	    // Uses the object's existing renderer, adding a SpriteRenderer only when it has none.
+	    Renderer renderer = this.gameObject.GetComponent<Renderer>();
+	    if (renderer == null)
+	        renderer = this.gameObject.AddComponent<SpriteRenderer>();
 	    renderer.sortingLayerName = sortingLayer;
 	    renderer.sortingOrder = sortingOrder;
 	}
