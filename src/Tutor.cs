@@ -51,7 +51,7 @@ public class Tutor{
 			startPosition = transform.position * 100;
 		else
 			position = transform.position * 100;
-		return size(renderer.sprite.bounds.size.x, renderer.sprite.bounds.size.y);
+		return size(renderer.sprite.bounds.size.x * 100, renderer.sprite.bounds.size.y * 100);
 	}
 
 	public Tutor target(RectTransform rectTransform){
