@@ -54,6 +54,7 @@ public class TutorObject : MonoBehaviour {
 			maskerImage.rectTransform.position = position;
 			maskerImage.rectTransform.sizeDelta = new Vector2(width, height);
 		}
+		StopAllCoroutines();
 		StartCoroutine(AnimateFade(position, new Vector2(width, height), hasAnimation));
 	}
 
