@@ -34,8 +34,8 @@ public static class Utilities
     #region DateTime as3 conversion
     public static DateTime AS3DateToDateTime(string as3Date)
     {
-        // Parsing uses the current culture, so day and month names must match the device language.
-        return DateTime.ParseExact(as3Date, "ddd MMM d HH:mm:ss G'M'Tzzz yyyy", CultureInfo.CurrentCulture);
+        // Parsing uses the invariant culture, so day and month names are read in English.
+        return DateTime.ParseExact(as3Date, "ddd MMM d HH:mm:ss G'M'Tzzz yyyy", CultureInfo.InvariantCulture);
     }
 
     public static DateTime AS3DateToDateTime(double as3Date)
@@ -46,7 +46,7 @@ public static class Utilities
 
     public static String DateTimeToAS3Date(DateTime dateTime)
     {
-        String as3Date = dateTime.ToString("ddd MMM d HH:mm:ss G'M'Tzzz yyyy", CultureInfo.CurrentCulture);
+        String as3Date = dateTime.ToString("ddd MMM d HH:mm:ss G'M'Tzzz yyyy", CultureInfo.InvariantCulture);
 
         // Drops the colon from the zzz offset, for example "+07:00" becomes "+0700". LastIndexOf
         // works because the year after it has no colon.
@@ -785,9 +785,9 @@ public static class Utilities
             // underscore; for example, "gold_2 chest" gives level 2.
             string itemName = name.Substring(0, name.IndexOf(' '));
             int chestLevel = 0;
-            if (name.Contains("_"))
+            if (itemName.Contains("_"))
             {
-                string[] tempName = name.Split('_');
+                string[] tempName = itemName.Split('_');
                 chestLevel = Int32.Parse(tempName[1]);
             }
             rewards.Add(new RegularData { type = RegularType.Chest, amount = amount, name = itemName.ToTitleCase(), texture = TitleCaseToSnakeCase(name), additionalData = chestLevel.ToString() });
@@ -852,7 +852,7 @@ public static class Utilities
 				int existDataIndex = rewards.FindIndex (data2 => data2.name.Equals (itemName));
 				RegularData data = new RegularData {
 					type = RegularType.Item,
-					amount = amount,
+					amount = 1,
 					name = itemName,
 					texture = TitleCaseToSnakeCase (itemName),
 					idx = GetItemIDByName (itemName)
@@ -1006,7 +1006,7 @@ public static class Utilities
                     // DecorScene.
                     if (roomIdx == SaveManager.playerData.currentRoom)
                     {
-                        if (SceneManager.GetActiveScene().ToString() == "DecorScene")
+                        if (SceneManager.GetActiveScene().name == "DecorScene")
                         {
                             var dat = DecorData.Instance.Rows.FirstOrDefault(x => x._CategoryIdx == categoryIdx && x._OptionsIdx == optionIdx && x._RoomIdx == SaveManager.playerData.currentRoom);
                             Singleton<Core>.Instance.expManager.Add(dat._Prestige, true);
