@@ -304,10 +304,10 @@ public class WCloudSave : MonoBehaviour
                                 // Records that the game is now in sync with the cloud.
                                 PlayerPrefs.SetString("last_sync_player_data_to_cloud_time",DateTime.Now.ToString());
 
-                                // If the latest cloud save has a server date, that date is stored
-                                // locally. Otherwise the loaded data is written back to the cloud
-                                // so it gets treated as the latest save.
-                                if (!string.IsNullOrEmpty(latestDateString))
+                                // If the latest cloud save was loaded and has a server date, that
+                                // date is stored locally. Otherwise the loaded data is written back
+                                // to the cloud so it gets treated as the latest save.
+                                if (playerDataKey == "playerData_latest" && !string.IsNullOrEmpty(latestDateString))
                                 {
                                     PlayfabManager.StoreServerCloudSaveTimeLocally(timeInString: latestDateString);
                                 }
