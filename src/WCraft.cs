@@ -85,6 +85,11 @@ public class WCraft : MonoBehaviour
         return a;
     }
 
+    private int DecorCollectionGlobalIndex(int listIdx) {
+        int idx = DecorCollection.Instance.Rows.IndexOf (decorCollectionRows [listIdx]);
+        return idx >= 0 ? idx : listIdx + incIndex ();
+    }
+
     public int currentTab {
         get {
             return _currentTab;
@@ -261,9 +266,8 @@ public class WCraft : MonoBehaviour
                 continue;
 
             for (int j = 0; j < DecorCollection.Instance.Rows [i]._CategoryIdx.Count; j++) {
-                // Ownership is checked in the player's current room, not in roomNow. The two can
-                // differ when the room dropdown shows another room.
-                if (!Singleton<Core>.Instance.decorManager.IsOwned (DecorCollection.Instance.Rows [i]._CategoryIdx [j], DecorCollection.Instance.Rows [i]._OptionsIdx [j], (RoomID)SaveManager.playerData.currentRoom)) {
+                // Ownership is checked in roomNow, the room shown in the room dropdown.
+                if (!Singleton<Core>.Instance.decorManager.IsOwned (DecorCollection.Instance.Rows [i]._CategoryIdx [j], DecorCollection.Instance.Rows [i]._OptionsIdx [j], (RoomID)roomNow)) {
                     ok = false;
                     break;
                 }
@@ -426,7 +430,7 @@ public class WCraft : MonoBehaviour
                     decorCollectionItemGO.Add (contentRectTransform);
                     ItemDecorCollectionData data = new ItemDecorCollectionData () {
                         decorCollectionRow = decorCollectionRows [listCounter + count - 1],
-                        index = listCounter + count - 1 + incIndex()
+                        index = DecorCollectionGlobalIndex (listCounter + count - 1)
                     };
                     contentRectTransform.GetComponent<ItemDecorCollectionController> ().Init (data, currentSelectedRoom);
                 }
@@ -451,7 +455,7 @@ public class WCraft : MonoBehaviour
                     decorCollectionItemGO.Insert (0, contentRectTransform);
                     ItemDecorCollectionData data = new ItemDecorCollectionData () {
                         decorCollectionRow = decorCollectionRows [listCounter],
-                        index = listCounter + incIndex()
+                        index = DecorCollectionGlobalIndex (listCounter)
                     };
                     contentRectTransform.GetComponent<ItemDecorCollectionController> ().Init (data, currentSelectedRoom);
                 }
@@ -517,7 +521,7 @@ public class WCraft : MonoBehaviour
                     DecorCollectionRow row1 = decorCollectionRows [i];
                     ItemDecorCollectionData data = new ItemDecorCollectionData () {
                         decorCollectionRow = row1,
-                        index = i + incIndex()
+                        index = DecorCollectionGlobalIndex (i)
                     };
                     ItemDecorCollectionController ctrl = decorCollectionItemGO [i].GetComponent<ItemDecorCollectionController> ();
                     ctrl.Init (data, currentSelectedRoom);
