@@ -105,10 +105,13 @@ public class WDecorRooms : MonoBehaviour
                 roomBtn.GetComponentInChildren<TextMeshProUGUI>().text= LeanLocalization.GetTranslationText("locked");
             }
 
-            // Listeners are added on every call without being removed, and btnAr grows on every
-            // call, so a second call adds a second handler to each button.
-            roomBtn.onClick.AddListener(() => OnRoomBtnClicked(roomBtn));
-            btnAr.Add(roomBtn);
+            // Each button gets its listener and its btnAr entry once, on the first call that fills
+            // its row.
+            if (!btnAr.Contains(roomBtn))
+            {
+                roomBtn.onClick.AddListener(() => OnRoomBtnClicked(roomBtn));
+                btnAr.Add(roomBtn);
+            }
         }
     }
 
