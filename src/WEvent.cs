@@ -111,7 +111,7 @@ public class WEvent : MonoBehaviour
 				SaveManager.playerData.eventData.claimedPrize.Add(false);
 			}
 
-			for (int i = 0; i < gameEvent.daily.Count; i++)
+			for (int i = 0; gameEvent.daily != null && i < gameEvent.daily.Count; i++)
 			{
 				SaveManager.playerData.eventData.claimedDailyPrize.Add(0);
 			}
@@ -1305,7 +1305,7 @@ public class WEvent : MonoBehaviour
 
 		if (prizeToolTipInfoButton != null)
 		{
-			if (!string.IsNullOrEmpty(gameEvent.tasks[idx].prizeToolTip))
+			if (!(hasDaily && dailyPrize != null && buttonGO == dailyPrize.gameObject) && !string.IsNullOrEmpty(gameEvent.tasks[idx].prizeToolTip))
 			{
 				prizeToolTipInfoButton.gameObject.SetActive(true);
 				prizeToolTipInfoButton.onClick.RemoveAllListeners();
@@ -1547,7 +1547,7 @@ public class WEvent : MonoBehaviour
 			string item = tIAPDataRow._Item.Find(x => x.IndexOf("energy_accelerator") >= 0);
 			// The accelerator entry holds a multiplier after the colon. For example, 600 seconds ×
 			// 0.5 gives 300 seconds per unit. The result is truncated to whole seconds.
-			currenttotalSecondsToRefill = (int)(gameEvent.totalSecondsToRefill * float.Parse(item.Split(':')[1]));
+			currenttotalSecondsToRefill = (int)(gameEvent.totalSecondsToRefill * float.Parse(item.Split(':')[1], System.Globalization.CultureInfo.InvariantCulture));
 		}
 		else
 		{
