@@ -251,7 +251,7 @@ public class WMiniGame: MonoBehaviour
 
 
 		// At the cap nothing builds up. The countdown holds at zero and stays hidden.
-		if (SaveManager.playerData.totalTickets == currentMaxTicket)
+		if (SaveManager.playerData.totalTickets >= currentMaxTicket)
 		{
 			currentCooldown = TimeSpan.Zero;
 			cooldownText.gameObject.SetActive( false );
@@ -301,7 +301,7 @@ public class WMiniGame: MonoBehaviour
 		int number = (int) pastTimeSpan.TotalSeconds / currentTotalSecondNeededToRefill;
 		int timeLeft = (int) pastTimeSpan.TotalSeconds % currentTotalSecondNeededToRefill;
 
-		SaveManager.playerData.totalTickets = Math.Min( SaveManager.playerData.totalTickets + number, currentMaxTicket );
+		SaveManager.playerData.totalTickets = Math.Max( SaveManager.playerData.totalTickets, Math.Min( SaveManager.playerData.totalTickets + number, currentMaxTicket ) );
 
 		if (number > 0)
 		{
@@ -339,7 +339,7 @@ public class WMiniGame: MonoBehaviour
 
 		// Sets the default look here before the early return, so the window still looks right at
 		// full tickets.
-		cooldownText.gameObject.SetActive( SaveManager.playerData.totalTickets != currentMaxTicket );
+		cooldownText.gameObject.SetActive( SaveManager.playerData.totalTickets < currentMaxTicket );
 		ticketText.text = string.Format( "{0}/{1}", SaveManager.playerData.totalTickets, currentMaxTicket );
 
 		adsIcon.gameObject.SetActive( (SaveManager.playerData.totalTickets == 0) && WrapperClass.IsAdReady( AdsID.Neutral, AdsTarget.MinigameTicket ) );
@@ -347,7 +347,7 @@ public class WMiniGame: MonoBehaviour
 		playBtn.image.sprite = Core.Instance.windowAtlas[ "blue_button" ];
 		playBtn.GetComponentInChildren<TextMeshProUGUI>().text = LeanLocalization.GetTranslationText("play");
 
-		if (SaveManager.playerData.totalTickets == currentMaxTicket)
+		if (SaveManager.playerData.totalTickets >= currentMaxTicket)
 			return;
 
 		TimeSpan pastTimeSpan = serverTime.Subtract( SaveManager.playerData.lastTicketsTimeUpdated );
@@ -453,9 +453,9 @@ public class WMiniGame: MonoBehaviour
 		if (SaveManager.playerData.totalTickets < amount)
 			return;
 
-		// Leaving full starts the refill clock now. Below the cap the clock is already running and
-		// is left alone.
-		if (SaveManager.playerData.totalTickets == currentMaxTicket)
+		// Leaving full, or above the cap, starts the refill clock now. Below the cap the clock is
+		// already running and is left alone.
+		if (SaveManager.playerData.totalTickets >= currentMaxTicket)
 		{
 			if (Core.Instance.timeManager.isServerTimeAvailable)
 			{
