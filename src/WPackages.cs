@@ -75,22 +75,24 @@ public class WPackages : MonoBehaviour
             PackageListRow dataRow = PackageList.Instance.Rows[i];
             int packageID = dataRow._Id;
 
-            // Rows whose sprite is missing from the atlas get no object, and the row after them
-            // takes the skipped row's slot, so slot and row index drift apart.
+            GameObject packageGO;
+            // Objects are pooled: new ones are only created when the pool is shorter than the
+            // row count, and surplus objects are left as they are.
+            if (i >= listGOAr.Count)
+            {
+                packageGO = Instantiate(listGOTemplate, Vector3.zero, Quaternion.identity, listParent);
+                listGOAr.Add(packageGO);
+            }
+            else
+            {
+                packageGO = listGOAr[i];
+            }
+
+            // Rows whose sprite is missing from the atlas keep their slot, but its object is
+            // hidden, so slot and row index stay aligned.
+            packageGO.SetActive(Core.Instance.windowAtlas.ContainsKey(dataRow._Sprite));
             if (Core.Instance.windowAtlas.ContainsKey(dataRow._Sprite))
             {
-                GameObject packageGO;
-                // Objects are pooled: new ones are only created when the pool is shorter than the
-                // row count, and surplus objects are left as they are.
-                if (i >= listGOAr.Count)
-                {
-                    packageGO = Instantiate(listGOTemplate, Vector3.zero, Quaternion.identity, listParent);
-                    listGOAr.Add(packageGO);
-                }
-                else
-                {
-                    packageGO = listGOAr[i];
-                }
 
                 TextMeshProUGUI title = packageGO.transform.Find("Title").GetComponent<TextMeshProUGUI>();
                 TextMeshProUGUI text = packageGO.transform.Find("Stripe/Text").GetComponent<TextMeshProUGUI>();
