@@ -213,7 +213,7 @@ namespace Windows.M3
 			string text = "<align=left>" + LeanLocalization.GetTranslationText("items_collected").Replace("{0}", "<line-height=1>\n<align=right>" + data.itemsCollected + "<line-height=1em>") + "\n" + "<align=left>" + LeanLocalization.GetTranslationText("money_earned").Replace("{0}", "<line-height=1>\n<align=right>" + Utilities.GetIcon("money") + Utilities.AddCommas(MoneyWorth.COMPLETION_BONUS) + "<line-height=1em>") + "\n" + "<align=left>" + LeanLocalization.GetTranslationText("time_bonus").Replace("{0}", "<line-height=1>\n<align=right>" + Utilities.GetIcon("money") + Utilities.AddCommas(0f) + "<line-height=1em>") + "\n" + "<align=left>" + LeanLocalization.GetTranslationText("sub_total").Replace("{0}", "<line-height=1>\n<align=right>" + Utilities.GetIcon("money") + Utilities.AddCommas(0f) + "<line-height=1em>") + "\n" + "<align=left>" + LeanLocalization.GetTranslationText("bomb_bonus").Replace("{0}", "<line-height=1>\n<align=right>" + Utilities.GetIcon("money") + Utilities.AddCommas(0f) + "<line-height=1em>") + "\n" + "<s>\t\t\t\t\t</s>\n" + "<align=left>" + LeanLocalization.GetTranslationText("total_money").Replace("{0}", "<line-height=1>\n<align=right>" + Utilities.GetIcon("money") + Utilities.AddCommas(SaveManager.playerData.totalCoins) + "<line-height=1em>");
 			// Each localized entry contributes two lines, a label and a right-aligned value,
 			// because of the embedded newline. So 5, 7 and 9 are the value lines for time bonus,
-			// sub total and bomb bonus, and 13 is total money, after the strike-through line 10.
+			// sub total and bomb bonus, and 12 is total money, after the strike-through line 10.
 			List<string> range = text.Split('\n').ToList<string>();
 			dataString = dataString.Concat(range).ToList<string>();
 			fromToValue = new Dictionary<int, Vector2>();
@@ -221,7 +221,7 @@ namespace Windows.M3
 			fromToValue.Add(7, new Vector2((float)(totalReward - (double)data.bombBonus), 0f));
 			fromToValue.Add(9, new Vector2((float)data.bombBonus, 0f));
 			// Total counts up from the balance before this level's reward to the current balance.
-			fromToValue.Add(13, new Vector2((float)((double)SaveManager.playerData.totalCoins - totalReward), (float)SaveManager.playerData.totalCoins));
+			fromToValue.Add(12, new Vector2((float)((double)SaveManager.playerData.totalCoins - totalReward), (float)SaveManager.playerData.totalCoins));
 			summaryText.text = text;
 			summaryText.color = new Color(summaryText.color.r, summaryText.color.g, summaryText.color.b, 0f);
 		}
@@ -291,7 +291,7 @@ namespace Windows.M3
 		}
 
 		/// <summary>
-		/// Waits 1.2 s before starting; lines 5 and 13 are passed as the special lines to the
+		/// Waits 1.2 s before starting; lines 5 and 12 are passed as the special lines to the
 		/// animation, along with the game timer slider.
 		/// </summary>
 		public IEnumerator AnimationCor()
@@ -304,7 +304,7 @@ namespace Windows.M3
 			levelCompleteTexAnim.StartAnimation(dataString, new List<int>
 			{
 				5,
-				13
+				12
 			}, fromToValue, slider);
 			yield break;
 		}
