@@ -140,7 +140,7 @@ public class ScrollItem : MonoBehaviour {
 				updateXPosition ();
 				break;
 			case ScrollContainer.Direction.HORIZONTAL:
-				transform.localPosition = new Vector3 (_unitPos.x * (id - scrollContainer.scrollItems.Length / 2) - _unitPos.x / 2, 0);
+				transform.localPosition = new Vector3 (_unitPos.x * (id - scrollContainer.scrollItems.Length / 2) + _unitPos.x / 2, 0);
 				updateYPosition ();
 				break;
 			}
