@@ -87,6 +87,20 @@ public class HiddenObjectTests : IDisposable
     }
 
     [Fact]
+    public void AVipCustomerAsksForAnItemNobodyWantedAfterEachFind()
+    {
+        HiddenObjectSceneController ho = Play(3);
+        HOCustomer vip = ho.customers[0];
+        vip.isVipCustomer = true;   // as the 5% roll makes it, with three items to find
+        vip.vipCustomerItemsLeft = 3;
+        string first = vip.itemsWanted[0];
+        Tap(first);
+        Assert.True(PlayerHost.RunUntil(() => vip.vipCustomerItemsLeft == 2, 300));
+        Assert.NotEqual(first, vip.itemsWanted[0]);
+        Assert.DoesNotContain(vip.itemsWanted[0], ho.customers.Skip(1).SelectMany(c => c.itemsWanted));
+    }
+
+    [Fact]
     public void ATapOnTheBackgroundOrOnAnItemNobodyWantsIsAMiss()
     {
         HiddenObjectSceneController ho = Play(3);
