@@ -157,7 +157,7 @@ namespace Windows.M3
 			// This is the fully filled text, restored when the ad bonus arrives. Sub total shows
 			// the VIP-scaled reward minus the bomb bonus. Total money is read after the coins were
 			// added.
-			endTextString = "<align=left>" + LeanLocalization.GetTranslationText("items_collected").Replace("{0}", "<line-height=1>\n<align=right>" + data.itemsCollected + "<line-height=1em>") + "\n" + "<align=left>" + LeanLocalization.GetTranslationText("money_earned").Replace("{0}", "<line-height=1>\n<align=right>" + Utilities.GetIcon("money") + Utilities.AddCommas(MoneyWorth.COMPLETION_BONUS) + "<line-height=1em>") + "\n" + "<align=left>" + LeanLocalization.GetTranslationText("time_bonus").Replace("{0}", "<line-height=1>\n<align=right>" + Utilities.GetIcon("money") + Utilities.AddCommas(data.timeBonus) + "<line-height=1em>") + "\n" + "<align=left>" + LeanLocalization.GetTranslationText("sub_total").Replace("{0}", "<line-height=1>\n<align=right>" + Utilities.GetIcon("money") + Utilities.AddCommas(totalReward - (double)data.bombBonus) + "<line-height=1em>") + "\n" + "<align=left>" + LeanLocalization.GetTranslationText("bomb_bonus").Replace("{0}", "<line-height=1>\n<align=right>" + Utilities.GetIcon("money") + Utilities.AddCommas(data.bombBonus) + "<line-height=1em>") + "\n" + "<s>\t\t\t\t\t</s>\n" + "<align=left>" + LeanLocalization.GetTranslationText("total_money").Replace("{0}", "<line-height=1>\n<align=right>" + Utilities.GetIcon("money") + Utilities.AddCommas(SaveManager.playerData.totalCoins) + "<line-height=1em>");
+			endTextString = "<align=left>" + LeanLocalization.GetTranslationText("items_collected").Replace("{0}", "<line-height=1>\n<align=right>" + data.itemsCollected + "<line-height=1em>") + "\n" + "<align=left>" + LeanLocalization.GetTranslationText("money_earned").Replace("{0}", "<line-height=1>\n<align=right>" + Utilities.GetIcon("money") + Utilities.AddCommas(MoneyWorth.COMPLETION_BONUS) + "<line-height=1em>") + "\n" + "<align=left>" + LeanLocalization.GetTranslationText("time_bonus").Replace("{0}", "<line-height=1>\n<align=right>" + Utilities.GetIcon("money") + Utilities.AddCommas(data.timeBonus) + "<line-height=1em>") + "\n" + "<align=left>" + LeanLocalization.GetTranslationText("sub_total").Replace("{0}", "<line-height=1>\n<align=right>" + Utilities.GetIcon("money") + Utilities.AddCommas(totalReward - data.bombBonus) + "<line-height=1em>") + "\n" + "<align=left>" + LeanLocalization.GetTranslationText("bomb_bonus").Replace("{0}", "<line-height=1>\n<align=right>" + Utilities.GetIcon("money") + Utilities.AddCommas(data.bombBonus) + "<line-height=1em>") + "\n" + "<s>\t\t\t\t\t</s>\n" + "<align=left>" + LeanLocalization.GetTranslationText("total_money").Replace("{0}", "<line-height=1>\n<align=right>" + Utilities.GetIcon("money") + Utilities.AddCommas(SaveManager.playerData.totalCoins) + "<line-height=1em>");
 			UpdateSummaryText();
 			// Saves after the coin grant and before any ad is shown.
 			SaveManager.SaveGame(true, false, false);
@@ -218,10 +218,10 @@ namespace Windows.M3
 			dataString = dataString.Concat(range).ToList<string>();
 			fromToValue = new Dictionary<int, Vector2>();
 			fromToValue.Add(5, new Vector2(0f, (float)data.timeBonus));
-			fromToValue.Add(7, new Vector2((float)(totalReward - (double)data.bombBonus), 0f));
+			fromToValue.Add(7, new Vector2((float)(totalReward - data.bombBonus), 0f));
 			fromToValue.Add(9, new Vector2((float)data.bombBonus, 0f));
 			// Total counts up from the balance before this level's reward to the current balance.
-			fromToValue.Add(12, new Vector2((float)((double)SaveManager.playerData.totalCoins - totalReward), (float)SaveManager.playerData.totalCoins));
+			fromToValue.Add(12, new Vector2((float)(SaveManager.playerData.totalCoins - totalReward), (float)SaveManager.playerData.totalCoins));
 			summaryText.text = text;
 			summaryText.color = new Color(summaryText.color.r, summaryText.color.g, summaryText.color.b, 0f);
 		}

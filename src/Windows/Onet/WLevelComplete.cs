@@ -106,7 +106,7 @@ namespace Windows.Onet
 			fromToValue = new Dictionary<int, Vector2>();
 			fromToValue.Add(5, new Vector2(0f, (float)data.timeBonus));
 			fromToValue.Add(7, new Vector2((float)totalReward, 0f));
-			fromToValue.Add(11, new Vector2((float)((double)SaveManager.playerData.totalCoins - totalReward), (float)SaveManager.playerData.totalCoins));
+			fromToValue.Add(11, new Vector2((float)(SaveManager.playerData.totalCoins - totalReward), (float)SaveManager.playerData.totalCoins));
 			summaryText.text = text;
 			summaryText.color = new Color(summaryText.color.r, summaryText.color.g, summaryText.color.b, 0f);
 			tipsText.SetText(Core.Instance.tipsAndFactsManager.GetTips(TipsLocation.SummaryMAHJONG));
