@@ -58,9 +58,9 @@ public class WIAP : MonoBehaviour
         }
         set
         {
-            bool flag = this._currentTab != value;
+            bool tabChanged = this._currentTab != value;
             this._currentTab = value;
-            if (flag)
+            if (tabChanged)
             {
                 this.UpdateView(false);
                 this.UpdateGeneralText();
@@ -191,12 +191,12 @@ public class WIAP : MonoBehaviour
             }
             else
             {
-                bool flag = true;
+                bool requirementsPassed = true;
                 for (int k = 0; k < list[j]._Requirement.Count; k++)
                 {
-                    flag &= Utilities.CheckRequirements(SaveManager.playerData.currentRoom, list[j]._Requirement[k]);
+                    requirementsPassed &= Utilities.CheckRequirements(SaveManager.playerData.currentRoom, list[j]._Requirement[k]);
                 }
-                if (!flag)
+                if (!requirementsPassed)
                 {
                     UnityEngine.Debug.Log(string.Concat(new string[]
                     {
