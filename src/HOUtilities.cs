@@ -55,18 +55,18 @@ public static class HOUtilities
 		{
 			return 300f;
 		}
-		float num;
+		float totalTime;
 		if (totalItem <= 10)
 		{
-			num = 100f;
+			totalTime = 100f;
 		}
 		else if (totalItem <= 15)
 		{
-			num = 120f;
+			totalTime = 120f;
 		}
 		else
 		{
-			num = 150f;
+			totalTime = 150f;
 		}
 		// The game-mode adjustments below apply only when the search mode is not Word, HalfBaked,
 		// Mystery or Anagram. Express with Word search gets base + 10, not 6 seconds. Example: 12
@@ -74,28 +74,28 @@ public static class HOUtilities
 		switch (HOGameplayManager.HOSearchMode)
 		{
 		case HOSearchMode.Word:
-			num += 10f;
+			totalTime += 10f;
 			break;
 		case HOSearchMode.HalfBaked:
-			num += 10f;
+			totalTime += 10f;
 			break;
 		case HOSearchMode.Mystery:
-			num += 10f;
+			totalTime += 10f;
 			break;
 		case HOSearchMode.Anagram:
-			num += 20f;
+			totalTime += 20f;
 			break;
 		default:
 			switch (HOGameplayManager.HOGameMode)
 			{
 			case HOGameMode.Night:
-				num += 20f;
+				totalTime += 20f;
 				break;
 			case HOGameMode.MagicLens:
-				num += 20f;
+				totalTime += 20f;
 				break;
 			case HOGameMode.Difference:
-				num -= 30f;
+				totalTime -= 30f;
 				break;
 			case HOGameMode.Express:
 				return 6f;
@@ -106,12 +106,12 @@ public static class HOUtilities
 			}
 			break;
 		}
-		return num;
+		return totalTime;
 	}
 
 	public static void SetGameMode(string gamemode)
 	{
-		string text = gamemode;
+		string code = gamemode;
 		// A second character of 'd' or higher (the lowercase letters) marks a two-letter game
 		// code, e.g. "Cl", "Mr"; otherwise only the first letter is the game code, so "CP" splits
 		// into game "C" and search "P". An empty string throws here.
@@ -126,17 +126,17 @@ public static class HOUtilities
 		HOGameplayManager.HOGameMode = GetHOGameMode(gamemode);
 		// A bare "A", "Mr", "Hi", "My" or "Ne" doubles as its own search code: "A" gives Anagram,
 		// "Hi" HalfBaked, "Ne" NegativeFilm, while "Mr" falls through to Picture.
-		if (text.Length == gamemode.Length && (gamemode == "A" || gamemode == "Mr" || gamemode == "Hi" || gamemode == "My" || gamemode == "Ne"))
+		if (code.Length == gamemode.Length && (gamemode == "A" || gamemode == "Mr" || gamemode == "Hi" || gamemode == "My" || gamemode == "Ne"))
 		{
-			text = gamemode;
+			code = gamemode;
 		}
 		else
 		{
 			// Otherwise the single character after the game code is the search code, e.g. "MeW"
 			// gives Word; a bare code with nothing after it defaults to "P" (Picture).
-			text = ((text.Length != gamemode.Length) ? text.Substring(gamemode.Length, 1) : "P");
+			code = ((code.Length != gamemode.Length) ? code.Substring(gamemode.Length, 1) : "P");
 		}
-		HOGameplayManager.HOSearchMode = GetHOSearchMode(text);
+		HOGameplayManager.HOSearchMode = GetHOSearchMode(code);
 	}
 
 	public static HOGameMode GetHOGameMode(string mode)
@@ -207,85 +207,85 @@ public static class HOUtilities
 
 	public static float GetMoneyModifier()
 	{
-		float num = 0f;
+		float modifier = 0f;
 		switch (HOGameplayManager.HOGameMode)
 		{
 		case HOGameMode.Express:
-			num += 6f;
+			modifier += 6f;
 			break;
 		case HOGameMode.MultiExpress:
-			num += 10f;
+			modifier += 10f;
 			break;
 		case HOGameMode.Memory:
-			num += 10f;
+			modifier += 10f;
 			break;
 		case HOGameMode.ItemHunt:
-			num += 5f;
+			modifier += 5f;
 			break;
 		case HOGameMode.MemoryFlash:
-			num += 5f;
+			modifier += 5f;
 			break;
 		case HOGameMode.Difference:
 		case HOGameMode.UpsideDown:
 		case HOGameMode.Monochrome:
-			num += 6f;
+			modifier += 6f;
 			break;
 		case HOGameMode.ClueSearch:
-			num += 6f;
+			modifier += 6f;
 			break;
 		case HOGameMode.PuzzleFill:
-			num += 6f;
+			modifier += 6f;
 			break;
 		case HOGameMode.Mirror:
-			num += 4f;
+			modifier += 4f;
 			break;
 		case HOGameMode.Night:
-			num += 6f;
+			modifier += 6f;
 			break;
 		case HOGameMode.MagicLens:
-			num += 6f;
+			modifier += 6f;
 			break;
 		// Only the plain modes, Classic and OneByOne, reach the search-mode table, and
 		// oneByOneMode overrides it.
 		default:
 			if (HOSystem.oneByOneMode)
 			{
-				num += 6f;
+				modifier += 6f;
 			}
 			else
 			{
 				switch (HOGameplayManager.HOSearchMode)
 				{
 				case HOSearchMode.Picture:
-					num += 4f;
+					modifier += 4f;
 					break;
 				case HOSearchMode.Silhouette:
-					num += 5f;
+					modifier += 5f;
 					break;
 				case HOSearchMode.Tint:
-					num += 5f;
+					modifier += 5f;
 					break;
 				case HOSearchMode.Word:
-					num += 6f;
+					modifier += 6f;
 					break;
 				case HOSearchMode.Anagram:
-					num += 7f;
+					modifier += 7f;
 					break;
 				case HOSearchMode.HalfBaked:
-					num += 5f;
+					modifier += 5f;
 					break;
 				case HOSearchMode.Mystery:
-					num += 6f;
+					modifier += 6f;
 					break;
 				case HOSearchMode.NegativeFilm:
-					num += 5f;
+					modifier += 5f;
 					break;
 				}
 			}
 			break;
 		}
-		num += GetMoneyBonusTier();
-		return num;
+		modifier += GetMoneyBonusTier();
+		return modifier;
 	}
 
 	public static float GetMoneyBonusTier()
