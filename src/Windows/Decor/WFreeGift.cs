@@ -50,8 +50,7 @@ namespace Windows.Decor
 				// Every icon, including the clones, must have a child named "Amount" holding a
 				// TextMeshProUGUI.
 				TextMeshProUGUI component = image.transform.Find("Amount").GetComponent<TextMeshProUGUI>();
-				int num = this.regularData[i].amount;
-				component.text = num + string.Empty;
+				component.text = this.regularData[i].amount + string.Empty;
 			}
 			// Empty title or description leaves the text already set in the prefab.
 			if (!string.IsNullOrEmpty(data.titleString))
