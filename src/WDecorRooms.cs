@@ -87,10 +87,10 @@ public class WDecorRooms : MonoBehaviour
                 // Stars measure combined progress: bought decor, level and crafted decor over
                 // their maxima. For example, 10+3+2 out of 20+5+5 gives 0.5, times 5 is 2.5 stars.
                 double numerator = Core.Instance.decorManager.GetBoughtDecorCount(roomID)+SaveManager.playerData.playerLevel[i] + Core.Instance.decorManager.GetTotalCraftDecorCompleted(roomID);
-                double dominator = Core.Instance.decorManager.GetTotalDecorCount(roomID) + Core.Instance.expManager.MaxLevelCap(i)+ Core.Instance.decorManager.GetTotalCraftDecor(roomID);
+                double denominator = Core.Instance.decorManager.GetTotalDecorCount(roomID) + Core.Instance.expManager.MaxLevelCap(i)+ Core.Instance.decorManager.GetTotalCraftDecor(roomID);
 
 
-                UpdateStar(starAr, (numerator/ dominator)* 5);
+                UpdateStar(starAr, (numerator/ denominator)* 5);
 
                 //roomSelect Btn
                 roomBtn.image.sprite = Core.Instance.windowAtlas["blue_button"];
