@@ -105,7 +105,7 @@ public class GlobalPanelController : MonoBehaviour {
         if (isTemporaryWidget && objTweenedToThisWidget <= 0) {
             DOVirtual.DelayedCall(1f, () => {
                    CheckToSetPanelToNullImmediate();
-                   CheckToSetNewPanelmmediate();
+                   CheckToSetNewPanelImmediate();
 
                    if (isTemporaryWidget)
                        Singleton<Core>.Instance.globalTweens.Remove(text);
@@ -121,7 +121,7 @@ public class GlobalPanelController : MonoBehaviour {
                 Singleton<Core>.Instance.globalTweens.Add(text);
         } else {
             CheckToSetPanelToNullImmediate();
-            CheckToSetNewPanelmmediate();
+            CheckToSetNewPanelImmediate();
         }
     }
 
@@ -159,7 +159,7 @@ public class GlobalPanelController : MonoBehaviour {
         }
     }
 
-    protected void CheckToSetNewPanelmmediate() {
+    protected void CheckToSetNewPanelImmediate() {
         if (globalPanelBase == null) return;
 
         if (globalPanelBase.newPanelToSet != null) {
