@@ -190,7 +190,6 @@ public class LevelCompleteTextAnim : MonoBehaviour {
             }
         }
 
-        lineCount = textInfo.lineCount;
         // Each plain line adds 1 and each wait line adds 2. The completion event fires only once
         // the sum reaches the total expected from the lines that were started.
         while (taskFinished < taskStarted)
