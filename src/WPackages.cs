@@ -93,7 +93,6 @@ public class WPackages : MonoBehaviour
             packageGO.SetActive(Core.Instance.windowAtlas.ContainsKey(dataRow._Sprite));
             if (Core.Instance.windowAtlas.ContainsKey(dataRow._Sprite))
             {
-
                 TextMeshProUGUI title = packageGO.transform.Find("Title").GetComponent<TextMeshProUGUI>();
                 TextMeshProUGUI text = packageGO.transform.Find("Stripe/Text").GetComponent<TextMeshProUGUI>();
 
