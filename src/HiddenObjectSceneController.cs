@@ -177,13 +177,13 @@ public class HiddenObjectSceneController : MonoBehaviour
         int i = 0;
 
         // After the rescue helper, once the timer has been reset back to at least 30 percent, the
-        // lost milestones are rebuilt from the event tasks and the second marker is restored; this
-        // expects at least two markers.
+        // lost milestones are rebuilt from the event tasks and the second marker (the only one,
+        // when there is one) is restored.
         if (helped)
         {
             if (timer >= 30)
             {
-                milestone.RemoveAt(0);
+                if (milestone.Count > 0) milestone.RemoveAt(0);
                 helped = false;
 
                 for (int t = 0; t < WEvent.gameEvent.global_task.Count; t++)
@@ -198,7 +198,7 @@ public class HiddenObjectSceneController : MonoBehaviour
                     }
                 }
 
-                Utilities.RemoveGrayscaleEffect(dropItemDurationList[1].gameObject);
+                Utilities.RemoveGrayscaleEffect(dropItemDurationList[Math.Min(1, dropItemDurationList.Count - 1)].gameObject);
                 // ct counts greyed markers in order, so restarting it makes later losses grey
                 // markers from the first one again.
                 ct = 0;

@@ -138,6 +138,26 @@ public class EventTests : IDisposable
     }
 
     [Fact]
+    public void TheRescueHelperGivesBackTheDropThatTheTimeLost()
+    {
+        GameEvent game = Load(0);
+        game.global_task.RemoveAt(1);                                 // one drop, for time left over 25%
+        foreach (EventGamePlay play in game.gamePlay) { play.time = 20; play.customer = 12; }   // customers still to come
+        Data.currentLevelPlayed = Math.Max(level, WrapperClass.ADS_STARTING_LEVEL);
+        OpenEvent().Play();
+        Assert.True(PlayerHost.RunUntil(() => SceneManager.GetActiveScene().name == "HiddenObjectScene", 600));
+        PlayerHost.RunFrames(60);
+        Program.Tap("Loading Screen");
+        var ho = GameObject.FindGameObjectWithTag("GameController").GetComponent<HiddenObjectSceneController>();
+        Assert.True(PlayerHost.RunUntil(() => ho.timerManager.timesUp, 40 * 60));
+        Assert.NotEmpty(ho.dropItemInTimeBar.GetComponents<_2dxFX_GrayScale>());   // the drop's marker greyed
+        foreach (string item in ho.customers.Where(c => c.active).SelectMany(c => c.itemsWanted).ToList()) { Program.Tap(item); PlayerHost.RunFrames(60); }
+        Assert.True(PlayerHost.RunUntil(() => Window == "WHelper", 600));
+        Press("WHelper", "OnButtonClick", "yes");                     // half the time back: over 25% again
+        Assert.Empty(ho.dropItemInTimeBar.GetComponents<_2dxFX_GrayScale>());
+    }
+
+    [Fact]
     public void EnergyIsSpentFromFullAndRefillsByWholePeriodsUpToTheMaximum()
     {
         Load(0);
