@@ -494,10 +494,10 @@ public class Core : Singleton<Core> {
 	
 	public void RemoveUnblockableObject(GameObject go) {
 		if (unblockableObjectsNormal.Contains(go)) {
-			go.layer = LayerMask.NameToLayer("Default");
+			SetLayerRecursively(go, LayerMask.NameToLayer("Default"));
 			unblockableObjectsNormal.Remove(go);
 		} else if (unblockableObjectsHO.Contains(go)) {
-			go.layer = LayerMask.NameToLayer("HiddenObjectContainer");
+			SetLayerRecursively(go, LayerMask.NameToLayer("HiddenObjectContainer"));
 			unblockableObjectsHO.Remove(go);
 		} else if (unblockableObjectsUI.Contains(go)) {
 			// UI entries may already be destroyed; a destroyed object still compares equal to null
@@ -517,6 +517,12 @@ public class Core : Singleton<Core> {
 				}
 			}
 			unblockableObjectsUI.Remove(go);
+			return;
+		}
+		// Once no scene object is left touchable alone, the main camera sees every layer again.
+		CameraLayer2D cameraLayer = Camera.main.transform.GetComponent<CameraLayer2D>();
+		if (cameraLayer && unblockableObjectsNormal.Count + unblockableObjectsHO.Count == 0) {
+			cameraLayer.LayerMask = -1;
 		}
 	}
 	
@@ -566,10 +572,10 @@ public class Core : Singleton<Core> {
 	
 	public void ClearUnblockableObjects() {
 		foreach (GameObject obj in unblockableObjectsNormal) {
-			obj.layer = LayerMask.NameToLayer("Default");
+			SetLayerRecursively(obj, LayerMask.NameToLayer("Default"));
 		}
 		foreach (GameObject obj in unblockableObjectsHO) {
-			obj.layer = LayerMask.NameToLayer("HiddenObjectContainer");
+			SetLayerRecursively(obj, LayerMask.NameToLayer("HiddenObjectContainer"));
 		}
 		foreach (GameObject obj in unblockableObjectsUI) {
 			if (obj != null) {

@@ -298,6 +298,27 @@ public class DecorTests : IDisposable
         }
     }
 
+    // A tutorial's step leaves only its objects touchable (the main camera sees their layer alone);
+    // taken back one by one or all at once, each goes back to its layer with its children.
+    [Fact]
+    public void AnObjectLeftTouchableGoesBackToItsLayerWithItsChildren()
+    {
+        TouchScript.Layers.CameraLayer2D cameraLayer = Camera.main.GetComponent<TouchScript.Layers.CameraLayer2D>();
+        foreach (bool all in new[] { false, true })
+        {
+            GameObject sofa = new GameObject("Sofa");
+            GameObject cushion = new GameObject("Cushion");
+            cushion.transform.SetParent(sofa.transform);
+            Core.Instance.SetUnblockableObject(sofa);
+            PlayerHost.RunFrames(2);
+            Assert.Equal(1 << LayerMask.NameToLayer("Unblockable"), cameraLayer.LayerMask.value);
+            if (all) Core.Instance.ClearUnblockableObjects(); else Core.Instance.RemoveUnblockableObject(sofa);
+            Assert.Equal(LayerMask.NameToLayer("Default"), cushion.layer);
+            Assert.Equal(-1, cameraLayer.LayerMask.value);
+            UnityEngine.Object.Destroy(sofa);
+        }
+    }
+
     [Fact]
     public void DecorRequirementsFollowTheDecorInUse()
     {
