@@ -281,8 +281,8 @@ public class FacebookManager : MonoBehaviour
                                 {
                                     // This login compares local and cloud progress, and each
                                     // outcome comes back through its own callback. In the
-                                    // callbacks that pass on success, the id is written only after
-                                    // the caller's callbacks run.
+                                    // callbacks that write the id, it is written only after the
+                                    // caller's callbacks run.
                                     Singleton<Core>.Instance.playfabManager.LoginWithCloudChecking(
                                         equalsAction: delegate (LoginResult playfabLoginResult)
                                         {
@@ -318,6 +318,12 @@ public class FacebookManager : MonoBehaviour
                                         {
                                             //fbLogged in
                                             fbLoggedInAction();
+
+                                            if (facebookSuccessAction != null)
+                                                facebookSuccessAction(fbLoginResult);
+
+                                            if (playfabSuccessAction != null)
+                                                playfabSuccessAction(playfabLoginResult);
                                         },
                                         choosesLocalAction: delegate (LoginResult playfabLoginResult)
                                         {
@@ -391,6 +397,12 @@ public class FacebookManager : MonoBehaviour
                                         noDataAction: delegate (LoginResult playfabLoginResult)
                                         {
                                             fbLoggedInAction();
+
+                                            if (facebookSuccessAction != null)
+                                                facebookSuccessAction(fbLoginResult);
+
+                                            if (playfabSuccessAction != null)
+                                                playfabSuccessAction(playfabLoginResult);
                                         },
                                         choosesLocalAction: delegate (LoginResult playfabLoginResult)
                                         {
