@@ -753,6 +753,10 @@ public class FacebookManager : MonoBehaviour
                      if (failAction != null)
                          failAction(result.Error);
                  }
+                 else if (action != null)
+                 {
+                     action(result.ResultDictionary);
+                 }
 
              });
     }
