@@ -899,6 +899,7 @@ public class FacebookManager : MonoBehaviour
             {
                 WWWForm wwwForm = new WWWForm();
                 wwwForm.AddBinaryData("Home Designer Photos", imageByteArray, imgName);
+                wwwForm.AddField("caption", body);
 
                 FB.API("me/photos", HttpMethod.POST,
                     delegate (IGraphResult result)
