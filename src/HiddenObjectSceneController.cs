@@ -438,7 +438,7 @@ public class HiddenObjectSceneController : MonoBehaviour
         }
 
         // secret combo for cheating
-        if (Input.GetKeyDown(KeyCode.A))
+        if (Settings.cheatActivate && !Core.Instance.blockInput && Input.GetKeyDown(KeyCode.A))
         {
             Core.Instance.amuletsManager.AddAmuletCount(AmuletID.Magnet);
             Core.Instance.amuletsManager.AddAmuletCount(AmuletID.Binoculars);
