@@ -346,6 +346,7 @@ namespace Windows.HO
                     // The animation is stopped before the ad so it does not keep changing the text
                     // while the reward is granted.
                     levelCompleteTexAnim.ForceStopAnim();
+                    summaryText.text = endTextString;
                     #region AdColony Ads
                     WrapperClass.LogEvent("Watch BonusMoney Ads");
                     WrapperClass.ShowAd(AdsID.SuccessLevelComplete, AdsTarget.LevelCompleteSuccess);

@@ -252,6 +252,7 @@ namespace Windows.JigSaw
                     //Start adcolony videos
                     bonusButton.SetActive(false);
                     levelCompleteTexAnim.ForceStopAnim();
+                    summaryText.text = endTextString;
                     // Alpha is forced to 1 so the stopped, half-faded text stays readable during
                     // the ad.
                     summaryText.color = new Color(summaryText.color.r,

@@ -277,6 +277,7 @@ namespace Windows.M3
 			case "bonus":
 				bonusButton.SetActive(false);
 				levelCompleteTexAnim.ForceStopAnim();
+				summaryText.text = endTextString;
 				WrapperClass.LogEvent("Watch BonusMoney Ads", null, true);
 				WrapperClass.ShowAd(AdsID.SuccessLevelComplete, AdsTarget.LevelCompleteSuccess);
 				return;

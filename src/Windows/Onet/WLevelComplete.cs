@@ -204,6 +204,7 @@ namespace Windows.Onet
 			case "bonus":
 				bonusButton.SetActive(false);
 				levelCompleteTexAnim.ForceStopAnim();
+				summaryText.text = endTextString;
 				// Forces full opacity, because stopping the animation early could leave the text
 				// transparent.
 				summaryText.color = new Color(summaryText.color.r, summaryText.color.g, summaryText.color.b, 1f);

@@ -239,6 +239,7 @@ namespace Windows.Pairs
 					// Stops the count-up and forces full alpha, so the tally stays readable behind
 					// the ad.
 					levelCompleteTexAnim.ForceStopAnim();
+					summaryText.text = endTextString;
 
 					summaryText.color = new Color(summaryText.color.r, summaryText.color.g, summaryText.color.b, 1);
 

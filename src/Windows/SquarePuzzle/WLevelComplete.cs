@@ -237,6 +237,7 @@ namespace Windows.SquarePuzzle
 					// Stops the count-up and forces full alpha, so the tally stays readable behind
 					// the ad.
 					levelCompleteTexAnim.ForceStopAnim();
+					summaryText.text = endTextString;
 
 					summaryText.color = new Color(summaryText.color.r, summaryText.color.g, summaryText.color.b, 1);
 
