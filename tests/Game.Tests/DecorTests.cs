@@ -309,6 +309,7 @@ public class DecorTests : IDisposable
             GameObject sofa = new GameObject("Sofa");
             GameObject cushion = new GameObject("Cushion");
             cushion.transform.SetParent(sofa.transform);
+            Core.Instance.ClearUnblockableObjects();                       // as a step starts
             Core.Instance.SetUnblockableObject(sofa);
             PlayerHost.RunFrames(2);
             Assert.Equal(1 << LayerMask.NameToLayer("Unblockable"), cameraLayer.LayerMask.value);

@@ -17,11 +17,12 @@ public class EventTests : IDisposable
     static readonly DateTime Nine = DateTime.UtcNow.Date.AddHours(9);
 
     // What a test sets to reach the event (a name, a level, the tutorials seen, the cheat the taps
-    // turn on, online time) is put back after it.
+    // turn on, online time, the event's progress) is put back after it.
     readonly string name;
     readonly bool named;
     readonly int level;
     readonly List<bool> shown;
+    readonly EventData played;
     readonly DateTime christmas = ChristmasIAPButtonController.startDate;
 
     public EventTests()
@@ -31,6 +32,7 @@ public class EventTests : IDisposable
         named = Data.nameChangeOffered;
         level = Data.currentLevelPlayed;
         shown = Data.dialogueShowed.ToList();
+        played = Data.eventData;
         Data.playerName = "OfflInEEvEnt";                             // renamed: the menu's play closes it
         Data.nameChangeOffered = true;
         Data.currentLevelPlayed = Math.Max(level, 7);
@@ -57,6 +59,7 @@ public class EventTests : IDisposable
         Data.nameChangeOffered = named;
         Data.currentLevelPlayed = level;
         Data.dialogueShowed = shown;
+        Data.eventData = played;
     }
 
     static void Press(params string[] step) { Program.Press(step); PlayerHost.RunFrames(60); }
